@@ -10,7 +10,6 @@ using Fenvitra.TextToSpeech.Interfaces;
 using Fenvitra.TextToSpeech.Enums;
 using Fenvitra.TextToSpeech.Interfaces.TTSEventArgs;
 using Fenvitra.TextToSpeech.Exceptions;
-using Fenvitra.TextToSpeech.Interfaces.SAPI;
 using NAudio.Wave;
 using Fenvitra.TextToSpeech.Settings;
 using Fenvitra.TextToSpeech.TTSEventArgs;
@@ -195,7 +194,8 @@ namespace Fenvitra.TextToSpeech
 				else
 				{
 					playingBeep = false;
-					isTalking = false;
+					// Speech started while the beep played keeps its talking state.
+					if (sentenceObjectsToSpeak.Count == 0) isTalking = false;
 				}
 			}
 			else
@@ -344,17 +344,15 @@ namespace Fenvitra.TextToSpeech
 		public void SetVoice(string voiceName)
 		{
 			if (string.IsNullOrEmpty(voiceName)) return;
+			int voiceNameIndex = -1;
 			try
 			{
-                int voiceNameIndex = -1;
                 // Find the voice in the installed voices
                 SpeechLib.ISpeechObjectTokens _voices = spVoice.GetVoices("", "");
 
                 for (int i = 0; i < _voices.Count; i++)
                 {
-                    // Voice names are matched to token descriptions without regard to case. An
-                    // unknown name leaves the voice and activeVoiceName unchanged, without raising
-                    // an error.
+                    // Voice names are matched to token descriptions without regard to case.
                     if (string.Compare(voiceName, _voices.Item(i).GetDescription(0), true) == 0)
                     {
                         voiceNameIndex = i;
@@ -371,10 +369,10 @@ namespace Fenvitra.TextToSpeech
             }
 			catch (Exception ex)
 			{
-				// Only failures while querying or assigning a voice become VoiceNotFoundException,
-				// because a name that is simply not found returns quietly.
-				throw new VoiceNotFoundException(voiceName, ex.Message, ex.InnerException);
+				throw new VoiceNotFoundException(voiceName, ex.Message, ex);
 			}
+			// An unknown name leaves the voice and activeVoiceName unchanged.
+			if (voiceNameIndex == -1) throw new VoiceNotFoundException(voiceName, "The voice " + voiceName + " is not installed.", null);
 		}
 
 		public void SetVoiceSpeed(int speed)
@@ -400,6 +398,7 @@ namespace Fenvitra.TextToSpeech
 				currentTextBox.SelectionStart = currentSelectionStart + CharacterPosition;
 				currentTextBox.SelectionLength = Length;
 			}
+			OnWordSpoken(new SPVoice_WordSpokenEventArgs(StreamNumber, StreamPosition, CharacterPosition, Length));
 		}
 
 		private void spVoice_VoiceChange(int StreamNumber, object StreamPosition, SpObjectToken VoiceObjectToken)
@@ -606,14 +605,20 @@ namespace Fenvitra.TextToSpeech
 												// chain.
 												playingBeep = false;
 												PlayFile(fInfo.FullName);
-												break;											
+												return;
 										}
 									}
+									// A missing or unsupported file is skipped like an unknown link.
+									spVoice_EndStream(0, 0);
 									break;
 								// A voice link speaks nothing, so the end of a stream is simulated
 								// straight away to move to the next part.
 								case FenvitraSentenceLinkTypesEnum.Voice:
 									SetVoice(link.Link);
+									spVoice_EndStream(0, 0);
+									break;
+								// Links of other types have nothing to play here and are skipped.
+								default:
 									spVoice_EndStream(0, 0);
 									break;
 							}
@@ -635,7 +640,7 @@ namespace Fenvitra.TextToSpeech
 
 		public void SpeakLatest()
 		{			
-			Speak(latestStringSpoken, latestLinkList);
+			Speak(latestStringSpoken, beepStyle, true, latestLinkList);
 		}
 
 		void ReaderStop()
@@ -645,11 +650,15 @@ namespace Fenvitra.TextToSpeech
 			{
 				WriteToConsole("ReaderStop - IsTalking = True");
 				speachAborted = true;
+				// A beep plays after its speech has completed, so stopping it has no completion
+				// to wait for, and a stopped beep does not chain to its second file.
+				bool stoppingBeep = playingBeep;
+				nextBeepFileName = "";
 				waveOutDevice.Stop();
 				// Sets aborting only after speachAborted is set and playback is stopped, so the
 				// wait loop below always ends through TmrOnEndStream_Tick, which clears aborting
 				// after raising SpeakCompleted.
-				aborting = true;				
+				aborting = !stoppingBeep;
 			}
 			// Passing null with SVSFPurgeBeforeSpeak purges queued and current speech without
 			// queueing anything new.

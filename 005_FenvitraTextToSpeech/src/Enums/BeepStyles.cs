@@ -12,6 +12,8 @@ namespace Fenvitra.TextToSpeech.Enums
         DoubleFirstInList,
         DoubleInTheMiddleOfList,
         DoubleLastInList,
-        SocialStory
+        SocialStory,
+        Select,
+        Soft
     }
 }
