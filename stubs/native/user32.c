@@ -136,18 +136,25 @@ int GetWindowText(void *hWnd, char *lpString, int nMaxCount)
 
 void *GetParent(void *hWnd)
 {
-	Window top, root, parent = 0, *children = NULL;
+	Window top, root, parent, w = (Window)hWnd, *children;
 	unsigned int n;
-	intptr_t result = 0;
+	intptr_t own = (intptr_t)hWnd, result = 0;
 	if (!begin((intptr_t)hWnd, &top))
 		return NULL;
-	/* A top-level window has no parent; a child window's parent is the control that holds it. */
-	if (top && x_toplevel((Window)hWnd) != (Window)hWnd && handle_for(top) != (intptr_t)hWnd
-		&& XQueryTree(x_display(), (Window)hWnd, &root, &parent, &children, &n)) {
-		result = handle_for(parent);
+	/* A top-level window has no parent; a child window's parent is the window of the control that holds it
+	   (a WinForms control has two X windows, both standing for its handle). */
+	if (top) {
+		own = handle_for(w);
+		while (!result && w != top && XQueryTree(x_display(), w, &root, &parent, &children, &n)) {
+			if (children)
+				XFree(children);
+			if (parent == root || parent == 0)
+				break;
+			w = parent;
+			if (handle_for(w) != own)
+				result = handle_for(w);
+		}
 	}
-	if (children)
-		XFree(children);
 	end();
 	return (void *)result;
 }
@@ -220,6 +227,30 @@ static void net_wm_message(Window w, const char *type, long a, long b, long c)
 	XSendEvent(d, DefaultRootWindow(d), False, SubstructureRedirectMask | SubstructureNotifyMask, &e);
 }
 
+static int have_wm(void)
+{
+	Display *d = x_display();
+	Atom type;
+	int format;
+	unsigned long n = 0, after;
+	unsigned char *wm = NULL;
+	XGetWindowProperty(d, DefaultRootWindow(d), XInternAtom(d, "_NET_SUPPORTING_WM_CHECK", False), 0, 1, False,
+		XA_WINDOW, &type, &format, &n, &after, &wm);
+	if (wm)
+		XFree(wm);
+	return n > 0;
+}
+
+/* Without a window manager, minimizing and restoring are done as one would: the window is unmapped or
+   mapped and its WM_STATE says so. */
+static void set_wm_state(Window w, long state)
+{
+	Display *d = x_display();
+	long value[2] = { state, None };
+	Atom wm_state = XInternAtom(d, "WM_STATE", False);
+	XChangeProperty(d, w, wm_state, wm_state, 32, PropModeReplace, (unsigned char *)value, 2);
+}
+
 /* Returns nonzero when the request was made, as ShowWindowAsync does. */
 BOOL ShowWindowAsync(void *hWnd, int nCmdShow)
 {
@@ -237,7 +268,12 @@ BOOL ShowWindowAsync(void *hWnd, int nCmdShow)
 		case SW_MINIMIZE:
 		case SW_SHOWMINNOACTIVE:
 		case SW_FORCEMINIMIZE:
-			XIconifyWindow(d, top, DefaultScreen(d));
+			if (have_wm()) {
+				XIconifyWindow(d, top, DefaultScreen(d));
+			} else {
+				set_wm_state(top, IconicState);
+				XUnmapWindow(d, top);
+			}
 			break;
 		case SW_MAXIMIZE:
 			XMapRaised(d, top);
@@ -246,6 +282,8 @@ BOOL ShowWindowAsync(void *hWnd, int nCmdShow)
 			break;
 		default:
 			/* SW_SHOWNORMAL, SW_SHOW, SW_RESTORE and the others show the window. */
+			if (!have_wm())
+				set_wm_state(top, NormalState);
 			XMapRaised(d, top);
 			break;
 		}
@@ -276,20 +314,12 @@ BOOL SetForegroundWindow(void *hWnd)
 	if (top && viewable(top)) {
 		Window root = DefaultRootWindow(d);
 		Atom active = XInternAtom(d, "_NET_ACTIVE_WINDOW", False);
-		Atom type;
-		int format;
-		unsigned long n = 0, after;
-		unsigned char *wm = NULL;
 		XRaiseWindow(d, top);
 		XSetInputFocus(d, top, RevertToParent, CurrentTime);
-		XGetWindowProperty(d, root, XInternAtom(d, "_NET_SUPPORTING_WM_CHECK", False), 0, 1, False, XA_WINDOW,
-			&type, &format, &n, &after, &wm);
-		if (wm && n > 0)
+		if (have_wm())
 			net_wm_message(top, "_NET_ACTIVE_WINDOW", 2, CurrentTime, 0);
 		else
 			XChangeProperty(d, root, active, XA_WINDOW, 32, PropModeReplace, (unsigned char *)&top, 1);
-		if (wm)
-			XFree(wm);
 	} else {
 		top = 0;
 	}
@@ -466,15 +496,6 @@ BOOL ChangeClipboardChain(void *hWndRemove, void *hWndNewNext)
 	(void)hWndRemove;
 	(void)hWndNewNext;
 	return TRUE;
-}
-
-/* Synthesised input is refused (as Windows does when another desktop blocks it): none is inserted. */
-unsigned int SendInput(unsigned int nInputs, void *pInputs, int cbSize)
-{
-	(void)nInputs;
-	(void)pInputs;
-	(void)cbSize;
-	return 0;
 }
 
 /* This machine is never shut down: the request is refused. */
