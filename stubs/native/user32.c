@@ -474,13 +474,14 @@ intptr_t SendMessage(void *hWnd, unsigned int Msg, intptr_t wParam, intptr_t lPa
 	return 0;
 }
 
-intptr_t PostMessage(void *hWnd, unsigned int Msg, intptr_t wParam, intptr_t lParam)
+/* Declared by its caller with a 64-bit message and 32-bit parameters. */
+intptr_t PostMessage(void *hWnd, int64_t Msg, int wParam, int lParam)
 {
 	int delivered;
 	intptr_t result;
 	if (!hWnd)
 		return 0;
-	result = mono_send((intptr_t)hWnd, Msg, wParam, lParam, 1, &delivered);
+	result = mono_send((intptr_t)hWnd, (unsigned int)Msg, wParam, lParam, 1, &delivered);
 	return delivered ? result : 0;
 }
 
