@@ -495,7 +495,7 @@ namespace Fenvitra
                     newPage.Margins.Left = 40;
                     newPage.Margins.Right = 40;
                     newPage.PaperSize = new PaperSize("PaperA4", 827, 1169);
-                    newPage.PrinterSettings = new PrinterSettings();
+                    newPage.PrinterSettings = new System.Drawing.Printing.PrinterSettings();
                     newPage.Landscape = true;
                     printDoc.DefaultPageSettings = newPage;
                 }
@@ -742,7 +742,7 @@ namespace Fenvitra
             doc.DefaultPageSettings = new PageSettings();
             doc.DefaultPageSettings.PaperSize = new PaperSize("PaperA4", 827, 1169);
             doc.DefaultPageSettings.Margins = new Margins(25, 25, 20, 20);
-            doc.DefaultPageSettings.PrinterSettings = new PrinterSettings();
+            doc.DefaultPageSettings.PrinterSettings = new System.Drawing.Printing.PrinterSettings();
             doc.DefaultPageSettings.Landscape = false;
             printPageNumber= 1;
             foreach (TimeTableTask task in tasks)

@@ -6,7 +6,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.IO;
-using Fenvitra.Printing;
 
 namespace Fenvitra
 {

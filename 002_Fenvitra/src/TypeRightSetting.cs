@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using Fenvitra;
 using System.Drawing;
 using System.Windows.Forms;
-using Fenvitra.Printing;
 
 namespace Fenvitra
 {

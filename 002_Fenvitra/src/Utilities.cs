@@ -14,7 +14,7 @@ using Fenvitra.Picturebook;
 using Fenvitra.Conversation.Interfaces;
 using Fenvitra.Conversation;
 using Fenvitra.Play;
-using Fenvitra.Time.Calendar;
+using static Fenvitra.Time.Calendar;
 using Fenvitra.Mail;
 using System.Runtime.Serialization.Formatters.Binary;
 

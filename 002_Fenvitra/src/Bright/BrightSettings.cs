@@ -2,11 +2,7 @@ using System;
 using System.Drawing;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
-using IWshRuntimeLibrary;
-using Fenvitra.Printing;
-using Fenvitra.DiaryHandling;
 using Fenvitra.Conversation;
-using Fenvitra.Calculator;
 
 namespace Fenvitra.Bright
 {

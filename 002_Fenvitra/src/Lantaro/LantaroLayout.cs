@@ -3,11 +3,6 @@ namespace Fenvitra.Lantaro
   using System;
 
   /// <summary>
-  /// Enumeration describing the avaible lantaro layouts.
-  /// </summary>
-  public enum LantaroLayoutStyleEnum {Box, Traditional}
-
-  /// <summary>
   /// This class provides definition of a Lantaro layout
   /// </summary>
   [Serializable()]

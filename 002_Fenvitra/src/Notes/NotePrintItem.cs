@@ -2,8 +2,6 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using Fenvitra.Printing;
-using Fenvitra.List;
 
 namespace Fenvitra.Notes
 {

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 
 using Fenvitra.Lantaro;
-using Fenvitra.WinSpeech;
 
 namespace Fenvitra.Picturebook
 {

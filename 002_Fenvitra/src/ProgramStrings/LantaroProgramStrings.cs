@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Fenvitra.Printing;
-using Fenvitra.WinSpeech;
-using Fenvitra.iRead;
 using System.IO;
 using System.Windows.Forms;
-using NetSpell.SpellChecker;
 using Fenvitra.Conversation;
 using System.Management;
-using Fenvitra.List;
 
 namespace Fenvitra.ProgramStrings
 {

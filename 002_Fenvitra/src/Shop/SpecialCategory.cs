@@ -1,5 +1,4 @@
 using System;
-using Fenvitra.List;
 
 namespace Fenvitra.Shop
 {

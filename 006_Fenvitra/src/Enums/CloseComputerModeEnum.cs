@@ -24,6 +24,11 @@ namespace Fenvitra.Enums
         /// <summary>
         /// Kikapcsolja a gépet figyelmeztető ablak nélkül
         /// </summary>
-        CloseWithoutConfirmaion =3
+        CloseWithoutConfirmaion =3,
+
+        /// <summary>
+        /// Asks the user before shutting the computer down
+        /// </summary>
+        ConfirmShutDown = 4
     }
 }

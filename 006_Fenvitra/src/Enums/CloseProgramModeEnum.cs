@@ -10,6 +10,8 @@ namespace Fenvitra.Enums
         CloseAfterConfirmation=1, 
 
 
-        CloseWithoutConfirmaion=2
+        CloseWithoutConfirmaion=2,
+
+        EnsureThatSkypeIsClosed=3
     }
 }

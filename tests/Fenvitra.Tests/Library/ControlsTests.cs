@@ -1,0 +1,106 @@
+using System;
+using System.Drawing;
+using System.Resources;
+using System.Windows.Forms;
+using Fenvitra.Lantaro;
+using Fenvitra.UserControls;
+using Xunit;
+
+namespace Fenvitra.Tests.Library
+{
+    /// <summary>The library's controls are created (with their embedded pictures) and shown under X.</summary>
+    public class ControlsTests
+    {
+        static void ShowOnForm(Func<Control> create, bool fill = true)
+        {
+            Ui.Run(() =>
+            {
+                Control control = create();
+                using (var form = new Form { Size = new Size(640, 480) })
+                {
+                    if (fill) control.Dock = DockStyle.Fill;
+                    form.Controls.Add(control);
+                    form.Show();
+                    Ui.Pump(100);
+                    Assert.True(control.Visible && control.IsHandleCreated);
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void NavigationWindowShows() => ShowOnForm(() => new NavigationWindow());
+
+        [Fact]
+        public void LantaroGridShowsItsItems()
+        {
+            ShowOnForm(() =>
+            {
+                var grid = new LantaroGrid();
+                var image = new Bitmap(20, 20);
+                grid.AddItem(new LantaroGridItem("ett", image, null));
+                grid.AddItem(new LantaroGridItem("två", image, null));
+                return grid;
+            });
+        }
+
+        [Fact]
+        public void BasicButtonShows() => ShowOnForm(() => new Fenvitra.Buttons.BasicButton { Text = "OK", Image = new Bitmap(10, 10) });
+
+        [Fact]
+        public void AnalogueClockShows() => ShowOnForm(() => new AnalogueClock());
+
+        [Fact]
+        public void DayScheduleShowsATask()
+        {
+            ShowOnForm(() =>
+            {
+                var schedule = new DaySchedule();
+                schedule.AddTask(new TimeTableTask(DateTime.Today.AddHours(9), DateTime.Today.AddHours(10), "Matte", "Sal 1"));
+                return schedule;
+            });
+        }
+
+        [Fact]
+        public void TimeLineShows() => ShowOnForm(() =>
+        {
+            // It gives itself the height of its hour labels and bar when painted; Mono repaints a
+            // picture box on each resize, so it starts at that height.
+            var line = new Fenvitra.TimeTable.TimeLine();
+            using (Graphics g = line.CreateGraphics())
+                line.Height = Convert.ToInt32(g.MeasureString("1", line.Font).Height) + 25;
+            return line;
+        }, false);
+
+        [Fact]
+        public void FileBrowserShows() => ShowOnForm(() => new FileBrowser());
+
+        [Fact]
+        public void FontAndBackgroundColorGroupBoxShows() => ShowOnForm(() => new FontAndBackgroundColorGroupBox());
+
+        [Fact]
+        public void SplashScreenClosesItselfAfterTheDelay()
+        {
+            Ui.Run(() =>
+            {
+                using (var splash = new SplashScreen())
+                {
+                    DateTime start = DateTime.Now;
+                    splash.ShowDialog("Laddar", 300);
+                    Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(10));
+                    Assert.Equal("Laddar", splash.Caption);
+                    Assert.Equal(splash.Maximum, splash.Value);
+                }
+            });
+        }
+
+        [Fact]
+        public void ThePicturesOfTheLibraryLoad()
+        {
+            var manager = new ResourceManager("Fenvitra.Properties.Resources", typeof(Utilities).Assembly);
+            var back = (Bitmap)manager.GetObject("Back 100x100");
+            Assert.Equal(new Size(100, 100), back.Size);
+            Assert.IsType<Bitmap>(manager.GetObject("Winspeech"));
+        }
+    }
+}
