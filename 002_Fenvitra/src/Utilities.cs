@@ -3128,8 +3128,8 @@ namespace Fenvitra
             }
             else
             {
-                res.Width = bounds.Width - paddingLeft - paddingRight;
-                res.Height = bounds.Height - paddingTop - paddingBottom;
+                res.Width = Math.Min(image.Width, bounds.Width - paddingLeft - paddingRight);
+                res.Height = Math.Min(image.Height, bounds.Height - paddingTop - paddingBottom);
                 
                 int nx = bounds.X + paddingLeft + (bounds.Width - paddingLeft - paddingRight - image.Width) / 2;
                 if (nx < bounds.X + paddingLeft)

@@ -75,6 +75,7 @@ namespace Fenvitra.Dialogs
             this.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.Name = "WavOrMP3Dialog";
             this.Text = "WavOrMP3Dialog";
+            this.KeyPreview = true;
             this.Shown += new System.EventHandler(this.WavOrMP3Dialog_Shown);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WavOrMP3Dialog_KeyDown);
             this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.WavOrMP3Dialog_KeyUp);
