@@ -280,10 +280,10 @@ namespace Fenvitra
             for (int i = 0; i < tasks.Count;i++ )
             {
                 TimeTableTask temptask = (TimeTableTask)tasks[i];
-                // A task ending at 00:00 has its stored endTime moved to the next day, so the
-                // comparison below treats it as running to midnight. This changes the task object
-                // itself.
-                if (temptask.endTime.Hour == 0 && temptask.endTime.Minute == 0)
+                // A task ending at 00:00 of its own day has its stored endTime moved to the next
+                // day, so the comparison below treats it as running to midnight. This changes the
+                // task object itself, once.
+                if (temptask.endTime.Hour == 0 && temptask.endTime.Minute == 0 && temptask.endTime <= temptask.startTime)
                     temptask.endTime = temptask.endTime.AddDays(1.0);
 
                 if (temptask.startTime <= time && temptask.endTime > time)

@@ -627,6 +627,8 @@ namespace Fenvitra
                         else if (System.IO.File.Exists(SamiRecordedSoundsPath + "s_1.wav"))
                             res += "[" + SamiRecordedSoundsPath + "s_1.wav]";
                     }
+                    else if (System.IO.File.Exists(SamiRecordedSoundsPath + "s_1.wav"))
+                        res += "[" + SamiRecordedSoundsPath + "s_1.wav]";
                 }
                 else if (time.Hour == 0 || time.Hour == 12)
                 {
@@ -637,6 +639,8 @@ namespace Fenvitra
                         else if (System.IO.File.Exists(SamiRecordedSoundsPath + "s_12.wav"))
                             res += "[" + SamiRecordedSoundsPath + "s_12.wav]";
                     }
+                    else if (System.IO.File.Exists(SamiRecordedSoundsPath + "s_12.wav"))
+                        res += "[" + SamiRecordedSoundsPath + "s_12.wav]";
                 }
                 else
                 {

@@ -607,10 +607,14 @@ namespace Fenvitra.Lantaro
 
             int index = lantaroGridItems.IndexOf(item);
             // Only an item that falls on the visible page goes onto the panel. Others appear when
-            // paging reaches them.
+            // paging reaches them. A page already filled with blank items is rebuilt, so the new
+            // item takes the place of the first blank one.
             if (index >= currentStartIndex && index <= currentEndIndex)
             {
-                pnlGrid.Controls.Add(item);
+                if (pnlGrid.Controls.Count < pnlGrid.ColumnCount * pnlGrid.RowCount)
+                    pnlGrid.Controls.Add(item);
+                else
+                    UpdateItems();
             }
 
             return index;

@@ -51,5 +51,18 @@ namespace Fenvitra.Tests.Library
                 Assert.Equal(new[] { "varje dag", "varje vecka", "varje månad", "födelsedag" }, TextsOn(loaded, Start));
             });
         }
+
+        [Fact]
+        public void TheMondayOfAWeekIsFoundWhenTheYearStartsOnASunday()
+        {
+            Ui.Run(() =>
+            {
+                var calendar = new TimeCalendar();
+                // 1 January 2023 is a Sunday in week 52 of 2022.
+                Assert.Equal(new DateTime(2022, 12, 26), calendar.GetDateOfFirstDayOfWeek(52, new DateTime(2023, 6, 1)));
+                Assert.Equal(new DateTime(2023, 1, 2), calendar.GetDateOfFirstDayOfWeek(1, new DateTime(2023, 6, 1)));
+                Assert.Equal(new DateTime(2024, 3, 11), calendar.GetDateOfFirstDayOfWeek(11, new DateTime(2024, 6, 1)));
+            });
+        }
     }
 }

@@ -45,6 +45,35 @@ namespace Fenvitra.Tests.Library
         }
 
         [Fact]
+        public void AnItemAddedToAResizedGridTakesTheFirstFreeCell()
+        {
+            Ui.Run(() =>
+            {
+                var grid = new LantaroGrid { ColumnCount = 2, RowCount = 2 };
+                var first = new LantaroGridItem("ett", new Bitmap(20, 20), null);
+                grid.AddItem(first);
+                var panel = (TableLayoutPanel)first.Parent;
+                Assert.Equal(0, panel.Controls.IndexOf(first));
+                Assert.Equal(4, panel.Controls.Count);
+            });
+        }
+
+        [Fact]
+        public void ATaskEndingAtMidnightIsFoundAllEvening()
+        {
+            Ui.Run(() =>
+            {
+                var schedule = new DaySchedule();
+                var task = new TimeTableTask(DateTime.Today.AddHours(22), DateTime.Today, "Natt", "");
+                schedule.AddTask(task);
+                Assert.Same(task, schedule.GetTaskFromTime(DateTime.Today.AddHours(23)));
+                Assert.Same(task, schedule.GetTaskFromTime(DateTime.Today.AddHours(23.5)));
+                Assert.Equal(DateTime.Today.AddDays(1), task.endTime);
+                Assert.Null(schedule.GetTaskFromTime(DateTime.Today.AddDays(1).AddHours(23)));
+            });
+        }
+
+        [Fact]
         public void BasicButtonShows() => ShowOnForm(() => new Fenvitra.Buttons.BasicButton { Text = "OK", Image = new Bitmap(10, 10) });
 
         [Fact]

@@ -85,6 +85,21 @@ namespace Fenvitra.Tests.Library
             Assert.Equal(expected, Utilities.GetTimeStr(new DateTime(2024, 1, 1, hour, minute, 0), strings, "sv-SE", ""));
         }
 
+        [Theory]
+        [InlineData(13, 10, "s_1")]
+        [InlineData(12, 10, "s_12")]
+        [InlineData(12, 40, "s_1")]
+        [InlineData(15, 10, "s_3")]
+        public void TheRecordedTimeEndsWithTheHour(int hour, int minute, string hourFile)
+        {
+            string folder = Ui.TempFolder() + "/";
+            foreach (string name in new[] { "s_TimeIs", "s_10", "s_20", "s_minso", "s_minsi", "s_1", "s_3", "s_4", "s_12" })
+                File.WriteAllText(folder + name + ".wav", "");
+            string said = Utilities.GetTimeStr(new DateTime(2024, 1, 1, hour, minute, 0), null, "nl-BE", folder);
+            Assert.StartsWith("[" + folder + "s_TimeIs.wav]", said);
+            Assert.EndsWith("[" + folder + hourFile + ".wav]", said);
+        }
+
         [Fact]
         public void AShortDirectoryIsThePathBelowItsParent()
         {
