@@ -10,6 +10,7 @@
 static pthread_once_t once = PTHREAD_ONCE_INIT;
 static int ready;
 static void *(*get_root_domain)(void);
+static void *(*domain_get)(void);
 static void *(*thread_attach)(void *domain);
 static void *(*object_unbox)(void *obj);
 static void *(*assembly_get_image)(void *assembly);
@@ -41,7 +42,8 @@ static void *control_from_handle, *control_invoke_required, *control_invoke;
 
 static void load(void)
 {
-	if (!FIND(get_root_domain, "mono_get_root_domain") || !FIND(thread_attach, "mono_thread_attach")
+	if (!FIND(get_root_domain, "mono_get_root_domain") || !FIND(domain_get, "mono_domain_get")
+		|| !FIND(thread_attach, "mono_thread_attach")
 		|| !FIND(object_unbox, "mono_object_unbox") || !FIND(assembly_get_image, "mono_assembly_get_image")
 		|| !FIND(image_get_name, "mono_image_get_name") || !FIND(property_get_get_method, "mono_property_get_get_method")
 		|| !FIND(assembly_foreach, "mono_assembly_foreach")
@@ -76,7 +78,9 @@ static int enter(void **cookie, void **stack)
 	pthread_once(&once, load);
 	if (!ready)
 		return 0;
-	thread_attach(get_root_domain());
+	/* The caller's application domain holds its WinForms windows (a test runner has its own domain). */
+	if (!domain_get())
+		thread_attach(get_root_domain());
 	if (enter_unsafe)
 		*cookie = enter_unsafe(stack);
 	if (!forms_image)
@@ -152,7 +156,7 @@ static void set_item(void *array, uintptr_t i, void *value)
    goes through Control.Invoke, which waits, to XplatUI.SendMessage on the window's own thread. */
 static void *send_from_other_thread(intptr_t hwnd, int message, intptr_t wparam, intptr_t lparam)
 {
-	void *args[2], *control, *required, *delegate, *array, *domain = get_root_domain();
+	void *args[2], *control, *required, *delegate, *array, *domain = domain_get();
 	args[0] = &hwnd;
 	control = invoke(control_from_handle, NULL, args);
 	if (!control || !(required = invoke(control_invoke_required, control, NULL)) || !*(unsigned char *)object_unbox(required))

@@ -311,17 +311,17 @@ BOOL SetForegroundWindow(void *hWnd)
 	if (!begin((intptr_t)hWnd, &top))
 		return FALSE;
 	d = x_display();
-	if (top && viewable(top)) {
+	if (top) {
 		Window root = DefaultRootWindow(d);
 		Atom active = XInternAtom(d, "_NET_ACTIVE_WINDOW", False);
 		XRaiseWindow(d, top);
-		XSetInputFocus(d, top, RevertToParent, CurrentTime);
+		/* A window just shown may not be mapped yet (its program has not flushed): it is activated all the same. */
+		if (viewable(top))
+			XSetInputFocus(d, top, RevertToParent, CurrentTime);
 		if (have_wm())
 			net_wm_message(top, "_NET_ACTIVE_WINDOW", 2, CurrentTime, 0);
 		else
 			XChangeProperty(d, root, active, XA_WINDOW, 32, PropModeReplace, (unsigned char *)&top, 1);
-	} else {
-		top = 0;
 	}
 	ok = end();
 	return ok && top;
@@ -351,7 +351,7 @@ void *GetForegroundWindow(void)
 		XGetInputFocus(d, &focus, &revert);
 	if (focus != None && focus != PointerRoot)
 		top = x_toplevel(focus);
-	if (top && viewable(top))
+	if (top)
 		handle = handle_for(top);
 	end();
 	return (void *)handle;
