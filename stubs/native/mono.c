@@ -8,6 +8,7 @@
 #include "native.h"
 
 static pthread_once_t once = PTHREAD_ONCE_INIT;
+static pthread_mutex_t setup = PTHREAD_MUTEX_INITIALIZER;
 static int ready;
 static void *(*get_root_domain)(void);
 static void *(*domain_get)(void);
@@ -81,6 +82,7 @@ static int enter(void **cookie, void **stack)
 	/* The caller's application domain holds its WinForms windows (a test runner has its own domain). */
 	if (!domain_get())
 		thread_attach(get_root_domain());
+	pthread_mutex_lock(&setup);
 	if (enter_unsafe)
 		*cookie = enter_unsafe(stack);
 	if (!forms_image)
@@ -106,6 +108,7 @@ static int enter(void **cookie, void **stack)
 				object_from_handle = class_get_method_from_name(hwnd_class, "ObjectFromHandle", 1);
 		}
 	}
+	pthread_mutex_unlock(&setup);
 	return object_from_handle != NULL;
 }
 
