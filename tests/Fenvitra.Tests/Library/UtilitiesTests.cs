@@ -85,6 +85,18 @@ namespace Fenvitra.Tests.Library
             Assert.Equal(expected, Utilities.GetTimeStr(new DateTime(2024, 1, 1, hour, minute, 0), strings, "sv-SE", ""));
         }
 
+        [Fact]
+        public void TheDateIsToldInWords()
+        {
+            var strings = new Strings(new Dictionary<string, string>
+            {
+                ["s_day7"] = "söndag", ["s_day1"] = "Montag", ["s_1a"] = "första", ["s_31a"] = "trettioförsta", ["s_mon03"] = "mars", ["s_mon12"] = "Dezember",
+            });
+            Assert.Equal("söndag första mars 2026", Utilities.GetDateString(new DateTime(2026, 3, 1), false, strings, "sv-SE", ""));
+            Assert.Equal("söndag 1 mars 2026", Utilities.GetDateString(new DateTime(2026, 3, 1), true, strings, "sv-SE", ""));
+            Assert.Equal("Montag, trettioförsta. Dezember 2029", Utilities.GetDateString(new DateTime(2029, 12, 31), false, strings, "de", ""));
+        }
+
         [Theory]
         [InlineData(13, 10, "s_1")]
         [InlineData(12, 10, "s_12")]
