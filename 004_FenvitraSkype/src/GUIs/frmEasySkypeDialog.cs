@@ -9,7 +9,6 @@ using Fenvitra.Skype.Enums;
 using Fenvitra.Skype.General;
 using Fenvitra.Skype.Interfaces.Settings;
 using Fenvitra.Skype.Settings;
-using Fenvitra.Skype.Subclasses;
 using Fenvitra.Skype.Interfaces.General;
 using Fenvitra.Skype.Properties;
 

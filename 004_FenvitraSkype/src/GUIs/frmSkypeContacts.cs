@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using Skype4ComLib = SKYPE4COMLib;
 using Fenvitra.Skype.UserControls;
 using Fenvitra.Skype.General;
-using Fenvitra.TextToSpeech.Services;
 using Fenvitra.Skype.Enums;
 
 namespace Fenvitra.Skype.GUIs
@@ -26,6 +25,16 @@ namespace Fenvitra.Skype.GUIs
         {
             InitializeComponent();
             InitSkype();
+        }
+
+        /// <summary>
+        /// Creates the client object, attaches to it and follows its call status.
+        /// </summary>
+        private void InitSkype()
+        {
+            skype = new Skype4ComLib.Skype();
+            skype.Attach(5, true);
+            skype.CallStatus += skype_CallStatus;
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using Skype4ComLib = SKYPE4COMLib;
 using System.Windows.Forms;
 using Fenvitra.Skype.Interfaces.General;
 using Fenvitra.TextToSpeech.Interfaces;
-using Fenvitra.TextToSpeech.Services;
 using Fenvitra.Skype.Properties;
 using Fenvitra.Forms.GUI;
 using Fenvitra.Skype.Enums;
@@ -46,6 +45,27 @@ namespace Fenvitra.Skype.General
         }
 
         /// <summary>
+        /// Creates the client object and attaches to it. A client that does not run yet is started,
+        /// with the splash screen shown while it comes up. Its process is kept for
+        /// MaximizeSkypeWindow.
+        /// </summary>
+        private void InitSkype()
+        {
+            skypeLib = new Skype4ComLib.Skype();
+            if (!skypeLib.Client.IsRunning)
+            {
+                skypeLib.Client.Start(true, true);
+                frmSplash = new SplashScreen();
+                frmSplash.ShowDialog("Skype startar...", frmSplash.DelayTime);
+            }
+            skypeLib.Attach(5, true);
+            Process[] processes = Process.GetProcessesByName("Skype");
+            if (processes.Length > 0)
+                skypeProcess = processes[0];
+            skypeLib.CallStatus += skype_CallStatus;
+        }
+
+        /// <summary>
         /// The library status is cast by numeric value, so SkypeCallStatusEnum must keep the same
         /// numbers as TCallStatus.
         /// </summary>
@@ -64,14 +84,14 @@ namespace Fenvitra.Skype.General
         private const int SW_SHOWNORMAL = 1;
         private const int SW_SHOWMINIMIZED = 2;
         private const int SW_SHOWMAXIMIZED = 3;
-        private static frmSplash frmSplash;
+        private static SplashScreen frmSplash;
 
         /// <summary>
         /// Shows the client's main window maximized, then brings it to the front.
         /// </summary>
         public void MaximizeSkypeWindow()
         {
-            if (!skypeProcess.Equals(IntPtr.Zero))
+            if (skypeProcess != null && skypeProcess.MainWindowHandle != IntPtr.Zero)
             {
                 ShowWindowAsync(skypeProcess.MainWindowHandle, SW_SHOWMAXIMIZED);
                 SetForegroundWindow(skypeProcess.MainWindowHandle);
@@ -80,7 +100,7 @@ namespace Fenvitra.Skype.General
 
         public void MinimizeSkypeWindow()
         {
-            if (!skypeProcess.Equals(IntPtr.Zero))
+            if (skypeProcess != null && skypeProcess.MainWindowHandle != IntPtr.Zero)
             {
                 skypeLib.Client.Minimize();
             }

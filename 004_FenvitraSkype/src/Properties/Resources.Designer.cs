@@ -173,6 +173,13 @@ namespace Fenvitra.Skype.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap phone_305741_960_720 {
+            get {
+                object obj = ResourceManager.GetObject("phone_305741_960_720", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap pil_grå {
             get {
                 object obj = ResourceManager.GetObject("pil_grå", resourceCulture);
@@ -183,6 +190,13 @@ namespace Fenvitra.Skype.Properties {
         internal static System.Drawing.Bitmap Refresh_16x16 {
             get {
                 object obj = ResourceManager.GetObject("Refresh 16x16", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap red_phone {
+            get {
+                object obj = ResourceManager.GetObject("red_phone", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

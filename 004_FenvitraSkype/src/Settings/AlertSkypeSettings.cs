@@ -4,7 +4,6 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using Fenvitra.Skype.Interfaces.Settings;
 using System.IO.Ports;
-using Fenvitra.Skype.Interfaces.Skype;
 using System.Runtime.Serialization;
 using Fenvitra.Skype.Enums;
 

@@ -281,7 +281,7 @@ namespace Fenvitra.Skype.Settings
         /// <summary>
         /// The preferred height of the dialog when a call is active.
         /// </summary>
-        private int preferredDialogHeightWhenCallActive = 80;
+        private int preferredDialogHeightWhenCallActive = 190;
         /// <summary>
         /// The preferred height of the dialog when a call is active.
         /// </summary>
@@ -295,7 +295,7 @@ namespace Fenvitra.Skype.Settings
         /// <summary>
         /// The maximum width of the dialog when a call is active. The actual width might be smaller due to the fixed height and the aspect ratio.
         /// </summary>
-        private int preferredDialogWidthWhenCallActive = 20;
+        private int preferredDialogWidthWhenCallActive = 522;
         /// <summary>
         /// The maximum width of the dialog when a call is active. The actual width might be smaller due to the fixed height and the aspect ratio.
         /// </summary>

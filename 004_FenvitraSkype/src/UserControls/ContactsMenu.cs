@@ -4,8 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Fenvitra;
-using Fenvitra.Utilities;
-using Fenvitra.Skype.Forms;
 using Fenvitra.Skype.Interfaces.General;
 using Fenvitra.Skype.General;
 using Fenvitra.Skype.Enums;
@@ -1601,7 +1599,9 @@ namespace Fenvitra.Skype.UserControls
             Bitmap croppedImage = new Bitmap(cropRectangle.Width, cropRectangle.Height);
             // Copying the source resolution keeps DrawImage from rescaling, so the crop is copied
             // one pixel to one pixel.
-            croppedImage.SetResolution(imgToCrop.HorizontalResolution, imgToCrop.VerticalResolution);
+            // A picture without a resolution (0 DPI under Mono) keeps the new bitmap's own.
+            if (imgToCrop.HorizontalResolution > 0 && imgToCrop.VerticalResolution > 0)
+                croppedImage.SetResolution(imgToCrop.HorizontalResolution, imgToCrop.VerticalResolution);
             Graphics img = Graphics.FromImage(croppedImage);
             img.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             img.DrawImage(imgToCrop, 0, 0, cropRectangle, GraphicsUnit.Pixel);

@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Fenvitra.Skype.General;
+using Fenvitra.Skype.GUIs;
+using Fenvitra.Skype.Interfaces.General;
+using Fenvitra.Skype.Settings;
+using Fenvitra.Skype.UserControls;
+using Xunit;
+
+namespace Fenvitra.Tests.Skype
+{
+    /// <summary>
+    /// Runs the program from its start, Program.Main, on a thread of its own that lives for all runs
+    /// (the Skype client object, made once, raises its events on it), with the settings file a test writes where Program looks for it:
+    /// &lt;Personal&gt;\ICanSkype\Settings\. A settings file the user had there is put back afterwards.
+    /// The Skype stand-in follows a control file that the test writes to as the other side.
+    /// </summary>
+    sealed class SkypeShellRun : IDisposable
+    {
+        public static readonly string ControlFile;
+        static readonly string appFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ICanSkype");
+        public static readonly string SettingsFile = Path.Combine(appFolder, "Settings", "EasySkypeSettings.dat");
+        public static readonly string AvatarsFolder = Path.Combine(appFolder, "SkypeAvatars");
+        static readonly MethodInfo main = Assembly.Load("SkypeShell").EntryPoint;
+        // The program's speech services stay referenced: a finalized one clears the voice they share.
+        static readonly List<object> services = new List<object>();
+
+        static readonly BlockingCollection<Action> runs = new BlockingCollection<Action>();
+        static Control marshal;
+
+        readonly byte[] userSettings;
+        readonly bool hadAppFolder;
+        volatile bool ended;
+
+        static SkypeShellRun()
+        {
+            ControlFile = Path.Combine(Ui.TempFolder(), "skype-control.txt");
+            File.WriteAllText(ControlFile, "");
+            Environment.SetEnvironmentVariable("SKYPE4COM_CONTROL", ControlFile);
+            // The thread uses no static field: they wait for this constructor to end.
+            var ready = new ManualResetEvent(false);
+            var queue = runs;
+            Control created = null;
+            var thread = new Thread(() =>
+            {
+                created = new Control();
+                created.CreateControl();
+                ready.Set();
+                foreach (Action run in queue.GetConsumingEnumerable())
+                    run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+            marshal = created;
+        }
+
+        /// <summary>Runs a body on the program's thread while the program runs.</summary>
+        public static void Run(Action body)
+        {
+            Exception error = null;
+            IAsyncResult done = marshal.BeginInvoke((MethodInvoker)delegate
+            {
+                try { body(); }
+                catch (Exception e) { error = e; }
+            });
+            Assert.True(done.AsyncWaitHandle.WaitOne(60000), "the program's thread did not return");
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        public static T Run<T>(Func<T> body)
+        {
+            T result = default(T);
+            Run(() => { result = body(); });
+            return result;
+        }
+
+        public SkypeShellRun(EasySkypeSettings settings, params string[] args)
+        {
+            hadAppFolder = Directory.Exists(appFolder);
+            if (File.Exists(SettingsFile))
+                userSettings = File.ReadAllBytes(SettingsFile);
+            Directory.CreateDirectory(Path.GetDirectoryName(SettingsFile));
+            if (settings != null)
+                settings.SaveToFile(SettingsFile, true);
+            else
+                File.Delete(SettingsFile);
+            runs.Add(delegate
+            {
+                try { main.Invoke(null, new object[] { args }); }
+                finally { ended = true; }
+            });
+            Until(() => Window != null && Window.Visible);
+            services.Add(Field<object>(Window, "tts"));
+        }
+
+        public bool Ended
+        {
+            get { return ended; }
+        }
+
+        /// <summary>The main window (read on the UI thread).</summary>
+        public static frmEasySkypeContacts Window
+        {
+            get { return Application.OpenForms.OfType<frmEasySkypeContacts>().FirstOrDefault(); }
+        }
+
+        public static frmEasySkypeDialog Dialog
+        {
+            get { return Application.OpenForms.OfType<frmEasySkypeDialog>().FirstOrDefault(); }
+        }
+
+        public ContactsMenu Menu
+        {
+            get { return Field<ContactsMenu>(Window, "contactsMenu1"); }
+        }
+
+        /// <summary>What the program said last.</summary>
+        public string Spoken
+        {
+            get { return Run(() => Field<string>(Field<object>(Window, "tts"), "latestStringSpoken")); }
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        /// <summary>Waits, from the test thread, until the condition holds on the UI thread.</summary>
+        public static void Until(Func<bool> condition, int milliseconds = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!Run(condition))
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>The other side of the call: a line for the Skype stand-in.</summary>
+        public static void Other(string line)
+        {
+            File.AppendAllText(ControlFile, line + "\n");
+        }
+
+        /// <summary>Raises a control's own event method (OnClick, OnMouseClick, OnKeyUp...).</summary>
+        public static void Raise(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+        }
+
+        /// <summary>Clicks a contact's tile as the mouse does.</summary>
+        public void ClickTile(string name)
+        {
+            Run(() =>
+            {
+                Control tile = Tiles().First(c => ((ISkypeContact)c.Tag).Name == name);
+                Raise(tile, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            });
+        }
+
+        /// <summary>The tiles the menu shows (their Tag is the contact).</summary>
+        public IEnumerable<Control> Tiles()
+        {
+            Control contacts = Menu.Controls.Find("pnlContacts", true)[0];
+            return contacts.Controls.Cast<Control>().Where(c => c.Tag is ISkypeContact);
+        }
+
+        public void Key(Keys key)
+        {
+            Run(() => Raise(Window, "OnKeyUp", new KeyEventArgs(key)));
+        }
+
+        /// <summary>Closes a modal box that the next step opens, from a timer on the UI thread.</summary>
+        public static void WhenOpen<T>(Action<T> act) where T : Form
+        {
+            Run(() =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += delegate
+                {
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                    if (form == null)
+                        return;
+                    timer.Dispose();
+                    act(form);
+                };
+                timer.Start();
+            });
+        }
+
+        public static SkypeContact Contact(string name, string handle, Keys shortCut, bool picture = true)
+        {
+            return new SkypeContact(name, handle, picture ? new Bitmap(40, 30) : null, shortCut);
+        }
+
+        public static EasySkypeSettings Settings(params ISkypeContact[] contacts)
+        {
+            var settings = new EasySkypeSettings();
+            settings.SkypeContacts.AddRange(contacts);
+            settings.CloseProgramMode = Fenvitra.Enums.CloseProgramModeEnum.CloseWithoutConfirmaion;
+            settings.CloseComputerMode = Fenvitra.Enums.CloseComputerModeEnum.DontClose;
+            settings.TopMost = false;
+            return settings;
+        }
+
+        public void Dispose()
+        {
+            if (!ended)
+                Run(() => Window?.Close());
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!ended && DateTime.Now < end)
+                Thread.Sleep(20);
+            Assert.True(ended, "the program did not end");
+            if (userSettings != null)
+                File.WriteAllBytes(SettingsFile, userSettings);
+            else if (!hadAppFolder)
+                Directory.Delete(appFolder, true);
+            else
+                File.Delete(SettingsFile);
+        }
+    }
+}
