@@ -7,6 +7,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace SKYPE4COMLib
 {
@@ -19,14 +20,15 @@ namespace SKYPE4COMLib
     ///   ring &lt;handle&gt;  a call from &lt;handle&gt; rings here
     ///   answer          the other side answers the ringing outgoing call
     ///   hangup          the other side ends the current call (refused, missed or finished)
-    /// CallStatus is raised on the thread that created the object (the UI thread), as the client does.
+    /// CallStatus is raised on the thread that created the object (the UI thread), as the client does for
+    /// the apartment that made it.
     /// </summary>
     public class Skype
     {
         public const string ControlFileVariable = "SKYPE4COM_CONTROL";
 
         readonly List<Call> calls = new List<Call>();
-        readonly SynchronizationContext context;
+        readonly Control creator;
         readonly Client client;
         readonly object sync = new object();
         Thread watcher;
@@ -37,7 +39,9 @@ namespace SKYPE4COMLib
 
         public Skype()
         {
-            context = SynchronizationContext.Current;
+            // Mono's WindowsFormsSynchronizationContext posts to its first UI thread, not to this one.
+            creator = new Control();
+            creator.CreateControl();
             client = new Client(this);
         }
 
@@ -104,16 +108,12 @@ namespace SKYPE4COMLib
 
         internal void RaiseCallStatus(Call call, TCallStatus status)
         {
-            SendOrPostCallback raise = delegate
+            creator.BeginInvoke((MethodInvoker)delegate
             {
                 _ISkypeEvents_CallStatusEventHandler handler = CallStatus;
                 if (handler != null)
                     handler(call, status);
-            };
-            if (context != null)
-                context.Post(raise, null);
-            else
-                raise(null);
+            });
         }
 
         /// <summary>The user's avatar: the first letter of the handle on a colour taken from the handle.</summary>
@@ -167,10 +167,7 @@ namespace SKYPE4COMLib
 
         void Post(string line)
         {
-            if (context != null)
-                context.Post(delegate { Play(line); }, null);
-            else
-                Play(line);
+            creator.BeginInvoke((MethodInvoker)delegate { Play(line); });
         }
 
         void Play(string line)

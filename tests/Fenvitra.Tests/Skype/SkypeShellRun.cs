@@ -221,6 +221,9 @@ namespace Fenvitra.Tests.Skype
 
         public void Dispose()
         {
+            // The calls end first: their status events come to the program before it closes.
+            if (!ended)
+                Run(() => SkypeService.Instance.CancelCurrentCall());
             if (!ended)
                 Run(() => Window?.Close());
             DateTime end = DateTime.Now.AddSeconds(20);
