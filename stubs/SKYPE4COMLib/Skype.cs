@@ -130,7 +130,8 @@ namespace SKYPE4COMLib
                 g.Clear(color);
                 StringFormat centre = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
                 g.DrawString(handle.Substring(0, 1).ToUpperInvariant(), font, Brushes.White, new RectangleF(0, 0, 96, 96), centre);
-                picture.Save(file, ImageFormat.Jpeg);
+                using (FileStream stream = new FileStream(file, FileMode.Create, FileAccess.Write))
+                    picture.Save(stream, ImageFormat.Jpeg);
             }
         }
 

@@ -145,7 +145,8 @@ namespace Fenvitra.Skype.GUIs
         Directory.CreateDirectory(folder);
         skypeService.SaveSkypeAvatarToDisk(skypeHandle, file);
         // A copy, so the file is not kept open.
-        using (Image avatar = Image.FromFile(file))
+        using (FileStream stream = File.OpenRead(file))
+        using (Image avatar = Image.FromStream(stream))
           return new Bitmap(avatar);
       }
       catch (Exception)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -186,10 +187,11 @@ namespace Fenvitra.Tests.Skype
             Run(() => Raise(Window, "OnKeyUp", new KeyEventArgs(key)));
         }
 
-        /// <summary>Closes a modal box that the next step opens, from a timer on the UI thread.</summary>
-        public static void WhenOpen<T>(Action<T> act) where T : Form
+        /// <summary>Acts on (closes) a modal box that the next step opens, from a timer on the program's
+        /// thread; the timer is given back to be disposed if the box never opens.</summary>
+        public static System.Windows.Forms.Timer WhenOpen<T>(Action<T> act) where T : Form
         {
-            Run(() =>
+            return Run(() =>
             {
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += delegate
@@ -201,7 +203,35 @@ namespace Fenvitra.Tests.Skype
                     act(form);
                 };
                 timer.Start();
+                return timer;
             });
+        }
+
+        public static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>Clicks a picture box of a window (its own Click event).</summary>
+        public static void Click(Control owner, string pictureBox)
+        {
+            Run(() => Raise(Field<Control>(owner, pictureBox), "OnClick", EventArgs.Empty));
+        }
+
+        /// <summary>Starts SkypeShell.exe as a second process of this user and waits for its end.</summary>
+        public static TimeSpan StartAnother(params string[] args)
+        {
+            // CodeBase: the runner loads a shadow copy, without the assemblies beside it.
+            string exe = new Uri(Assembly.Load("SkypeShell").CodeBase).LocalPath;
+            var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")));
+            start.UseShellExecute = false;
+            Stopwatch watch = Stopwatch.StartNew();
+            using (Process process = Process.Start(start))
+            {
+                Assert.True(process.WaitForExit(30000), "the second start did not end");
+                Assert.Equal(0, process.ExitCode);
+            }
+            return watch.Elapsed;
         }
 
         public static SkypeContact Contact(string name, string handle, Keys shortCut, bool picture = true)

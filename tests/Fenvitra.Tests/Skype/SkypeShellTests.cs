@@ -31,11 +31,6 @@ namespace Fenvitra.Tests.Skype
             return Run(() => SkypeService.skypeLib.ActiveCalls.Cast<Call>().ToArray());
         }
 
-        static void Click(Form form, string pictureBox)
-        {
-            Run(() => Raise(Field<Control>(form, pictureBox), "OnClick", EventArgs.Empty));
-        }
-
         /// <summary>The call placed to Bertil rings there and the outgoing-call dialog shows him.</summary>
         static void AssertCallingBertil()
         {
@@ -186,6 +181,197 @@ namespace Fenvitra.Tests.Skype
                 Click(bar, "pbCancel");
                 Until(() => Dialog == null);
                 Assert.Equal(TCallStatus.clsFinished, Run(() => call.Status));
+            }
+        }
+    
+        [Fact]
+        public void ContactsWithoutPictureGetTheirSkypeAvatar()
+        {
+            using (var run = new SkypeShellRun(Settings(Contact("Cecilia", "cecilia.c", Keys.C, false))))
+            {
+                Assert.True(File.Exists(Path.Combine(AvatarsFolder, "cecilia.c.jpg")));
+                Assert.NotNull(Run(() => run.Menu.SkypeContacts[0].Image));
+                // The tile draws the avatar (a picture without resolution under Mono).
+                Run(() =>
+                {
+                    Control picture = run.Tiles().Single().Controls[1];
+                    using (var bitmap = new System.Drawing.Bitmap(picture.Width, picture.Height))
+                        picture.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, picture.Width, picture.Height));
+                });
+            }
+        }
+
+        [Fact]
+        public void NoAvatarWhenTheSettingsDoNotAskForIt()
+        {
+            EasySkypeSettings settings = Settings(Contact("Cecilia", "cecilia.c", Keys.C, false));
+            settings.UseContactSkypeImageIfNoOtherImageSelected = false;
+            if (File.Exists(Path.Combine(AvatarsFolder, "cecilia.c.jpg")))
+                File.Delete(Path.Combine(AvatarsFolder, "cecilia.c.jpg"));
+            using (var run = new SkypeShellRun(settings))
+            {
+                Assert.Null(Run(() => run.Menu.SkypeContacts[0].Image));
+                Assert.False(File.Exists(Path.Combine(AvatarsFolder, "cecilia.c.jpg")));
+            }
+        }
+
+        static EasySkypeSettings WithPassword()
+        {
+            EasySkypeSettings settings = Two();
+            settings.UsePassword = true;
+            settings.Password = "1234";
+            return settings;
+        }
+
+        static void TypePassword(string password)
+        {
+            WhenOpen<frmPassword>(box =>
+            {
+                Find<TextBox>(box, "txtPassword").Text = password;
+                Find<Button>(box, "btnOK").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void SettingsBehindThePasswordAreEditedSavedAndApplied()
+        {
+            using (var run = new SkypeShellRun(WithPassword()))
+            {
+                TypePassword("1234");
+                WhenOpen<frmEasySkypeSettings>(editor =>
+                {
+                    Find<Button>(editor, "btnRemove").PerformClick();
+                    Find<Button>(editor, "btnAdd").PerformClick();
+                    object added = Find<PropertyGrid>(editor, "pgContact").SelectedObject;
+                    var properties = System.ComponentModel.TypeDescriptor.GetProperties(added);
+                    properties["Name"].SetValue(added, "Cecilia");
+                    properties["SkypeHandle"].SetValue(added, "cecilia.c");
+                    properties["ShortCut"].SetValue(added, Keys.C);
+                    properties["Image"].SetValue(added, new System.Drawing.Bitmap(20, 20));
+                    Find<Button>(editor, "btnOK").PerformClick();
+                });
+                Click(run.Menu, "pbSettings");
+                var saved = new EasySkypeSettings();
+                saved.LoadFromFile(SettingsFile);
+                Assert.Equal(new[] { "Bertil", "Cecilia" }, saved.SkypeContacts.Select(c => c.Name).ToArray());
+                Assert.Equal("cecilia.c", saved.SkypeContacts[1].SkypeHandle);
+                Assert.Equal(Keys.C, saved.SkypeContacts[1].ShortCut);
+                Assert.NotNull(saved.SkypeContacts[1].Image);
+                Assert.Equal(new[] { "Bertil", "Cecilia" }, Run(() => run.Menu.SkypeContacts.Select(c => c.Name).ToArray()));
+            }
+        }
+
+        [Fact]
+        public void AWrongPasswordKeepsTheSettingsClosed()
+        {
+            using (var run = new SkypeShellRun(WithPassword()))
+            {
+                bool opened = false;
+                TypePassword("0000");
+                var editor = WhenOpen<frmEasySkypeSettings>(form => { opened = true; form.Close(); });
+                Click(run.Menu, "pbSettings");
+                Run(() => editor.Dispose());
+                Assert.False(opened);
+            }
+        }
+
+        static void Answer(bool yes, Action<string> question = null)
+        {
+            WhenOpen<frmCustomMessageBox>(box =>
+            {
+                question?.Invoke(Field<Label>(box, "lblText").Text);
+                Field<Button>(box, yes ? "btnYes" : "btnNo").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void ExitWithoutConfirmationEndsTheProgram()
+        {
+            using (var run = new SkypeShellRun(Two()))
+            {
+                Click(run.Menu, "pbExit");
+                EndsSoon(run);
+            }
+        }
+
+        [Fact]
+        public void ExitAfterConfirmationAsksFirst()
+        {
+            EasySkypeSettings settings = Two();
+            settings.CloseProgramMode = CloseProgramModeEnum.CloseAfterConfirmation;
+            using (var run = new SkypeShellRun(settings))
+            {
+                Answer(false);
+                Click(run.Menu, "pbExit");
+                Assert.True(Run(() => Window != null && Window.Visible));
+                Answer(true);
+                Click(run.Menu, "pbExit");
+                EndsSoon(run);
+            }
+        }
+
+        static void EndsSoon(SkypeShellRun run)
+        {
+            for (int i = 0; i < 500 && !run.Ended; i++)
+                System.Threading.Thread.Sleep(20);
+            Assert.True(run.Ended);
+        }
+
+        [Fact]
+        public void ExitEnsuresThatSkypeIsClosed()
+        {
+            EasySkypeSettings settings = Two();
+            settings.CloseProgramMode = CloseProgramModeEnum.EnsureThatSkypeIsClosed;
+            using (var run = new SkypeShellRun(settings))
+            {
+                run.Key(Keys.B);
+                AssertCallingBertil();
+                Call call = Calls()[0];
+                Run(() => Dialog.Close());
+                Click(run.Menu, "pbExit");
+                EndsSoon(run);
+                Assert.Equal(TCallStatus.clsCancelled, call.Status);
+                Assert.False(SkypeService.skypeLib.Client.IsRunning);
+                SkypeService.skypeLib.Client.Start();
+            }
+        }
+
+        [Fact]
+        public void ExitAsksToShutDownTheComputer()
+        {
+            EasySkypeSettings settings = Two();
+            settings.CloseComputerMode = CloseComputerModeEnum.ConfirmShutDown;
+            string asked = null;
+            using (var run = new SkypeShellRun(settings))
+            {
+                // No: the shutdown itself (ExitWindowsEx) is refused by the native stand-in anyway.
+                Answer(false, question => asked = question);
+                Click(run.Menu, "pbExit");
+                EndsSoon(run);
+                Assert.Equal("Vill du stänga av datorn?", asked);
+            }
+        }
+
+        [Fact]
+        public void ASecondStartBringsTheFirstWindowToTheFront()
+        {
+            using (var run = new SkypeShellRun(Two()))
+            {
+                Run(() => Window.Hide());
+                StartAnother();
+                Until(() => Window.Visible);
+                Assert.False(run.Ended);
+            }
+        }
+
+        [Fact]
+        public void DelayThenShutdownClosesTheFirstStart()
+        {
+            using (var run = new SkypeShellRun(Two()))
+            {
+                TimeSpan took = StartAnother("/delay 1", "/shutdown");
+                Assert.True(took.TotalMilliseconds >= 1000, took.ToString());
+                EndsSoon(run);
             }
         }
     }
