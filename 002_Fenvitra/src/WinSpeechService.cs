@@ -6,7 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Diagnostics;
 using Microsoft.DirectX.AudioVideoPlayback;
-using wsMessages;
+using static Fenvitra.wsMessages;
 
 namespace Fenvitra
 {
@@ -328,7 +328,7 @@ namespace Fenvitra
 					// voice change without a pause.
 					if (currentSection.EndChar == ' ')
 					{
-						if (nextSection.SectionType == Section.SpecialSectionType.stID  ||  
+						if (nextSection.SectionType == Section.SpecialSectionType.stWaveFile  ||  
 							nextSection.SectionType == Section.SpecialSectionType.stMP3File )
 						{
 							// A nonzero speechAborted means StopAll ran during playback, so the
@@ -439,7 +439,7 @@ namespace Fenvitra
 				if (moveToNextWordAfterAbortSpeech)
 				{
 					if (this.currentSection.SectionType == Section.SpecialSectionType.stNormal 
-						||  this.currentSection.SectionType == Section.SpecialSectionType.stID  
+						||  this.currentSection.SectionType == Section.SpecialSectionType.stWaveFile  
 						||  this.currentSection.SectionType == Section.SpecialSectionType.stChangeToVoice1 
 						||  this.currentSection.SectionType == Section.SpecialSectionType.stChangeToVoice2 )
 						textBoxBase.SelectionStart = textBoxBase.SelectionStart + currentSection.getNextWordLength( speechPosition );
@@ -705,7 +705,7 @@ namespace Fenvitra
 							textBoxBase.SelectionStart = textStartIndex - currentSection.Position + nextSection.Position;
 							if (currentSection.EndChar == ' ')
 							{
-								if (nextSection.SectionType == Section.SpecialSectionType.stID  ||  
+								if (nextSection.SectionType == Section.SpecialSectionType.stWaveFile  ||  
 									nextSection.SectionType == Section.SpecialSectionType.stMP3File )
 								{
 									if (speechAborted == 0) 
@@ -806,7 +806,7 @@ namespace Fenvitra
 						// next section without a cue.
 						if (Array.IndexOf(this.endChars, currentSection.EndChar) == -1)
 						{
-							if (nextSection.SectionType == Section.SpecialSectionType.stID  ||  
+							if (nextSection.SectionType == Section.SpecialSectionType.stWaveFile  ||  
 								nextSection.SectionType == Section.SpecialSectionType.stMP3File ||
 								nextSection.SectionType == Section.SpecialSectionType.stNormal )
 							{
@@ -1002,7 +1002,7 @@ namespace Fenvitra
 						textBoxBase.SelectionStart = textStartIndex - currentSection.Position + nextSection.Position;
 						if (Array.IndexOf(this.endChars, currentSection.EndChar) == -1)
 						{
-							if (nextSection.SectionType == Section.SpecialSectionType.stID  ||  
+							if (nextSection.SectionType == Section.SpecialSectionType.stWaveFile  ||  
 								nextSection.SectionType == Section.SpecialSectionType.stMP3File ||
 								nextSection.SectionType == Section.SpecialSectionType.stChangeToVoice1 ||
 								nextSection.SectionType == Section.SpecialSectionType.stChangeToVoice2 ||

@@ -364,14 +364,14 @@ namespace Fenvitra.Communication
 
 					switch (currentSection.SectionType)
 					{
-						case Fenvitra.Communication.Section.SpecialSectionType.stNormal:
+						case Section.SpecialSectionType.stNormal:
 									// Normal text is spoken by the speech window. The loop waits
 									// until ON_WSDone, or StopAll, sets sectionDone.
 									SendMessage(currentSection.GetSectionText(true),msg);
 							while (!sectionDone);
 							break;
-						case Fenvitra.Communication.Section.SpecialSectionType.stWaveFile:
-						case Fenvitra.Communication.Section.SpecialSectionType.stMP3File:
+						case Section.SpecialSectionType.stWaveFile:
+						case Section.SpecialSectionType.stMP3File:
 							string s=currentSection.GetSectionText(true);
 							// A name without ':' counts as relative. It gets the default folder
 							// and an extension, so a wave section "hello" becomes defaultWavPath +

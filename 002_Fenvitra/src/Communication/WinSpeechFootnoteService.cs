@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.IO;
 using Fenvitra.Communication;
-using S_TextCreator;
 using Fenvitra.TextCreator;
 
 namespace Fenvitra.Communication

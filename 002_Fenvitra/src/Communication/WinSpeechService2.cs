@@ -628,7 +628,7 @@ namespace Fenvitra.Communication
 				this.textBoxBase = tBB;
 				this.beepStyle = beepStyle;
 				// startIndex must be between 0 and the text length or Substring throws.
-				Fenvitra.Conversation.Text t = new Fenvitra.Conversation.Text((tBB.Text.Substring(startIndex)));
+				Fenvitra.Text t = new Fenvitra.Text((tBB.Text.Substring(startIndex)));
 				// Text with no speakable section finishes at once: the caret moves to the end of
 				// the text and the completion handler runs as if speech had ended normally.
 				if(t.GetFirstSection() == null){
@@ -654,7 +654,7 @@ namespace Fenvitra.Communication
 				// anywhere.
 				this.textBoxBase = null;
 				this.beepStyle = beepStyle;
-				Fenvitra.Conversation.Text t = new Fenvitra.Conversation.Text(text);
+				Fenvitra.Text t = new Fenvitra.Text(text);
 				if(t.GetFirstSection() == null){
 					TalkCompleteHandler(false, speakTask.SocialStoryBeep);
 					return "";
@@ -674,7 +674,7 @@ namespace Fenvitra.Communication
             {
                 this.textBoxBase = null;
                 this.beepStyle = beepStyle;
-                Fenvitra.Conversation.Text t = new Fenvitra.Conversation.Text(text);
+                Fenvitra.Text t = new Fenvitra.Text(text);
                 if (t.GetFirstSection() == null)
                 {
                     TalkCompleteHandler(false, speakTask.SocialStoryBeep);

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 
 using Fenvitra;
-using Fenvitra.Speech;
 using Fenvitra.Lantaro;
 
 namespace Fenvitra.Communication

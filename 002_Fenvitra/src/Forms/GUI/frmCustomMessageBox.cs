@@ -5,7 +5,6 @@ using System.Resources;
 using System.Windows.Forms;
 using Fenvitra.TextToSpeech.Enums;
 using Fenvitra.TextToSpeech.Interfaces;
-using Fenvitra.Utilities;
 
 namespace Fenvitra.Forms.GUI
 {
