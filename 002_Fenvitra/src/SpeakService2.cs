@@ -47,7 +47,7 @@ namespace Fenvitra
 			SpeakText(textBox, startIndex, msg, (Fenvitra.BeepStyle)(int)beepStyle, speakAllSections);
 		}
 
-		/// <summary>Says the time now, as digits ("14.05") or in words.</summary>
+		/// <summary>Says the time now, as digits ("14: 05") or in words.</summary>
 		public void SpeakTime(bool digital)
 		{
 			string time = digital

@@ -153,6 +153,7 @@ namespace Fenvitra.Communication
 			this.btnClear.TabIndex = 3;
 			this.btnClear.Text = "Rensa";
 			this.btnClear.UseVisualStyleBackColor = true;
+			this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
 			// 
 			// WinSpeechFootnoteService
 			// 
@@ -165,6 +166,7 @@ namespace Fenvitra.Communication
 			this.Name = "WinSpeechFootnoteService";
 			this.ShowInTaskbar = false;
 			this.WindowState = System.Windows.Forms.FormWindowState.Minimized;
+			this.Shown += new System.EventHandler(this.WinSpeechService2_Shown);
 			this.ResumeLayout(false);
 
 		}
