@@ -634,7 +634,7 @@ namespace Fenvitra.Communication
 				if(t.GetFirstSection() == null){
 					if(textBoxBase != null && !textBoxBase.IsDisposed){
 						textBoxBase.SelectionLength = 0;
-						textBoxBase.SelectionStart = startIndex + t.GetFullText().Length;
+						textBoxBase.SelectionStart = tBB.Text.Length;
 					}
 					TalkCompleteHandler(false, speakTask.SocialStoryBeep);
 					return "";

@@ -66,6 +66,12 @@ namespace Fenvitra.Tests.Speech
                     Ui.WaitFor(() => service.speechDone);
                     Assert.Equal(new[] { "Two." }, program.Texts(mMessages.wsIn_MoveSentence));
                     Assert.Equal(10, box.SelectionStart);
+
+                    // Nothing speakable after the caret (blanks and an empty marker): the caret goes to the end.
+                    box.Text = "One.   []";
+                    service.SpeakText(box, 4, mMessages.wsIn_MoveSentence, BeepStyle.NoBeep, false);
+                    Assert.True(service.speechDone);
+                    Assert.Equal(9, box.SelectionStart);
                 }
             });
         }
