@@ -102,26 +102,28 @@ namespace Fenvitra.Communication
 			}
 			set
 			{
-				wsService.settings.ActiveSpeech = value.ActiveSpeech;
-				wsService.settings.inChar = value.InputCharOutput == InputCharOutputSettingsEnum.TextToSpeech;
-				wsService.settings.inSoundM = value.InputCharOutput == InputCharOutputSettingsEnum.SoundMale;
-				wsService.settings.inSoundF = value.InputCharOutput == InputCharOutputSettingsEnum.SoundFemale;
-				wsService.settings.inWord = value.SpeakInputWord;
-				wsService.settings.inSentence = value.SpeakInputSentence;
-				wsService.settings.inEdit = value.SpeakInputEdit;
-				wsService.settings.inMoveChar = value.SpeakMoveChar;
-				wsService.settings.inMoveWord = value.SpeakMoveWord;
-				wsService.settings.inMoveBlockWord = value.SpeakMoveBlockWord;
-				wsService.settings.inMoveRow = value.SpeakMoveRow;
-				wsService.settings.inMoveSentence = value.SpeakMoveSentence;
-				wsService.settings.inMovePositionSentence = value.SpeakMovePositionSentence;
-				wsService.settings.inMoveBlockSentence = value.SpeakMoveBlockSentence;
-				wsService.settings.inSpeakMenu = value.SpeechInMenu;
-				wsService.settings.playContinueSound = value.PlaySpeechCompletedSound;
-				wsService.settings.allowBreakSpeech = value.AllowBreakSpeech;
-				wsService.settings.voice1 = value.DefaultVoice;
-				wsService.settings.speed = value.Speed;
-				wsService.settings.volume = value.Volume;
+				wsSettings s = wsService.settings;
+				s.ActiveSpeech = value.ActiveSpeech;
+				s.inChar = value.InputCharOutput == InputCharOutputSettingsEnum.TextToSpeech;
+				s.inSoundM = value.InputCharOutput == InputCharOutputSettingsEnum.SoundMale;
+				s.inSoundF = value.InputCharOutput == InputCharOutputSettingsEnum.SoundFemale;
+				s.inWord = value.SpeakInputWord;
+				s.inSentence = value.SpeakInputSentence;
+				s.inEdit = value.SpeakInputEdit;
+				s.inMoveChar = value.SpeakMoveChar;
+				s.inMoveWord = value.SpeakMoveWord;
+				s.inMoveBlockWord = value.SpeakMoveBlockWord;
+				s.inMoveRow = value.SpeakMoveRow;
+				s.inMoveSentence = value.SpeakMoveSentence;
+				s.inMovePositionSentence = value.SpeakMovePositionSentence;
+				s.inMoveBlockSentence = value.SpeakMoveBlockSentence;
+				s.inSpeakMenu = value.SpeechInMenu;
+				s.playContinueSound = value.PlaySpeechCompletedSound;
+				s.allowBreakSpeech = value.AllowBreakSpeech;
+				s.voice1 = value.DefaultVoice;
+				s.speed = value.Speed;
+				s.volume = value.Volume;
+				wsService.settings = s;
 			}
 		}
 
