@@ -324,7 +324,7 @@ namespace Fenvitra
 				if (nextSection != null)
 				{
 					textBoxBase.SelectionStart = textStartIndex - currentSection.Position + nextSection.Position;
-					// Sections that end in a space run on into a following ID or MP3 section or a
+					// Sections that end in a space run on into a following wave or MP3 section or a
 					// voice change without a pause.
 					if (currentSection.EndChar == ' ')
 					{
