@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.IO;
 using Fenvitra.Communication;
-using S_TextCreator;
 using Fenvitra.TextCreator;
 
 namespace Fenvitra.Communication
@@ -154,6 +153,7 @@ namespace Fenvitra.Communication
 			this.btnClear.TabIndex = 3;
 			this.btnClear.Text = "Rensa";
 			this.btnClear.UseVisualStyleBackColor = true;
+			this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
 			// 
 			// WinSpeechFootnoteService
 			// 
@@ -166,6 +166,7 @@ namespace Fenvitra.Communication
 			this.Name = "WinSpeechFootnoteService";
 			this.ShowInTaskbar = false;
 			this.WindowState = System.Windows.Forms.FormWindowState.Minimized;
+			this.Shown += new System.EventHandler(this.WinSpeechService2_Shown);
 			this.ResumeLayout(false);
 
 		}
@@ -679,7 +680,7 @@ namespace Fenvitra.Communication
 					if (textBoxBase != null && !textBoxBase.IsDisposed)
 					{
 						textBoxBase.SelectionLength = 0;
-						textBoxBase.SelectionStart = startIndex + t.GetFullText().Length;
+						textBoxBase.SelectionStart = tBB.Text.Length;
 					}
 					TalkCompleteHandler(false, speakTask.SocialStoryBeep);
 					return "";
