@@ -142,7 +142,7 @@ namespace Fenvitra
                 string oldCurrentDirectory = this.currentDirectory;
                 try
                 {
-                    if (this.currentDirectory.IndexOf(this.initialDirectory) != -1)
+                    if (value.IndexOf(this.initialDirectory) != -1)
                     {
                         this.currentDirectory = value;
                         ShowDirectory(this.currentDirectory);

@@ -24,9 +24,9 @@ namespace Fenvitra.Media
 
 			header.Stereo = true;
 
-			// Skips header.Size bytes so the sample data lands after the header. The stream must
-			// be seekable.
-			writer.BaseStream.Position += header.Size;
+			// Skips the 44 header bytes (header.Size is the RIFF chunk size, 8 less) so the
+			// sample data lands after the header. The stream must be seekable.
+			writer.BaseStream.Position += header.Size + 8;
 		}
 
 		/// <summary>

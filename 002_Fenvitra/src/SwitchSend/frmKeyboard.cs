@@ -1007,6 +1007,13 @@ namespace Fenvitra.SwitchSend
                   break;
               }
             } 
+            else if (".,'<§´¨".IndexOf(text[k]) != -1)
+            {
+              // Punctuation keys send the code their button carries: their character codes are
+              // other keys ('.' 46 = Delete, ',' 44 = Print Screen, ''' 39 = Right arrow).
+              string key = text[k].ToString();
+              str = str + "+" + Array.Find(this.btnKeys, b => b.sendData == key).Tag;
+            }
             else if (this.lowerCaseAlfa.IndexOf(text[k]) != -1)
             {
               // Lowercase ASCII letters are shifted to their uppercase character code, which is
