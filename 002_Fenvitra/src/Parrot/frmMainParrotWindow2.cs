@@ -75,6 +75,8 @@ namespace Fenvitra.Parrot
             ofd.Filter = sfd.Filter;
             ofd.InitialDirectory = sfd.InitialDirectory;
             navigationWindow1.Visible = pgmSettings.ShowNavigationWindow;
+            // The slider starts at the saved speed (120 percent is only the designer's value).
+            tbSpeed.Value = Convert.ToInt32(pgmSettings.SpeedFactor * 100);
 
             SetStrings();
             // Prepares the player for a new recording. StartRecording calls OpenNew again before
