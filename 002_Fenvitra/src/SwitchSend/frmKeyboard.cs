@@ -1009,10 +1009,11 @@ namespace Fenvitra.SwitchSend
             } 
             else if (".,'<§´¨".IndexOf(text[k]) != -1)
             {
-              // Punctuation keys send the code their button carries: their character codes are
-              // other keys ('.' 46 = Delete, ',' 44 = Print Screen, ''' 39 = Right arrow).
+              // Punctuation keys send the code their button carries (the main keys, drawn after
+              // the number pad's ','): their character codes are other keys ('.' 46 = Delete,
+              // ',' 44 = Print Screen, ''' 39 = Right arrow).
               string key = text[k].ToString();
-              str = str + "+" + Array.Find(this.btnKeys, b => b.sendData == key).Tag;
+              str = str + "+" + Array.FindLast(this.btnKeys, b => b.sendData == key).Tag;
             }
             else if (this.lowerCaseAlfa.IndexOf(text[k]) != -1)
             {

@@ -1,0 +1,57 @@
+using System;
+using System.Drawing.Printing;
+using System.Linq;
+using System.Windows.Forms;
+using Fenvitra.Printing;
+using Xunit;
+
+namespace Fenvitra.Tests.Dialogs
+{
+    public class SmallDialogTests
+    {
+        [Fact]
+        public void NewStringGivesTheTypedTextUnderTheCaption()
+        {
+            Ui.Run(() =>
+            {
+                var form = new frmNewString(new Dialog.Strings());
+                Dialog.Answer(f =>
+                {
+                    Dialog.Field<TextBox>(f, "txtValue").Text = "Shopping";
+                    Dialog.Field<Button>(f, "btnOK").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, form.ShowDialog("Name of the list"));
+                Assert.Equal("Shopping", form.StringValue);
+                Assert.Equal("Name of the list", Dialog.Field<Label>(form, "lblText").Text);
+                form.Dispose();
+            });
+        }
+
+        /// <summary>The printers of this machine (CUPS), then the braille programs unless only printers are asked for.</summary>
+        [Fact]
+        public void SelectPrinterListsThisMachinesPrintersAndGivesTheChosenOne()
+        {
+            string[] installed = PrinterSettings.InstalledPrinters.Cast<string>().ToArray();
+            Assert.Contains("Envelope", installed);
+            Ui.Run(() =>
+            {
+                var form = new frmSelectPrinter(new Dialog.Strings(), "en");
+                var list = Dialog.Field<ListBox>(form, "lbPrinters");
+                Assert.Equal(installed.Concat(new[] { frmSelectPrinter.DBTString, frmSelectPrinter.WinBraille5String }), list.Items.Cast<string>());
+                Dialog.Answer(f =>
+                {
+                    Assert.Equal("Envelope", list.Text);
+                    list.SelectedIndex = list.Items.IndexOf(installed.First(p => p != "Envelope"));
+                    Dialog.Field<Button>(f, "btnOK").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, form.ShowDialog("Envelope"));
+                Assert.Equal(installed.First(p => p != "Envelope"), form.SelectedPrinter);
+                form.Dispose();
+
+                var printersOnly = new frmSelectPrinter(true, new Dialog.Strings(), "en");
+                Assert.Equal(installed, Dialog.Field<ListBox>(printersOnly, "lbPrinters").Items.Cast<string>());
+                printersOnly.Dispose();
+            });
+        }
+    }
+}
