@@ -151,7 +151,7 @@ namespace Fenvitra.Printing
             mnuPrintC5.Enabled =
             mnuPrintC4.Enabled = false;
             bool supported = false;
-            PrinterSettings settings = new PrinterSettings();
+            System.Drawing.Printing.PrinterSettings settings = new System.Drawing.Printing.PrinterSettings();
             settings.PrinterName = PrinterName;
             if (settings.IsValid)
             {
@@ -175,7 +175,7 @@ namespace Fenvitra.Printing
                 this.printPageNumber = 1;
                 this.textLeftToPrint = new StringBuilder();
                 this.textLeftToPrint.Append(RTBAdress.Text);
-                PrinterSettings settings = new PrinterSettings();
+                System.Drawing.Printing.PrinterSettings settings = new System.Drawing.Printing.PrinterSettings();
                 settings.PrinterName = PrinterName;
                 if (settings.IsValid)
                 {
