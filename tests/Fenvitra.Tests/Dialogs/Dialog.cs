@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Globalization;
 using System.Reflection;
 using System.Resources;
@@ -70,6 +72,24 @@ namespace Fenvitra.Tests.Dialogs
                 }
             };
             timer.Start();
+        }
+
+        /// <summary>Types the file name into a (Mono) file dialog and presses its Save or Open button.</summary>
+        public static void SaveAs(Form fileDialog, string file)
+        {
+            Control[] all = All(fileDialog).ToArray();
+            all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+            all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick();
+        }
+
+        static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                    yield return grandChild;
+            }
         }
 
         /// <summary>The program's strings: each name gives itself back, so a test can see which one was shown.</summary>
