@@ -23,9 +23,10 @@ namespace Fenvitra.Media
         public string SamiRecordedSoundsPath = "";
         private BrailleService braille;
         public ResourceManager resources;
-        public WinSpeechPipeServerService wsService;
+        // Either speech service: the v2 one is the v1 one with the v2 kinds of text (see frmWavRecorder).
+        public Fenvitra.Communication.WinSpeechService2 wsService;
         private string language;
-        private SpeakService2 speakService;
+        private SpeakService speakService;
         string lastTalkedString = "";
         BeepStyle lastBeepstyle = BeepStyle.NoBeep;
 
@@ -44,7 +45,7 @@ namespace Fenvitra.Media
         public frmWavRecorder2(string filename,
                                ResourceManager resources,
                                string language,
-                               WinSpeechPipeServerService wsService,
+                               Fenvitra.Communication.WinSpeechService2 wsService,
                                string samiRecordedSoundsPath,
                                Keys KeyUpwards, Keys KeyBack, Keys KeyRepeat, Keys KeyForward, Keys KeyConfirm)
         {
@@ -58,7 +59,7 @@ namespace Fenvitra.Media
             this.KeyRepeat = KeyRepeat;
             this.KeyForward = KeyForward;
             this.KeyConfirm = KeyConfirm;
-            this.speakService = new SpeakService2(this.wsService, resources, language);
+            this.speakService = new SpeakService(this.wsService, resources, language);
             
             this.WavFilename = filename;
             
@@ -200,7 +201,7 @@ namespace Fenvitra.Media
 
                     // Checked before ProgramStatus is reset to Stopped. "Ready" is spoken and OK
                     // is focused only when a playback ends, not when a recording ends.
-                    if(this.ProgramStatus == RecorderStatus.Playing) this.speakService.Speak(resources.GetString("s_Ready"), WinSpeechMessageTypeEnums.GeneralService, BeepStyle.FirstInList);
+                    if(this.ProgramStatus == RecorderStatus.Playing) this.speakService.Speak(resources.GetString("s_Ready"), WinSpeechPipeServerService.ToMessage(WinSpeechMessageTypeEnums.GeneralService), BeepStyle.FirstInList);
                     if(this.ProgramStatus == RecorderStatus.Playing) this.btnOK.Select();
                     this.ProgramStatus = RecorderStatus.Stopped;
                     break;
@@ -299,9 +300,9 @@ namespace Fenvitra.Media
             {
                 // A beep precedes the tooltip only when the hovered button also has focus.
                 if (((Control)sender).Focused)
-                    this.speakService.Speak(toolTipString, WinSpeechMessageTypeEnums.MouseTooltip, BeepStyle.FirstInList);
+                    this.speakService.Speak(toolTipString, WinSpeechPipeServerService.ToMessage(WinSpeechMessageTypeEnums.MouseTooltip), BeepStyle.FirstInList);
                 else
-                    this.speakService.Speak(toolTipString, WinSpeechMessageTypeEnums.MouseTooltip, BeepStyle.NoBeep);
+                    this.speakService.Speak(toolTipString, WinSpeechPipeServerService.ToMessage(WinSpeechMessageTypeEnums.MouseTooltip), BeepStyle.NoBeep);
             }
         }
 
@@ -384,7 +385,7 @@ namespace Fenvitra.Media
 
             if (sender == btnStartRecording)
             {
-                this.speakService.Speak(this.resources.GetString("s_OKBegin"), WinSpeechMessageTypeEnums.GeneralService, BeepStyle.FirstInList);
+                this.speakService.Speak(this.resources.GetString("s_OKBegin"), WinSpeechPipeServerService.ToMessage(WinSpeechMessageTypeEnums.GeneralService), BeepStyle.FirstInList);
                 // Waits until the "begin" prompt has finished speaking before recording starts, so
                 // the prompt is not captured in the clip. DoEvents keeps the form pumping messages
                 // while it waits.
