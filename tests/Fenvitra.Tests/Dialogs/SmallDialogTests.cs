@@ -31,7 +31,7 @@ namespace Fenvitra.Tests.Dialogs
         [Fact]
         public void SelectPrinterListsThisMachinesPrintersAndGivesTheChosenOne()
         {
-            string[] installed = PrinterSettings.InstalledPrinters.Cast<string>().ToArray();
+            string[] installed = System.Drawing.Printing.PrinterSettings.InstalledPrinters.Cast<string>().ToArray();
             Assert.Contains("Envelope", installed);
             Ui.Run(() =>
             {
