@@ -92,11 +92,14 @@ namespace Fenvitra.Tests.Dialogs
             }
         }
 
-        /// <summary>The program's strings: each name gives itself back, so a test can see which one was shown.</summary>
+        /// <summary>
+        /// The program's strings: each name gives itself back, so a test can see which one was shown; the
+        /// file formats (s_Format...) are file dialog filters.
+        /// </summary>
         public class Strings : ResourceManager
         {
-            public override string GetString(string name) { return name; }
-            public override string GetString(string name, CultureInfo culture) { return name; }
+            public override string GetString(string name) { return name.StartsWith("s_Format") ? name + "|*.*" : name; }
+            public override string GetString(string name, CultureInfo culture) { return GetString(name); }
         }
     }
 }
