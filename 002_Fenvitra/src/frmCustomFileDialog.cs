@@ -10,8 +10,6 @@ using System.Resources;
 using System.Windows.Forms;
 using Fenvitra.WinSpeech.Communication;
 using Fenvitra.WinSpeech.Enums;
-using Fenvitra.WinSpeech.Communication.MessageTypes;
-using Fenvitra.WinSpeech.Models;
 using System.Runtime.CompilerServices;
 using IWshRuntimeLibrary;
 

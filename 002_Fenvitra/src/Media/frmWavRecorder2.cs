@@ -9,7 +9,6 @@ using System.IO;
 
 using Fenvitra.WinSpeech.Communication;
 using Fenvitra.WinSpeech.Enums;
-using Fenvitra.WinSpeech.Models;
 
 namespace Fenvitra.Media
 {

@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Resources;
 using Fenvitra.WinSpeech.Communication;
-using Fenvitra.WinSpeech.Interfaces;
 using Fenvitra.WinSpeech.Enums;
 using Fenvitra.Mail;
 using Fenvitra.Media;

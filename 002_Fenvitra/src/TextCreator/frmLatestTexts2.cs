@@ -8,7 +8,6 @@ using System.Text;
 using System.Resources;
 
 using Fenvitra;
-using Fenvitra.Icons;
 using Fenvitra.TextCreator;
 using Fenvitra.WinSpeech.Communication;
 using Fenvitra.WinSpeech;
