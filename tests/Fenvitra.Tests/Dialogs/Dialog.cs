@@ -60,7 +60,11 @@ namespace Fenvitra.Tests.Dialogs
                     answered = Application.OpenForms[Application.OpenForms.Count - 1];
                     giveUp = DateTime.Now.AddSeconds(5);
                     try { answer(answered); }
-                    catch (Exception) { answered.DialogResult = DialogResult.Abort; }
+                    catch (Exception e)
+                    {
+                        Console.WriteLine("The dialog's answer failed: " + e);
+                        answered.DialogResult = DialogResult.Abort;
+                    }
                 }
                 else if (!answered.Visible)
                 {
