@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
@@ -51,6 +52,27 @@ namespace Fenvitra.Tests.Dialogs
                 var printersOnly = new frmSelectPrinter(true, new Dialog.Strings(), "en");
                 Assert.Equal(installed, Dialog.Field<ListBox>(printersOnly, "lbPrinters").Items.Cast<string>());
                 printersOnly.Dispose();
+            });
+        }
+
+        /// <summary>The tree browser goes to folders inside its start folder and refuses others, wherever it is now.</summary>
+        [Fact]
+        public void FileBrowserStaysInsideItsStartFolder()
+        {
+            string root = Ui.TempFolder();
+            string start = Directory.CreateDirectory(Path.Combine(root, "start")).FullName;
+            string inside = Directory.CreateDirectory(Path.Combine(start, "Letters")).FullName;
+            string outside = Directory.CreateDirectory(Path.Combine(root, "other")).FullName;
+            Ui.Run(() =>
+            {
+                using (var browser = new FileBrowser())
+                {
+                    browser.InitialDirectory = start;
+                    browser.CurrentDirectory = inside;
+                    Assert.Equal(inside, browser.CurrentDirectory);
+                    browser.CurrentDirectory = outside;
+                    Assert.Equal(inside, browser.CurrentDirectory);
+                }
             });
         }
     }
