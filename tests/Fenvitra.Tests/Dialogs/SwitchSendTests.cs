@@ -70,6 +70,21 @@ namespace Fenvitra.Tests.Dialogs
                 Dialog.Call(loaded, "SwitchUp", 0);
                 Assert.False(Dialog.Field<bool>(loaded, "switchDown"));
                 Assert.NotEqual(Color.White, shapes[0].BackColor);
+
+                // A switch with a key sequence types it into the window in front.
+                ChooseKeys(loaded, "h", "i");
+                using (var front = new Form())
+                {
+                    var box = new TextBox();
+                    front.Controls.Add(box);
+                    front.Show();
+                    Utilities.BringFormToFront(front.Handle);
+                    box.Focus();
+                    Ui.Pump(Convert.ToInt32(Dialog.Field<NumericUpDown>(loaded, "nudDelayTime").Value) + 50);
+                    Dialog.Call(loaded, "SwitchDown", 0);
+                    Dialog.Call(loaded, "SwitchUp", 0);
+                    Ui.WaitFor(() => box.Text == "hi", 5000);
+                }
                 loaded.ShutDown();
                 loaded.Dispose();
             });
