@@ -42,11 +42,14 @@ namespace Fenvitra.Tests.Dialogs
                 Dialog.Answer(f =>
                 {
                     Assert.Equal("Envelope", list.Text);
-                    list.SelectedIndex = list.Items.IndexOf(installed.First(p => p != "Envelope"));
                     Dialog.Field<Button>(f, "btnOK").PerformClick();
                 });
                 Assert.Equal(DialogResult.OK, form.ShowDialog("Envelope"));
-                Assert.Equal(installed.First(p => p != "Envelope"), form.SelectedPrinter);
+                Assert.Equal("Envelope", form.SelectedPrinter);
+                // A printer that is not there any more is not chosen.
+                Dialog.Answer(f => Dialog.Field<Button>(f, "btnOK").PerformClick());
+                Assert.Equal(DialogResult.OK, form.ShowDialog("Gone"));
+                Assert.Equal("", form.SelectedPrinter);
                 form.Dispose();
 
                 var printersOnly = new frmSelectPrinter(true, new Dialog.Strings(), "en");
