@@ -86,6 +86,33 @@ namespace Fenvitra.Tests.Library
         }
 
         [Fact]
+        public void TheDateIsToldInWords()
+        {
+            var strings = new Strings(new Dictionary<string, string>
+            {
+                ["s_day7"] = "söndag", ["s_day1"] = "Montag", ["s_1a"] = "första", ["s_31a"] = "trettioförsta", ["s_mon03"] = "mars", ["s_mon12"] = "Dezember",
+            });
+            Assert.Equal("söndag första mars 2026", Utilities.GetDateString(new DateTime(2026, 3, 1), false, strings, "sv-SE", ""));
+            Assert.Equal("söndag 1 mars 2026", Utilities.GetDateString(new DateTime(2026, 3, 1), true, strings, "sv-SE", ""));
+            Assert.Equal("Montag, trettioförsta. Dezember 2029", Utilities.GetDateString(new DateTime(2029, 12, 31), false, strings, "de", ""));
+        }
+
+        [Theory]
+        [InlineData(13, 10, "s_1")]
+        [InlineData(12, 10, "s_12")]
+        [InlineData(12, 40, "s_1")]
+        [InlineData(15, 10, "s_3")]
+        public void TheRecordedTimeEndsWithTheHour(int hour, int minute, string hourFile)
+        {
+            string folder = Ui.TempFolder() + "/";
+            foreach (string name in new[] { "s_TimeIs", "s_10", "s_20", "s_minso", "s_minsi", "s_1", "s_3", "s_4", "s_12" })
+                File.WriteAllText(folder + name + ".wav", "");
+            string said = Utilities.GetTimeStr(new DateTime(2024, 1, 1, hour, minute, 0), null, "nl-BE", folder);
+            Assert.StartsWith("[" + folder + "s_TimeIs.wav]", said);
+            Assert.EndsWith("[" + folder + hourFile + ".wav]", said);
+        }
+
+        [Fact]
         public void AShortDirectoryIsThePathBelowItsParent()
         {
             Assert.Equal(@"ljud\hund.wav", Utilities.GetShortDirectory(@"C:\Lantaro\ljud\hund.wav", @"c:\lantaro\"));
