@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using Fenvitra.Communication;
-using Fenvitra.Time.Calendar;
+using static Fenvitra.Time.Calendar;
 
 namespace Fenvitra.Calendar
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Fenvitra.Time.Calendar;
+using static Fenvitra.Time.Calendar;
 using Fenvitra.WinSpeech.Communication;
 
 namespace Fenvitra.Calendar

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
-using Fenvitra.Conversation;
 using System.Diagnostics;
 using System.IO;
 using Fenvitra.Time;
@@ -13,8 +12,6 @@ using System.Threading;
 using System.Resources;
 using Fenvitra.WinSpeech.Communication;
 using Fenvitra.WinSpeech;
-using Fenvitra.Conversation.Browser;
-using Fenvitra.Graphics;
 
 namespace Fenvitra.Calendar
 {
@@ -1179,7 +1176,7 @@ namespace Fenvitra.Calendar
             if (sender == btnPrinter)
                 selectedPath = lblPrinter.Text;
             else if (sender == btnBraille)
-                selectedPath = btnBraille.Text;
+                selectedPath = lblBraille.Text;
 
             // Only Cancel keeps the old names; any other result takes the selected printer.
             if (frmDialog.ShowDialog(selectedPath) != DialogResult.Cancel)
@@ -1200,11 +1197,13 @@ namespace Fenvitra.Calendar
 
         private void btnClearPrinter_Click(object sender, EventArgs e)
         {
+            lblPrinter.Text = "";
             pgmSettings.PrinterName = lblPrinter.Text;
         }
 
         private void btnClearBraillePrinter_Click(object sender, EventArgs e)
         {
+            lblBraille.Text = "";
             pgmSettings.BraillePrinterName = lblBraille.Text;
         }
 

@@ -84,9 +84,10 @@ namespace Fenvitra.Calendar
                     }
                     cbShowAutomatic.Checked = note.ShowAutomatic;
                     cbBirthDay.Checked = note.IsBirthday;
-                    // Birthyear must fall within the spinner's 1850–2010 range; NumericUpDown
-                    // throws ArgumentOutOfRangeException otherwise.
-                    nudBirthday.Value = Convert.ToInt32(note.Birthyear);
+                    // A birth year outside the spinner's 1850–2010 range (0 for notes saved before
+                    // the field existed) keeps the spinner's default instead of throwing.
+                    if (note.Birthyear >= nudBirthday.Minimum && note.Birthyear <= nudBirthday.Maximum)
+                        nudBirthday.Value = Convert.ToInt32(note.Birthyear);
                     txtName.Text = note.Name;
 
                 
@@ -884,7 +885,7 @@ namespace Fenvitra.Calendar
                     return;
 
                 toSpeak += txtBox.Text[txtBox.SelectionStart - 1].ToString();
-                Fenvitra.SamiText.Text t = new Fenvitra.SamiText.Text(toSpeak);
+                Fenvitra.Text t = new Fenvitra.Text(toSpeak);
 
                 if (wsService.settings.ActiveSpeech && wsService.settings.inEdit == true)
                     speakService.Speak(toSpeak, wsMessages.mMessages.wsIn_Edit, BeepStyle.NoBeep);
@@ -924,7 +925,7 @@ namespace Fenvitra.Calendar
                     }
                 }
 
-                Fenvitra.SamiText.Text text = new Fenvitra.SamiText.Text("");
+                Fenvitra.Text text = new Fenvitra.Text("");
 
                 if (!char.IsLetterOrDigit(e.KeyChar) || !(wsService.settings.ActiveSpeech))
                     return;
@@ -991,7 +992,7 @@ namespace Fenvitra.Calendar
                 return;
 
             TextBoxBase txtBox = (TextBoxBase)sender;
-            Fenvitra.SamiText.Text s = null;
+            Fenvitra.Text s = null;
 
             if (braille != null)
             {
@@ -1138,7 +1139,7 @@ namespace Fenvitra.Calendar
 
                     if (wsService.settings.inWord == true)
                     {
-                        s = new SamiText.Text(wrds[wrds.Length - 1]);
+                        s = new Fenvitra.Text(wrds[wrds.Length - 1]);
 
                         if (wsService.settings.ActiveSpeech)
                             speakService.Speak(word, wsMessages.mMessages.wsIn_Word, BeepStyle.NoBeep);
@@ -1206,6 +1207,10 @@ namespace Fenvitra.Calendar
                 charDeleted = rtb.Text[rtb.SelectionStart - 1];
             else
                 charDeleted = '\0';
+            // For nl-BE, RTBText_KeyUp removes the character by hand, so the text box must not
+            // delete it as well.
+            if (language == "nl-BE")
+                e.SuppressKeyPress = true;
         }
 
 
@@ -1240,7 +1245,7 @@ namespace Fenvitra.Calendar
                     }
                 }
 
-                Fenvitra.SamiText.Text text = new Fenvitra.SamiText.Text("");
+                Fenvitra.Text text = new Fenvitra.Text("");
                 int endOfword;
 
                 switch (e.KeyChar)
@@ -1281,8 +1286,8 @@ namespace Fenvitra.Calendar
                         
                         // The sentence just closed is the last section of the trimmed text before
                         // the caret. Only that sentence is spoken, not the whole note.
-                        text = new Fenvitra.SamiText.Text(rtb.Text.Substring(0, rtb.SelectionStart).Trim());
-                        Fenvitra.SamiText.Section section = text.GetLastSection();
+                        text = new Fenvitra.Text(rtb.Text.Substring(0, rtb.SelectionStart).Trim());
+                        Fenvitra.Section section = text.GetLastSection();
 
                         if (wsService.settings.ActiveSpeech && wsService.settings.inSentence == true && section != null)
                             speakService.Speak(section.GetSectionText(), wsMessages.mMessages.wsIn_Sentence, BeepStyle.NoBeep);
@@ -1424,7 +1429,7 @@ namespace Fenvitra.Calendar
 
             RichTextBox rtb = (RichTextBox)sender;
 
-            Fenvitra.SamiText.Text word = null;
+            Fenvitra.Text word = null;
 
             #region Braille-In
 
@@ -1454,8 +1459,8 @@ namespace Fenvitra.Calendar
                             case '!':
                             case '.':
                             case '?':
-                                word = new Fenvitra.SamiText.Text(rtb.Text.Substring(0, rtb.SelectionStart).Trim());
-                                Fenvitra.SamiText.Section section = word.GetLastSection();
+                                word = new Fenvitra.Text(rtb.Text.Substring(0, rtb.SelectionStart).Trim());
+                                Fenvitra.Section section = word.GetLastSection();
 
                                 if (wsService.settings.ActiveSpeech && wsService.settings.inSentence == true)
                                     wsService.Speak(section.GetSectionText(), wsMessages.mMessages.wsIn_Sentence, BeepStyle.NoBeep);
@@ -1537,8 +1542,8 @@ namespace Fenvitra.Calendar
                     else
                         toSpeak = rtb.Text.Substring(rtb.SelectionStart);
 
-                    word = new SamiText.Text(toSpeak);
-                    SamiText.Section section = word.GetNextSection();
+                    word = new Fenvitra.Text(toSpeak);
+                    Fenvitra.Section section = word.GetNextSection();
 
                     if (section == null)
                         return;
@@ -1551,7 +1556,7 @@ namespace Fenvitra.Calendar
                         return;
                     }
 
-                    word = new SamiText.Text(rtb.Text.Substring(rtb.SelectionStart, length));
+                    word = new Fenvitra.Text(rtb.Text.Substring(rtb.SelectionStart, length));
                     wsMessages.mMessages msg = wsMessages.mMessages.wsIn_MoveWord;
 
                     if (wsService.settings.inMoveBlockWord)
@@ -1916,7 +1921,7 @@ namespace Fenvitra.Calendar
 
                             if (wsService.settings.inWord == true)
                             {
-                                word = new SamiText.Text(wrds[wrds.Length - 1]);
+                                word = new Fenvitra.Text(wrds[wrds.Length - 1]);
 
                                 if (wsService.settings.ActiveSpeech)
                                     speakService.Speak(word2, wsMessages.mMessages.wsIn_Word, BeepStyle.NoBeep);
@@ -2033,8 +2038,8 @@ namespace Fenvitra.Calendar
                         else
                             toSpeak = rtb.Text.Substring(rtb.SelectionStart);
 
-                        word = new SamiText.Text(toSpeak);
-                        SamiText.Section section = word.GetNextSection();
+                        word = new Fenvitra.Text(toSpeak);
+                        Fenvitra.Section section = word.GetNextSection();
 
                         if (section == null)
                             return;
@@ -2047,7 +2052,7 @@ namespace Fenvitra.Calendar
                             return;
                         }
 
-                        word = new SamiText.Text(rtb.Text.Substring(rtb.SelectionStart, length));
+                        word = new Fenvitra.Text(rtb.Text.Substring(rtb.SelectionStart, length));
                         msg = wsMessages.mMessages.wsIn_MoveWord;
 
                         if (wsService.settings.inMoveBlockWord)

@@ -8,24 +8,13 @@ using System.Globalization;
 using System.IO;
 using System.Diagnostics;
 using System.Resources;
-using WMPLib;
-using NetSpell.SpellChecker;
 
 using Fenvitra;
-using Fenvitra.Collections;
-using Fenvitra.Conversation;
-using Fenvitra.Conversation.Enums;
-using Fenvitra.iRead;
-using HE.Spider;
-using Fenvitra.Correspons;
 using Fenvitra.WinSpeech.Communication;
 using Fenvitra.WinSpeech.Enums;
 using Fenvitra.WinSpeech;
 using Fenvitra.Printing;
-using Fenvitra.Dewey;
-using Fenvitra.FileTransfer;
-using Fenvitra.List;
-using Fenvitra.Time.Calendar;
+using static Fenvitra.Time.Calendar;
 
 namespace Fenvitra.Calendar
 {
@@ -69,9 +58,10 @@ namespace Fenvitra.Calendar
                     }
                     cbShowAutomatic.Checked = note.ShowAutomatic;
                     cbBirthDay.Checked = note.IsBirthday;
-                    // NumericUpDown throws if the value lies outside its Minimum and Maximum,
-                    // which the designer sets to 1850 and 2010. Birthyear must stay in that range.
-                    nudBirthday.Value = note.Birthyear;
+                    // A birth year outside the designer's 1850–2010 range (0 for notes saved before
+                    // the field existed) keeps the spinner's default instead of throwing.
+                    if (note.Birthyear >= nudBirthday.Minimum && note.Birthyear <= nudBirthday.Maximum)
+                        nudBirthday.Value = note.Birthyear;
                     txtName.Text = note.Name;
                 }
             }
@@ -670,6 +660,10 @@ namespace Fenvitra.Calendar
                         charDeleted = rtb.Text[rtb.SelectionStart - 1];
                     else
                         charDeleted = '\0';
+                    // For nl-BE, RTBText_KeyUp removes the character by hand, so the text box
+                    // must not delete it as well.
+                    if (language == "nl-BE")
+                        e.SuppressKeyPress = true;
                     break;
             }
         }
@@ -1047,9 +1041,9 @@ namespace Fenvitra.Calendar
                                 text = MaleSoundPath + first.ToString() + ".wav";
                                 wmPlayer.currentPlaylist.appendItem(wmPlayer.newMedia(text));
                             }
-                            // For nl-BE the backspace is also carried out here by hand and the key
-                            // is marked handled. This relies on the caret being past 0, which the
-                            // '\0' check above ensures.
+                            // For nl-BE the backspace is carried out here by hand (RTBText_KeyDown
+                            // kept the text box from doing it). This relies on the caret being past
+                            // 0, which the '\0' check above ensures.
                             int pos = rtb.SelectionStart - 1;
                             rtb.Text = rtb.Text.Remove(pos, 1);
                             rtb.SelectionStart = pos;

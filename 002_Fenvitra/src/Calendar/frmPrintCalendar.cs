@@ -504,19 +504,19 @@ namespace Fenvitra.Calendar
                         switch (n.repeatStyle)
                         {
                             case Fenvitra.Time.Calendar.RepeatStyle.none:
-                                tmpIsCorrectType = cbOnce.Checked;
+                                tmpIsCorrectType &= cbOnce.Checked;
                                 break;
                             case Fenvitra.Time.Calendar.RepeatStyle.daily:
-                                tmpIsCorrectType = cbDaily.Checked;
+                                tmpIsCorrectType &= cbDaily.Checked;
                                 break;
                             case Fenvitra.Time.Calendar.RepeatStyle.weekly:
-                                tmpIsCorrectType = cbWeekly.Checked;
+                                tmpIsCorrectType &= cbWeekly.Checked;
                                 break;
                             case Fenvitra.Time.Calendar.RepeatStyle.monthly:
-                                tmpIsCorrectType = cbMonthly.Checked;
+                                tmpIsCorrectType &= cbMonthly.Checked;
                                 break;
                             case Fenvitra.Time.Calendar.RepeatStyle.yearly:
-                                tmpIsCorrectType = cbYearly.Checked;
+                                tmpIsCorrectType &= cbYearly.Checked;
                                 break;
                         }
                     }
@@ -562,7 +562,7 @@ namespace Fenvitra.Calendar
             }
             else
             {
-                PrinterSettings tmpPrintSettings = new PrinterSettings();
+                System.Drawing.Printing.PrinterSettings tmpPrintSettings = new System.Drawing.Printing.PrinterSettings();
                 tmpPrintSettings.PrinterName = pgmSettings.PrinterName;
                 if (tmpPrintSettings.IsValid)
                 {

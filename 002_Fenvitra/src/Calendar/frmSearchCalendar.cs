@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using Fenvitra.Speak;
 using Fenvitra.Communication;
 using System.Resources;
 using Fenvitra.Time;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Resources;
 using Fenvitra.WinSpeech;
-using Fenvitra.Speak;
 using Fenvitra.WinSpeech.Communication;
 
 namespace Fenvitra.Calendar
