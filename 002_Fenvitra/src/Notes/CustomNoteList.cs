@@ -218,11 +218,11 @@ namespace Fenvitra.Notes
                                 notes.RemoveAt(notes.Count - 1);
                             }
                         }
-                        if (useEncryption)
-                        {
-                            foreach (CustomNote note in notes)
-                                DecryptNote(note);
-                        }
+                    }
+                    if (useEncryption)
+                    {
+                        foreach (CustomNote note in notes)
+                            DecryptNote(note);
                     }
 				}
 				return true;

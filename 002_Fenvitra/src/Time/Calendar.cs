@@ -734,9 +734,8 @@ namespace Fenvitra.Time {
 
             // If first date of year is the most wanted week...
             if (weekOfFirstDateOfYear == week) {
-                // DayOfWeek counts Sunday as 0, so for a Sunday this moves forward to the next
-                // day, not back to the Monday of the same week.
-                firstDateOfYear = firstDateOfYear.AddDays(1 - Convert.ToDouble(firstDateOfYear.DayOfWeek));
+                // DayOfWeek counts Sunday as 0, so a Sunday goes back six days to its Monday.
+                firstDateOfYear = firstDateOfYear.AddDays(-(((int)firstDateOfYear.DayOfWeek + 6) % 7));
                 return firstDateOfYear;
             }
 
@@ -771,7 +770,7 @@ namespace Fenvitra.Time {
 
             // If first date of year is the most wanted week...
             if (weekOfFirstDateOfYear == week) {
-                firstDateOfYear = firstDateOfYear.AddDays(1 - Convert.ToDouble(firstDateOfYear.DayOfWeek));
+                firstDateOfYear = firstDateOfYear.AddDays(-(((int)firstDateOfYear.DayOfWeek + 6) % 7));
                 currentDate = firstDateOfYear;
                 SetCalendar(currentDate);
                 return true;
