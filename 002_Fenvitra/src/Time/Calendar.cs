@@ -735,7 +735,7 @@ namespace Fenvitra.Time {
             // If first date of year is the most wanted week...
             if (weekOfFirstDateOfYear == week) {
                 // DayOfWeek counts Sunday as 0, so a Sunday goes back six days to its Monday.
-                firstDateOfYear = firstDateOfYear.AddDays(-(((int)firstDateOfYear.DayOfWeek + 6) % 7));
+                firstDateOfYear = firstDateOfYear.AddDays(-((Convert.ToDouble(firstDateOfYear.DayOfWeek) + 6) % 7));
                 return firstDateOfYear;
             }
 
@@ -770,7 +770,7 @@ namespace Fenvitra.Time {
 
             // If first date of year is the most wanted week...
             if (weekOfFirstDateOfYear == week) {
-                firstDateOfYear = firstDateOfYear.AddDays(-(((int)firstDateOfYear.DayOfWeek + 6) % 7));
+                firstDateOfYear = firstDateOfYear.AddDays(-((Convert.ToDouble(firstDateOfYear.DayOfWeek) + 6) % 7));
                 currentDate = firstDateOfYear;
                 SetCalendar(currentDate);
                 return true;
