@@ -1,0 +1,175 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Fenvitra.Calendar;
+using Xunit;
+using TimeCalendar = Fenvitra.Time.Calendar;
+
+namespace Fenvitra.Tests.Calendar
+{
+    public class CreateCalendarTests
+    {
+        static frmCreateCalendar Open(string folder)
+        {
+            var form = new frmCreateCalendar(folder + "calendar.cld", new KeyStrings(), "sv-SE", Speech.Service,
+                folder, folder, folder, folder, folder, folder, folder, folder + "CalendarSettings.dat",
+                "", folder, "");
+            form.Show();
+            Ui.Pump(50); // lets Shown move the calendar to today before the test picks its day
+            return form;
+        }
+
+        static string Folder()
+        {
+            return Ui.TempFolder() + Path.DirectorySeparatorChar;
+        }
+
+        /// <summary>Adds a note on the shown day through the "add" button and its frmNewNote dialog.</summary>
+        static void Add(Form form, Action<frmNewNote> fill)
+        {
+            Screens.WhenShown<frmNewNote>(dialog => { fill(dialog); Screens.Click(dialog, "btnOK"); });
+            Screens.Click(form, "btnAdd");
+        }
+
+        static ArrayList Notes(Form form)
+        {
+            return Screens.Get<TimeCalendar>(form, "calendar").GetAllNotes();
+        }
+
+        [Fact]
+        public void NotesAreAddedEditedRepeatedDeletedAndTheCalendarIsSavedAndOpened()
+        {
+            Ui.Run(() =>
+            {
+                string folder = Folder();
+                frmCreateCalendar form = Open(folder);
+                try
+                {
+                    TimeCalendar calendar = Screens.Get<TimeCalendar>(form, "calendar");
+                    calendar.ShowDate(new DateTime(2024, 3, 4));
+                    Add(form, d =>
+                    {
+                        Screens.Get<RichTextBox>(d, "RTBText").Text = "Gym";
+                        Screens.Get<RadioButton>(d, "RBWeekly").Checked = true;
+                    });
+                    TimeCalendar.Note gym = (TimeCalendar.Note)Assert.Single(Notes(form));
+                    Assert.Equal(TimeCalendar.RepeatStyle.weekly, gym.repeatStyle);
+                    Assert.Contains(gym, calendar.GetNotes(new DateTime(2024, 3, 18)).Cast<TimeCalendar.Note>());
+                    Assert.DoesNotContain(gym, calendar.GetNotes(new DateTime(2024, 3, 19)).Cast<TimeCalendar.Note>());
+                    Assert.Same(gym, Screens.Get<ListBox>(form, "LBNotes").SelectedItem);
+                    Assert.False(form.CalendarSaved);
+
+                    Screens.WhenShown<frmNewNote>(d =>
+                    {
+                        Assert.Equal("Gym", Screens.Get<RichTextBox>(d, "RTBText").Text);
+                        Assert.True(Screens.Get<RadioButton>(d, "RBWeekly").Checked);
+                        Screens.Get<RichTextBox>(d, "RTBText").Text = "Swim";
+                        Screens.Get<RadioButton>(d, "RBOnce").Checked = true;
+                        Screens.Click(d, "btnOK");
+                    });
+                    Screens.Click(form, "btnEdit");
+                    TimeCalendar.Note swim = (TimeCalendar.Note)Assert.Single(Notes(form));
+                    Assert.Equal("Swim", swim.text);
+                    Assert.Empty(calendar.GetNotes(new DateTime(2024, 3, 11)));
+
+                    Screens.Click(form, "mnuSave");
+                    Assert.True(form.CalendarSaved);
+                    Screens.Click(form, "btnDelete");
+                    Assert.Empty(Notes(form));
+
+                    form.LoadCalendar(calendar, folder + "calendar.cld");
+                    Assert.Equal("Swim", ((TimeCalendar.Note)Assert.Single(Notes(form))).text);
+                    Assert.True(form.CalendarSaved);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void BirthdaysKeepTheirYearAndANoteWithoutYearCanBeEdited()
+        {
+            Ui.Run(() =>
+            {
+                string folder = Folder();
+                frmCreateCalendar form = Open(folder);
+                try
+                {
+                    Add(form, d =>
+                    {
+                        Screens.Get<CheckBox>(d, "cbBirthDay").Checked = true;
+                        Screens.Get<NumericUpDown>(d, "nudBirthday").Value = 1990;
+                        Screens.Get<TextBox>(d, "txtName").Text = "Anna";
+                    });
+                    Screens.Click(form, "mnuSave");
+                    var stored = new TimeCalendar();
+                    stored.LoadNotesFromFile(folder + "calendar.cld");
+                    TimeCalendar.Note birthday = (TimeCalendar.Note)Assert.Single(stored.GetAllNotes());
+                    Assert.True(birthday.IsBirthday);
+                    Assert.Equal(1990, birthday.Birthyear);
+                    Assert.StartsWith("Anna: 1990", birthday.ToString());
+
+                    // A note read from a file older than the birth year loads it as 0.
+                    ((TimeCalendar.Note)Notes(form)[0]).Birthyear = 0;
+                    decimal shown = -1;
+                    Screens.WhenShown<frmNewNote>(d =>
+                    {
+                        shown = Screens.Get<NumericUpDown>(d, "nudBirthday").Value;
+                        Screens.Get<RichTextBox>(d, "RTBText").Text = "party";
+                        Screens.Click(d, "btnOK");
+                    });
+                    Screens.Click(form, "btnEdit");
+                    Assert.InRange(shown, 1850, 2010);
+                    Assert.Equal("party", ((TimeCalendar.Note)Assert.Single(Notes(form))).text);
+                }
+                finally
+                {
+                    form.CalendarSaved = true;
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void TheCheckFindsTheFirstNoteWhoseSoundFileIsMissing()
+        {
+            Ui.Run(() =>
+            {
+                string folder = Folder();
+                frmCreateCalendar form = Open(folder);
+                try
+                {
+                    TimeCalendar calendar = Screens.Get<TimeCalendar>(form, "calendar");
+                    Ui.SilentWav(folder + "here.wav", 10);
+                    var heard = new TimeCalendar.Note(new DateTime(2024, 5, 1), "[here]", "ok", TimeCalendar.NoteType.school, TimeCalendar.RepeatStyle.none);
+                    var missing = new TimeCalendar.Note(new DateTime(2024, 6, 2), "", "listen [gone]", TimeCalendar.NoteType.work, TimeCalendar.RepeatStyle.none);
+                    calendar.AddNote(heard);
+                    calendar.AddNote(missing);
+                    calendar.ShowDate(new DateTime(2024, 1, 1));
+
+                    string message = null;
+                    Screens.WhenMessageShown(text => message = text);
+                    Screens.Click(form, "tbCheck");
+                    Assert.Contains("s_FileNo", message);
+                    Assert.Contains(folder + "gone.wav", message);
+                    Assert.Equal(missing.date, calendar.CurrentDate.Date);
+                    Assert.Same(missing, Screens.Get<ListBox>(form, "LBNotes").SelectedItem);
+
+                    Ui.SilentWav(folder + "gone.wav", 10);
+                    Screens.WhenMessageShown(text => message = text);
+                    Screens.Click(form, "tbCheck");
+                    Assert.Contains("s_InfoCorrect2", message);
+                }
+                finally
+                {
+                    form.CalendarSaved = true;
+                    form.Close();
+                }
+            });
+        }
+    }
+}
