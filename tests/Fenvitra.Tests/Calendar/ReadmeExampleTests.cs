@@ -3,22 +3,26 @@ using System.IO;
 using System.Resources;
 using Fenvitra.Calendar;
 using Fenvitra.Communication;
+using Fenvitra.Tests.Speech;
 using Xunit;
+using TimeCalendar = Fenvitra.Time.Calendar;
 
 namespace Fenvitra.Tests.Calendar
 {
     public class ReadmeExampleTests
     {
         /// <summary>The README's example of the library, line for line.</summary>
-        static void Example(ResourceManager strings, string folder)
+        static void OpenCalendar(ResourceManager strings, IntPtr winspeechWindow, string folder)
         {
-            var speech = new WinSpeechService2(IntPtr.Zero, IntPtr.Zero);
-            var screen = new frmCreateCalendar(folder + "calendar.cld", strings, "sv-SE", speech,
-                samiRecordedSoundsPath: folder, picturebookPath: folder, femaleSoundPath: folder, maleSoundPath: folder,
-                wavFilePath: folder, mP3FilePath: folder, formSettingsPath: folder,
-                settingsFile: folder + "CalendarSettings.dat", helpFile: "", calendarFilePath: folder,
-                talkSettingsFilename: "");
-            screen.ShowDialog();
+            using (var speech = new WinSpeechService2(IntPtr.Zero, winspeechWindow, "", strings))
+            {
+                var screen = new frmCreateCalendar(folder + "calendar.cld", strings, "sv-SE", speech,
+                    samiRecordedSoundsPath: folder, picturebookPath: folder, femaleSoundPath: folder,
+                    maleSoundPath: folder, wavFilePath: folder, mP3FilePath: folder, formSettingsPath: folder,
+                    settingsFile: folder + "CalendarSettings.dat", helpFile: "", calendarFilePath: folder,
+                    talkSettingsFilename: "");
+                screen.ShowDialog();
+            }
         }
 
         [Fact]
@@ -27,11 +31,16 @@ namespace Fenvitra.Tests.Calendar
             Ui.Run(() =>
             {
                 string folder = Ui.TempFolder() + Path.DirectorySeparatorChar;
-                bool shown = false;
-                Screens.WhenShown<frmCreateCalendar>(screen => shown = true);
-                Example(new KeyStrings(), folder);
-                Assert.True(shown);
-                Assert.True(File.Exists(folder + "calendar.cld"));
+                var file = new TimeCalendar();
+                file.AddNote(new TimeCalendar.Note(DateTime.Today, "", "dentist", TimeCalendar.NoteType.school, TimeCalendar.RepeatStyle.none));
+                file.SaveNotesToFile(folder + "calendar.cld");
+
+                object shown = null;
+                Screens.WhenShown<frmCreateCalendar>(screen =>
+                    shown = Screens.Get<System.Windows.Forms.ListBox>(screen, "LBNotes").SelectedItem);
+                using (var program = new FakeSpeechProgram())
+                    OpenCalendar(new KeyStrings(), program.Handle, folder);
+                Assert.Equal("dentist", ((TimeCalendar.Note)shown).text);
                 Assert.True(File.Exists(folder + "CalendarSettings.dat"));
             });
         }

@@ -36,6 +36,16 @@ namespace Fenvitra.Tests.Calendar
                 Assert.Equal(new DateTime(2021, 12, 24), Search(calendar, "20211224"));
                 Assert.Equal(new DateTime(2024, 3, 18), Search(calendar, "12").Date);
 
+                // 31 February is no date: the message box says so and the search stays open.
+                var search = new frmSearchCalendar(calendar, new KeyStrings(), "sv-SE", Speech.Service, "", "");
+                Screens.Get<TextBox>(search, "txtDate").Text = "0231";
+                bool told = false;
+                Screens.WhenShown<CustomMessageBox>(box => told = true);
+                Screens.Click(search, "btnOK");
+                Assert.True(told);
+                Assert.Equal(DialogResult.None, search.DialogResult);
+                search.Dispose();
+
                 var search2 = new frmSearchCalendar2(calendar, new KeyStrings(), "sv-SE", Speech.Pipe, "", "");
                 Screens.Get<TextBox>(search2, "txtDate").Text = "1";
                 Screens.Click(search2, "btnOK");
