@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 
 namespace Fenvitra.Mail
@@ -5,11 +6,14 @@ namespace Fenvitra.Mail
     /// <summary>
     /// A contact's data; ImageFilename stays null unless a picture was given.
     /// </summary>
+    [Serializable]
     public class Contact
     {
         public string Name;
         public string ImageFilename;
         public string Email;
+        /// <summary>Index of the contact's picture in the mail window's image lists; -1 = no own picture.</summary>
+        public int ImageIndex = -1;
         
         public Contact()
         {

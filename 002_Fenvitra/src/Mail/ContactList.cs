@@ -21,6 +21,7 @@ namespace Fenvitra.Mail
 		public ContactList ParentList
 		{
 			get{return parentList;}
+			set{parentList = value;}
 		}
 		public ContactList(string name)
 		{

@@ -137,6 +137,7 @@ namespace Fenvitra.Mail
 				{
 					// It is a list of contacts and lists
 					siblingContactList = (ContactList)contactListToDisplay[i];
+					siblingContactList.ParentList = contactList;
 					lvi = new ListViewItem(siblingContactList.Name);
 					lvi.Tag = siblingContactList;
 					lvi.ImageIndex = 1;
@@ -147,8 +148,8 @@ namespace Fenvitra.Mail
 			if(contactList != null)
 			{
 				lvi = new ListViewItem(resources.GetString("s_Back"));
-				// ParentList can be null. Confirming this row then casts null to ContactList,
-				// which is allowed, and FillContactList(null) returns to the top level.
+				// ParentList is null for a list at the top level. Confirming this row then casts null
+				// to ContactList, which is allowed, and FillContactList(null) returns to the top level.
 				lvi.Tag = contactList.ParentList;
 				lvSendToList.Items.Add(lvi);
 			}

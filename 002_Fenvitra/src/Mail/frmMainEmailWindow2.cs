@@ -590,6 +590,7 @@ namespace Fenvitra.Mail
                     continue;
                 }
                 ContactList list1 = (ContactList)contacts[i];
+                list1.ParentList = contactList;
                 item1 = new ListViewItem(list1.Name);
                 item1.Tag = list1;
                 item1.ImageIndex = 1;
