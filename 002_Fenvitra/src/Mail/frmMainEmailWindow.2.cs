@@ -9,9 +9,7 @@ using Chilkat;
 
 using Fenvitra.Buttons;
 using Fenvitra.Mail;
-using Fenvitra.Management;
 using Fenvitra.Media;
-using Fenvitra.Media.Printing;
 
 namespace Fenvitra.Mail
 {
@@ -888,13 +886,13 @@ namespace Fenvitra.Mail
                         Email email = (Email)lvOutbox.SelectedItems[0].Tag;
 
                         //Search the contact list
-                        Contact contact = GetContactFromEmail(email.FromAddress);
+                        Contact contact = GetContactFromEmail(email.GetToAddr(0));
                         if (contact != null)
                             txtOutboxTo.Text = contact.Name;
                         else
-                            txtOutboxTo.Text = email.From;
+                            txtOutboxTo.Text = email.GetToAddr(0);
 
-                        txtOutboxTo.Tag = email.From;
+                        txtOutboxTo.Tag = email.GetToAddr(0);
                         cbOutboxSubject.Text = email.Subject;
                         rtbOutbox.Text = email.GetPlainTextBody();
                         rtbOutbox.Tag = email;

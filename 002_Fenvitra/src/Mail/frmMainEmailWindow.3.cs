@@ -302,7 +302,7 @@ namespace Fenvitra.Mail
 
         private void btnSelectAttachmentSounds_Click(object sender, EventArgs e)
         {
-            FillSelectAttachmentList(pgmSettings.AttachedTextFilesPath, "*.txt", 0);
+            FillSelectAttachmentList(pgmSettings.AttachedSoundFilesPath, ".wav; .mp3", 1);
 
             CurrentTopPanel = pnlTopSelectAttachments;
             CurrentBottomPanel = pnlSelectAttachment;

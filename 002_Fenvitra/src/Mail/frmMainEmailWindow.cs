@@ -7,10 +7,7 @@ using Chilkat;
 using Fenvitra;
 using Fenvitra.Media;
 using Fenvitra.Printing;
-using Fenvitra.iRead;
 using Fenvitra.Buttons;
-using Fenvitra.Common;
-using SpellChecker = NetSpell.SpellChecker.Spelling;
 
 
 namespace Fenvitra.Mail
@@ -689,7 +686,7 @@ namespace Fenvitra.Mail
                 {
                     Email mail = new Email();
                     fs = File.Open(f, FileMode.Open);
-                    tr = new StreamReader(fs);
+                    tr = new StreamReader(fs, System.Text.Encoding.Default);
                     string str = tr.ReadToEnd();
                     tr.Close();
                     fs.Close();

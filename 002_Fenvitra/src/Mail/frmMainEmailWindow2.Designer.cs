@@ -2,7 +2,7 @@ namespace Fenvitra.Mail
 {
     using Fenvitra.Buttons;
 
-    public partial class frmMainEmailWindow2 : System.Windows.Forms.Form
+    public partial class frmMainEmailWindow : System.Windows.Forms.Form
     {
         /// <summary>
         /// Clean up any resources being used.
@@ -15,6 +15,328 @@ namespace Fenvitra.Mail
             }
             base.Dispose(disposing);
         }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Creates the 117 controls: the top row (back/home and one button panel per view), the
+        /// start panel, the list and mail panels under pnlBottom, the navigation buttons and the
+        /// status line. Only the handlers that the form has are wired.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.toolTip = new System.Windows.Forms.ToolTip(this.components);
+            this.ctxMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.mnuSettings = new System.Windows.Forms.ToolStripMenuItem();
+            this.LargeContactImages = new System.Windows.Forms.ImageList(this.components);
+            this.SmallContactImages = new System.Windows.Forms.ImageList(this.components);
+            this.SmallAttachedIcons = new System.Windows.Forms.ImageList(this.components);
+            this.statusStrip = new System.Windows.Forms.StatusStrip();
+            this.lblStatus = new System.Windows.Forms.ToolStripStatusLabel();
+            this.pbProgress = new System.Windows.Forms.ToolStripProgressBar();
+            this.wmPlayer = new AxWMPLib.AxWindowsMediaPlayer();
+            ((System.ComponentModel.ISupportInitialize)(this.wmPlayer)).BeginInit();
+            this.SuspendLayout();
+
+            // context menu, image lists (blank placeholder pictures: 0 = person, 1 = list;
+            // attachments 0 = picture, 1 = sound, 2 = text, 3 = other)
+            this.mnuSettings.Name = "mnuSettings";
+            this.mnuSettings.Click += new System.EventHandler(this.mnuSettings_Click);
+            this.ctxMenu.Items.Add(this.mnuSettings);
+            this.ctxMenu.Name = "ctxMenu";
+            this.LargeContactImages.ImageSize = new System.Drawing.Size(64, 64);
+            this.SmallContactImages.ImageSize = new System.Drawing.Size(32, 32);
+            this.SmallAttachedIcons.ImageSize = new System.Drawing.Size(32, 32);
+            for (int i = 0; i < 2; i++)
+            {
+                this.LargeContactImages.Images.Add(new System.Drawing.Bitmap(64, 64));
+                this.SmallContactImages.Images.Add(new System.Drawing.Bitmap(32, 32));
+            }
+            for (int i = 0; i < 4; i++)
+                this.SmallAttachedIcons.Images.Add(new System.Drawing.Bitmap(32, 32));
+
+            // status line
+            this.lblStatus.Name = "lblStatus";
+            this.pbProgress.Name = "pbProgress";
+            this.statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.lblStatus, this.pbProgress });
+            this.statusStrip.Name = "statusStrip";
+
+            // top row: back and home on the left, the view's buttons beside them
+            this.pnlTop = NewPanel("pnlTop", System.Windows.Forms.DockStyle.Top);
+            this.pnlTop.Height = 100;
+            this.pnlHome = NewPanel("pnlHome", System.Windows.Forms.DockStyle.Left);
+            this.pnlHome.Width = 240;
+            this.btnHome = NewButton("btnHome", this.pnlHome, this.btnHome_Click);
+            this.btnBack = NewButton("btnBack", this.pnlHome, this.btnBack_Click);
+            this.pnlTopMain = NewPanel("pnlTopMain", System.Windows.Forms.DockStyle.Fill);
+            this.btnExit = NewButton("btnExit", this.pnlTopMain, this.btnExit_Click);
+            this.btnAttachments = NewButton("btnAttachments", this.pnlTopMain, this.btnAttachments_Click);
+            this.btnOutbox = NewButton("btnOutbox", this.pnlTopMain, this.btnOutbox_Click);
+            this.btnInbox = NewButton("btnInbox", this.pnlTopMain, this.btnInbox_Click);
+            this.btnWriteMail = NewButton("btnWriteMail", this.pnlTopMain, this.btnWriteMail_Click);
+            this.btnGetMails = NewButton("btnGetMails", this.pnlTopMain, this.btnGetMails_Click);
+            this.pnlTopGetMails = NewPanel("pnlTopGetMails", System.Windows.Forms.DockStyle.Fill);
+            this.btnGetMailAddress = NewButton("btnGetMailAddress", this.pnlTopGetMails, this.btnAddress_Click);
+            this.btnGetMailDelete = NewButton("btnGetMailDelete", this.pnlTopGetMails, this.btnGetMailDelete_Click);
+            this.btnGetAllMails = NewButton("btnGetAllMails", this.pnlTopGetMails, this.btnGetAllMails_Click);
+            this.pnlTopInbox = NewPanel("pnlTopInbox", System.Windows.Forms.DockStyle.Fill);
+            this.btnInboxAddress = NewButton("btnInboxAddress", this.pnlTopInbox, this.btnAddress_Click);
+            this.btnInboxDelete = NewButton("btnInboxDelete", this.pnlTopInbox, this.btnInboxDelete_Click);
+            this.pnlTopOutbox = NewPanel("pnlTopOutbox", System.Windows.Forms.DockStyle.Fill);
+            this.btnOutboxAdress = NewButton("btnOutboxAdress", this.pnlTopOutbox, this.btnAddress_Click);
+            this.btnOutboxDelete = NewButton("btnOutboxDelete", this.pnlTopOutbox, null);
+            this.pnlTopReadMail = NewPanel("pnlTopReadMail", System.Windows.Forms.DockStyle.Fill);
+            this.btnReadMailPrintBraille = NewButton("btnReadMailPrintBraille", this.pnlTopReadMail, null);
+            this.btnReadMailPrint = NewButton("btnReadMailPrint", this.pnlTopReadMail, null);
+            this.btnReadMailSaveText = NewButton("btnReadMailSaveText", this.pnlTopReadMail, this.btnReadMailSaveText_Click);
+            this.btnReadMailDelete = NewButton("btnReadMailDelete", this.pnlTopReadMail, this.btnReadMailDelete_Click);
+            this.btnReadReply = NewButton("btnReadReply", this.pnlTopReadMail, this.btnReply_Click);
+            this.btnReadSaveAttached = NewButton("btnReadSaveAttached", this.pnlTopReadMail, this.btnReadSaveAttached_Click);
+            this.pnlTopReadSentMail = NewPanel("pnlTopReadSentMail", System.Windows.Forms.DockStyle.Fill);
+            this.btnReadSentBraille = NewButton("btnReadSentBraille", this.pnlTopReadSentMail, null);
+            this.btnReadSentPrint = NewButton("btnReadSentPrint", this.pnlTopReadSentMail, null);
+            this.btnReadSentDelete = NewButton("btnReadSentDelete", this.pnlTopReadSentMail, null);
+            this.pnlTopWriteMail = NewPanel("pnlTopWriteMail", System.Windows.Forms.DockStyle.Fill);
+            this.btnWritePrintBraille = NewButton("btnWritePrintBraille", this.pnlTopWriteMail, null);
+            this.btnWritePrint = NewButton("btnWritePrint", this.pnlTopWriteMail, this.btnWritePrint_Click);
+            this.btnWriteAddText = NewButton("btnWriteAddText", this.pnlTopWriteMail, this.btnWriteAddText_Click);
+            this.btnWriteAttachFile = NewButton("btnWriteAttachFile", this.pnlTopWriteMail, this.btnWriteAttachFile_Click);
+            this.btnWriteSend = NewButton("btnWriteSend", this.pnlTopWriteMail, this.btnWriteSend_Click);
+            this.pnlTopSendToList = NewPanel("pnlTopSendToList", System.Windows.Forms.DockStyle.Fill);
+            this.btnSendToDelete = NewButton("btnSendToDelete", this.pnlTopSendToList, this.btnSendToDelete_Click);
+            this.btnSendToEditContact = NewButton("btnSendToEditContact", this.pnlTopSendToList, this.btnSendToEditContact_Click);
+            this.btnSendToNewAddress = NewButton("btnSendToNewAddress", this.pnlTopSendToList, this.btnSendToNewAddress_Click);
+            this.pnlTopSelectAttachments = NewPanel("pnlTopSelectAttachments", System.Windows.Forms.DockStyle.Fill);
+            this.btnSelectAttachedDelete = NewButton("btnSelectAttachedDelete", this.pnlTopSelectAttachments, null);
+            this.btnSelectAttachmentsOther = NewButton("btnSelectAttachmentsOther", this.pnlTopSelectAttachments, this.btnSelectAttachments_Click);
+            this.btnSelectAttachmentsPictures = NewButton("btnSelectAttachmentsPictures", this.pnlTopSelectAttachments, this.btnSelectAttachments_Click);
+            this.btnSelectAttachmentSounds = NewButton("btnSelectAttachmentSounds", this.pnlTopSelectAttachments, this.btnSelectAttachmentSounds_Click);
+            this.btnSelectAttachmentsTexts = NewButton("btnSelectAttachmentsTexts", this.pnlTopSelectAttachments, this.btnSelectAttachments_Click);
+            foreach (System.Windows.Forms.Panel panel in new System.Windows.Forms.Panel[] { this.pnlTopMain, this.pnlTopGetMails, this.pnlTopInbox,
+                this.pnlTopOutbox, this.pnlTopReadMail, this.pnlTopReadSentMail, this.pnlTopWriteMail, this.pnlTopSendToList, this.pnlTopSelectAttachments })
+            {
+                panel.Visible = false;
+                this.pnlTop.Controls.Add(panel);
+            }
+            this.pnlTop.Controls.Add(this.pnlHome);
+
+            // navigation buttons on the right
+            this.pnlNavigation = NewPanel("pnlNavigation", System.Windows.Forms.DockStyle.Right);
+            this.pnlNavigation.Width = 110;
+            this.btnSpeak = NewButton("btnSpeak", this.pnlNavigation, null);
+            this.btnNavigationHome = NewButton("btnNavigationHome", this.pnlNavigation, null);
+            this.btnNavigationBack = NewButton("btnNavigationBack", this.pnlNavigation, null);
+            this.btnRepeat = NewButton("btnRepeat", this.pnlNavigation, null);
+            this.btnForward = NewButton("btnForward", this.pnlNavigation, null);
+            this.btnConfirm = NewButton("btnConfirm", this.pnlNavigation, null);
+            foreach (System.Windows.Forms.Control c in this.pnlNavigation.Controls)
+                c.Dock = System.Windows.Forms.DockStyle.Top;
+
+            // start panel: version and braille state
+            this.pnlMain = NewPanel("pnlMain", System.Windows.Forms.DockStyle.Fill);
+            this.pnlVersionInfo = NewPanel("pnlVersionInfo", System.Windows.Forms.DockStyle.Bottom);
+            this.pnlVersionInfo.Height = 40;
+            this.lblVersion = NewLabel("lblVersion", this.pnlVersionInfo, 10, 10);
+            this.lblBrailleActivated = NewLabel("lblBrailleActivated", this.pnlMain, 10, 10);
+            this.lblBrailleActivated.Text = "Braille";
+            this.pnlMain.Controls.Add(this.pnlVersionInfo);
+
+            // the list views of pnlBottom, each filling its own panel
+            this.pnlBottom = NewPanel("pnlBottom", System.Windows.Forms.DockStyle.Fill);
+            this.pnlGetMails = NewPanel("pnlGetMails", System.Windows.Forms.DockStyle.Fill);
+            this.lvGetMails = NewListView("lvGetMails", this.pnlGetMails, this.SmallContactImages);
+            this.clGetMailFrom = NewColumn(this.lvGetMails, 250);
+            this.clGetMailSubject = NewColumn(this.lvGetMails, 350);
+            this.clGetMailDate = NewColumn(this.lvGetMails, 150);
+            this.clGetMailAttachments = NewColumn(this.lvGetMails, 80);
+            this.pnlInbox = NewPanel("pnlInbox", System.Windows.Forms.DockStyle.Fill);
+            this.lvInbox = NewListView("lvInbox", this.pnlInbox, this.SmallContactImages);
+            this.clInboxFrom = NewColumn(this.lvInbox, 250);
+            this.clInboxSubject = NewColumn(this.lvInbox, 350);
+            this.clInboxDate = NewColumn(this.lvInbox, 150);
+            this.clInboxAttachment = NewColumn(this.lvInbox, 80);
+            this.pnlOutbox = NewPanel("pnlOutbox", System.Windows.Forms.DockStyle.Fill);
+            this.lvOutbox = NewListView("lvOutbox", this.pnlOutbox, this.SmallContactImages);
+            this.clOutboxTo = NewColumn(this.lvOutbox, 250);
+            this.clOutboxSubject = NewColumn(this.lvOutbox, 350);
+            this.clOutboxDate = NewColumn(this.lvOutbox, 150);
+            this.clOutboxAttachment = NewColumn(this.lvOutbox, 80);
+            this.pnlSendToList = NewPanel("pnlSendToList", System.Windows.Forms.DockStyle.Fill);
+            this.lvSendToList = NewListView("lvSendToList", this.pnlSendToList, this.SmallContactImages);
+            this.clSendToName = NewColumn(this.lvSendToList, 300);
+            this.clSendToEmail = NewColumn(this.lvSendToList, 350);
+            this.pnlSendToRight = NewPanel("pnlSendToRight", System.Windows.Forms.DockStyle.Right);
+            this.pnlSendToRight.Width = 60;
+            this.btnSendToDown = new System.Windows.Forms.Button();
+            this.btnSendToDown.Name = "btnSendToDown";
+            this.btnSendToDown.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.btnSendToUp = new System.Windows.Forms.Button();
+            this.btnSendToUp.Name = "btnSendToUp";
+            this.btnSendToUp.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pnlSendToRight.Controls.Add(this.btnSendToDown);
+            this.pnlSendToRight.Controls.Add(this.btnSendToUp);
+            this.pnlSendToList.Controls.Add(this.pnlSendToRight);
+            this.pnlSelectAttachment = NewPanel("pnlSelectAttachment", System.Windows.Forms.DockStyle.Fill);
+            this.lvSelectAttachment = NewListView("lvSelectAttachment", this.pnlSelectAttachment, this.SmallAttachedIcons);
+            this.clSelectAttachmentName = NewColumn(this.lvSelectAttachment, 600);
+
+            // reading a mail: from, subject, date and attachments above the text
+            this.pnlInboxMail = NewPanel("pnlInboxMail", System.Windows.Forms.DockStyle.Fill);
+            this.rtbInbox = NewRichTextBox("rtbInbox", this.pnlInboxMail, 130);
+            this.lblInboxFrom = NewLabel("lblInboxFrom", this.pnlInboxMail, 10, 10);
+            this.txtInboxFrom = NewTextBox("txtInboxFrom", this.pnlInboxMail, 120, 7, 400);
+            this.lblInboxSubject = NewLabel("lblInboxSubject", this.pnlInboxMail, 10, 45);
+            this.txtInboxSubject = NewTextBox("txtInboxSubject", this.pnlInboxMail, 120, 42, 400);
+            this.lblInboxSent = NewLabel("lblInboxSent", this.pnlInboxMail, 10, 80);
+            this.txtInboxDate = NewTextBox("txtInboxDate", this.pnlInboxMail, 120, 77, 400);
+            this.lblInboxAttachedFiles = NewLabel("lblInboxAttachedFiles", this.pnlInboxMail, 540, 10);
+            this.lvInboxAttachedFiles = NewListView("lvInboxAttachedFiles", this.pnlInboxMail, this.SmallAttachedIcons);
+            this.lvInboxAttachedFiles.Dock = System.Windows.Forms.DockStyle.None;
+            this.lvInboxAttachedFiles.Bounds = new System.Drawing.Rectangle(540, 30, 300, 95);
+            this.lvInboxAttachedFiles.View = System.Windows.Forms.View.List;
+            this.lvInboxAttachedFiles.SendToBack();
+
+            // writing a mail: to, subject and attachments above the text
+            this.pnlOutboxMail = NewPanel("pnlOutboxMail", System.Windows.Forms.DockStyle.Fill);
+            this.rtbOutbox = NewRichTextBox("rtbOutbox", this.pnlOutboxMail, 130);
+            this.lblOutboxTo = NewLabel("lblOutboxTo", this.pnlOutboxMail, 10, 10);
+            this.txtOutboxTo = NewTextBox("txtOutboxTo", this.pnlOutboxMail, 120, 7, 400);
+            this.txtOutboxTo.ReadOnly = true;
+            this.lblOutboxSubject = NewLabel("lblOutboxSubject", this.pnlOutboxMail, 10, 45);
+            this.cbOutboxSubject = new System.Windows.Forms.ComboBox();
+            this.cbOutboxSubject.Name = "cbOutboxSubject";
+            this.cbOutboxSubject.Bounds = new System.Drawing.Rectangle(120, 42, 400, 24);
+            this.cbOutboxSubject.MouseHover += new System.EventHandler(this.cbOutboxSubject_MouseHover);
+            this.pnlOutboxMail.Controls.Add(this.cbOutboxSubject);
+            this.lblOutboxAttachedFiles = NewLabel("lblOutboxAttachedFiles", this.pnlOutboxMail, 540, 10);
+            this.lvOutboxAttachedFiles = NewListView("lvOutboxAttachedFiles", this.pnlOutboxMail, this.SmallAttachedIcons);
+            this.lvOutboxAttachedFiles.Dock = System.Windows.Forms.DockStyle.None;
+            this.lvOutboxAttachedFiles.Bounds = new System.Drawing.Rectangle(540, 30, 300, 95);
+            this.lvOutboxAttachedFiles.View = System.Windows.Forms.View.List;
+            this.clname = NewColumn(this.lvOutboxAttachedFiles, 280);
+            this.lvOutboxAttachedFiles.SendToBack();
+
+            foreach (System.Windows.Forms.Panel panel in new System.Windows.Forms.Panel[] { this.pnlGetMails, this.pnlInbox, this.pnlOutbox,
+                this.pnlSendToList, this.pnlSelectAttachment, this.pnlInboxMail, this.pnlOutboxMail })
+            {
+                panel.Visible = false;
+                this.pnlBottom.Controls.Add(panel);
+            }
+
+            // the media player plays letter sounds and sound attachments; it is not shown
+            this.wmPlayer.Name = "wmPlayer";
+            this.wmPlayer.Visible = false;
+            this.wmPlayer.Size = new System.Drawing.Size(75, 23);
+
+            // frmMainEmailWindow
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.ClientSize = new System.Drawing.Size(1000, 700);
+            this.Controls.Add(this.pnlBottom);
+            this.Controls.Add(this.pnlMain);
+            this.Controls.Add(this.pnlNavigation);
+            this.Controls.Add(this.pnlTop);
+            this.Controls.Add(this.statusStrip);
+            this.Controls.Add(this.wmPlayer);
+            this.ContextMenuStrip = this.ctxMenu;
+            this.KeyPreview = true;
+            this.Name = "frmMainEmailWindow";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.frmMain_KeyUp);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmMain_FormClosing);
+            this.Shown += new System.EventHandler(this.frmMain_Shown);
+            ((System.ComponentModel.ISupportInitialize)(this.wmPlayer)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.Panel NewPanel(string name, System.Windows.Forms.DockStyle dock)
+        {
+            System.Windows.Forms.Panel panel = new System.Windows.Forms.Panel();
+            panel.Name = name;
+            panel.Dock = dock;
+            return panel;
+        }
+
+        // Buttons of a row are docked left and added from the last to the first, so the first
+        // button of a row is the last control of its panel (the one a panel switch focuses).
+        private BasicButton NewButton(string name, System.Windows.Forms.Panel parent, System.EventHandler click)
+        {
+            BasicButton button = new BasicButton();
+            button.Name = name;
+            button.Dock = System.Windows.Forms.DockStyle.Left;
+            button.Width = 120;
+            button.Height = 100;
+            button.Tag = name;
+            if (click != null)
+                button.Click += click;
+            button.MouseHover += new System.EventHandler(this.ControlMouseHover);
+            button.MouseEnter += new System.EventHandler(this.ControlMouseEnter);
+            button.Enter += new System.EventHandler(this.ControlEnter);
+            parent.Controls.Add(button);
+            return button;
+        }
+
+        private System.Windows.Forms.Label NewLabel(string name, System.Windows.Forms.Control parent, int left, int top)
+        {
+            System.Windows.Forms.Label label = new System.Windows.Forms.Label();
+            label.Name = name;
+            label.AutoSize = true;
+            label.Location = new System.Drawing.Point(left, top);
+            parent.Controls.Add(label);
+            return label;
+        }
+
+        private System.Windows.Forms.TextBox NewTextBox(string name, System.Windows.Forms.Control parent, int left, int top, int width)
+        {
+            System.Windows.Forms.TextBox textBox = new System.Windows.Forms.TextBox();
+            textBox.Name = name;
+            textBox.Bounds = new System.Drawing.Rectangle(left, top, width, 24);
+            parent.Controls.Add(textBox);
+            return textBox;
+        }
+
+        private System.Windows.Forms.RichTextBox NewRichTextBox(string name, System.Windows.Forms.Control parent, int top)
+        {
+            System.Windows.Forms.RichTextBox rtb = new System.Windows.Forms.RichTextBox();
+            rtb.Name = name;
+            rtb.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom
+                | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            rtb.Bounds = new System.Drawing.Rectangle(10, top, 860, 420);
+            rtb.KeyUp += new System.Windows.Forms.KeyEventHandler(this.RTB_KeyUp);
+            rtb.KeyDown += new System.Windows.Forms.KeyEventHandler(this.RTB_KeyDown);
+            rtb.MouseHover += new System.EventHandler(this.ControlMouseHover);
+            parent.Controls.Add(rtb);
+            return rtb;
+        }
+
+        // List views fill their panel; every list reacts to keys through LV_KeyUp.
+        private System.Windows.Forms.ListView NewListView(string name, System.Windows.Forms.Control parent, System.Windows.Forms.ImageList smallImages)
+        {
+            System.Windows.Forms.ListView lv = new System.Windows.Forms.ListView();
+            lv.Name = name;
+            lv.Dock = System.Windows.Forms.DockStyle.Fill;
+            lv.View = System.Windows.Forms.View.Details;
+            lv.FullRowSelect = true;
+            lv.HideSelection = false;
+            lv.MultiSelect = false;
+            lv.LargeImageList = this.LargeContactImages;
+            lv.SmallImageList = smallImages;
+            lv.KeyUp += new System.Windows.Forms.KeyEventHandler(this.LV_KeyUp);
+            lv.SelectedIndexChanged += new System.EventHandler(this.LV_SelectedIndexChanged);
+            parent.Controls.Add(lv);
+            return lv;
+        }
+
+        private System.Windows.Forms.ColumnHeader NewColumn(System.Windows.Forms.ListView lv, int width)
+        {
+            System.Windows.Forms.ColumnHeader column = new System.Windows.Forms.ColumnHeader();
+            column.Width = width;
+            lv.Columns.Add(column);
+            return column;
+        }
+
+        #endregion
 
         private System.Windows.Forms.Panel pnlTopMain;
         private BasicButton btnGetMails;
@@ -137,9 +459,9 @@ namespace Fenvitra.Mail
         private BrailleService braille;
 
         public System.Resources.ResourceManager resources;
-        private Fenvitra.WinSpeech.Communication.WinSpeechPipeServerService wsService;
+        private Fenvitra.Communication.WinSpeechService2 wsService;
         private string language;
-        private SpeakService2 speakService;
+        private SpeakService speakService;
         
         #region common Variables
         private Chilkat.Email mailToPrint;

@@ -12,24 +12,15 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using Chilkat;
-using NetSpell.SpellChecker;
-using NetSpell.SpellChecker.Dictionary;
 using Fenvitra;
 using Fenvitra.Buttons;
-using Fenvitra.Conversation;
-using Fenvitra.iRead;
-using Fenvitra.List;
+using Fenvitra.Communication;
 using Fenvitra.Printing;
-using Fenvitra.TalkSazz;
-using Fenvitra.WinSpeech;
-using Fenvitra.WinSpeech.Communication;
-using Fenvitra.WinSpeech.Enums;
 
 namespace Fenvitra.Mail
 {
-    public partial class frmMainEmailWindow2 : Form
+    public partial class frmMainEmailWindow : Form
     {
-        private IContainer components = null;
         private bool moveMouseCursor = true;
         private PrintDocument printDocument = new PrintDocument();
         private int printPageNumber = 1;
@@ -58,7 +49,7 @@ namespace Fenvitra.Mail
             }
         }
 
-        public WinSpeechPipeServerService WsService
+        public WinSpeechService2 WsService
         {
             get
             {
@@ -69,7 +60,7 @@ namespace Fenvitra.Mail
                 this.wsService = value;
                 // The speech service holds the pipe service it was built with, so it is rebuilt
                 // whenever the pipe service changes.
-                this.speakService = new SpeakService2(this.wsService, this.resources, this.language);
+                this.speakService = new SpeakService(this.wsService, this.resources, this.language);
             }
         }
 
@@ -180,39 +171,39 @@ namespace Fenvitra.Mail
             }
         }
 
-        public frmMainEmailWindow2(System.Resources.ResourceManager resources, string language, WinSpeechPipeServerService wsService, string samiRecordedSoundsPath, string femaleSoundPath, string maleSoundPath, string wavFilePath, string mP3FilePath, string textFilePath, string systemPath, string attachedFilesPath, string formSettingsPath, string tempFilesPath, string settingsFilename, BrailleService braille)
+        public frmMainEmailWindow(System.Resources.ResourceManager resources, string language, WinSpeechService2 wsService, string samiRecordedSoundsPath, string femaleSoundPath, string maleSoundPath, string wavFilePath, string mP3FilePath, string textFilePath, string systemPath, string attachedFilesPath, string formSettingsPath, string tempFilesPath, string settingsFilename, BrailleService braille)
             : this(resources, language, wsService, samiRecordedSoundsPath, femaleSoundPath, maleSoundPath, wavFilePath, mP3FilePath, textFilePath, systemPath, attachedFilesPath, formSettingsPath, tempFilesPath, settingsFilename, braille, "")
         {
         }
 
-        public frmMainEmailWindow2(System.Resources.ResourceManager resources, string language, WinSpeechPipeServerService wsService, string samiRecordedSoundsPath, string femaleSoundPath, string maleSoundPath, string wavFilePath, string mP3FilePath, string textFilePath, string systemPath, string attachedFilesPath, string formSettingsPath, string tempFilesPath, string settingsFilename, BrailleService braille, string UserName)
+        public frmMainEmailWindow(System.Resources.ResourceManager resources, string language, WinSpeechService2 wsService, string samiRecordedSoundsPath, string femaleSoundPath, string maleSoundPath, string wavFilePath, string mP3FilePath, string textFilePath, string systemPath, string attachedFilesPath, string formSettingsPath, string tempFilesPath, string settingsFilename, BrailleService braille, string UserName)
             : this(resources, language, wsService, samiRecordedSoundsPath, femaleSoundPath, maleSoundPath, wavFilePath, mP3FilePath, textFilePath, systemPath, attachedFilesPath, formSettingsPath, tempFilesPath, settingsFilename, "", braille, "")
         {
         }
 
-        public frmMainEmailWindow2(System.Resources.ResourceManager resources, string language, WinSpeechPipeServerService wsService, string samiRecordedSoundsPath, string femaleSoundPath, string maleSoundPath, string wavFilePath, string mP3FilePath, string textFilePath, string systemPath, string attachedFilesPath, string formSettingsPath, string tempFilesPath, string settingsFilename, string talkSettingsFilePath, BrailleService braille, string UserName)
+        public frmMainEmailWindow(System.Resources.ResourceManager resources, string language, WinSpeechService2 wsService, string samiRecordedSoundsPath, string femaleSoundPath, string maleSoundPath, string wavFilePath, string mP3FilePath, string textFilePath, string systemPath, string attachedFilesPath, string formSettingsPath, string tempFilesPath, string settingsFilename, string talkSettingsFilePath, BrailleService braille, string UserName)
         {
-            this.SamiRecordedSoundsPath = samiRecordedSoundsPath;
-            this.FemaleSoundPath = femaleSoundPath;
-            this.MaleSoundPath = maleSoundPath;
-            this.FormSettingsPath = formSettingsPath;
-            this.WavFilePath = wavFilePath;
-            this.MP3FilePath = mP3FilePath;
-            this.SystemPath = systemPath;
-            this.TextFilePath = textFilePath;
-            this.TempFilesPath = tempFilesPath;
-            this.SettingsFilename = settingsFilename;
+            SamiRecordedSoundsPath = samiRecordedSoundsPath;
+            FemaleSoundPath = femaleSoundPath;
+            MaleSoundPath = maleSoundPath;
+            FormSettingsPath = formSettingsPath;
+            WavFilePath = wavFilePath;
+            MP3FilePath = mP3FilePath;
+            SystemPath = systemPath;
+            TextFilePath = textFilePath;
+            TempFilesPath = tempFilesPath;
+            SettingsFilename = settingsFilename;
             this.wsService = wsService;
             this.resources = resources;
             this.language = language;
             this.braille = braille;
             this.InitializeComponent();
-            this.speakService = new SpeakService2(wsService, resources, language);
+            this.speakService = new SpeakService(wsService, resources, language);
             // Settings must be loaded before UpdateFormFromSettings and before the folder checks
             // below, which read paths from them.
             this.pgmSettings.LoadSettings(settingsFilename);
             this.UpdateFormFromSettings();
-            this.TalkSettingsFilePath = talkSettingsFilePath;
+            TalkSettingsFilePath = talkSettingsFilePath;
             // With no user name the shared file "talkSettings.tlk" is used; otherwise each user
             // gets "<UserName>.tlk" in the same folder.
             if (string.IsNullOrEmpty(UserName))
@@ -686,9 +677,8 @@ namespace Fenvitra.Mail
         {
             MailMessage message1 = new MailMessage();
             message1.From = new MailAddress(this.pgmSettings.EmailAddress);
-            // MailAddressCollection.Add accepts a comma-separated list, so several addresses can
-            // be typed in the To box.
-            message1.To.Add(this.txtOutboxTo.Text);
+            // The address of the picked contact is in the To box's Tag; its text is the name.
+            message1.To.Add((string)this.txtOutboxTo.Tag);
             message1.Subject = this.cbOutboxSubject.Text;
             message1.Body = this.rtbOutbox.Text;
             SmtpClient client1 = new SmtpClient(this.pgmSettings.ServerSMTP, this.pgmSettings.PortSMTP);
@@ -739,7 +729,7 @@ namespace Fenvitra.Mail
             // ActiveControl is the control the top panel setter just focused, so the cursor
             // follows the focus.
             MoveMouseCursor(this.ActiveControl);
-            speakService.Speak(this.resources.GetString("s_StartPage"), WinSpeechMessageTypeEnums.NotificationMessage, BeepStyle.FirstInList);
+            speakService.Speak(this.resources.GetString("s_StartPage"), wsMessages.mMessages.wsInPgm_SpeakMessage, BeepStyle.FirstInList);
         }
 
         private void btnInbox_Click(object sender, EventArgs e)

@@ -8,9 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Fenvitra.Communication;
-using Fenvitra.Sound;
 
-using Fenvitra.iRead;
 
 namespace Fenvitra.Mail
 {

@@ -6,7 +6,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Fenvitra.Communication;
-using wsMessages;
+using static Fenvitra.wsMessages;
 using System.Resources;
 namespace Fenvitra.Mail {
   public class frmSaveFile : Form {
