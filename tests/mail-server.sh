@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts the mail server the mail tests talk to: SMTP (postfix) on 127.0.0.1:25 and POP3 (dovecot) on
-# 127.0.0.1:110, with the local user fenvitra (password fenvitra), whose address is fenvitra@localhost.
+# 127.0.0.1:110, with the local user fenvitra (password fenvitra), whose address is fenvitra@localhost;
+# berit@localhost takes mail and drops it.
 # Installs the Debian packages if they are missing; run as root. Safe to run again.
 set -e
 export DEBIAN_FRONTEND=noninteractive
@@ -16,6 +17,9 @@ touch /var/mail/fenvitra && chown fenvitra:mail /var/mail/fenvitra && chmod 660 
 postconf -e "inet_interfaces = loopback-only" "inet_protocols = ipv4" "mydestination = localhost, localhost.localdomain" \
 	"myhostname = localhost" "mynetworks = 127.0.0.0/8" "relayhost =" "home_mailbox =" "mailbox_command =" \
 	"smtpd_tls_security_level = none" "message_size_limit = 20480000"
+# Mail to the other addresses the tests write to is taken and thrown away, so nothing bounces back.
+grep -q '^berit:' /etc/aliases 2>/dev/null || echo 'berit: /dev/null' >> /etc/aliases
+newaliases
 cat > /etc/dovecot/local.conf <<'CONF'
 listen = 127.0.0.1
 protocols = pop3

@@ -154,7 +154,7 @@ namespace Fenvitra
         private string passwordPOP3;
         public string PasswordPOP3
         {
-            get { try { return Marking.DecryptString(passwordPOP3, ""); } catch { return ""; } }
+            get { try { return Marking.DecryptString(passwordPOP3, "ENCRYPTION_KEY_PLACEHOLDER"); } catch { return ""; } }
             set 
             { 
                 passwordPOP3 = value;
@@ -179,7 +179,7 @@ namespace Fenvitra
         private string passwordSMTP;
         public string PasswordSMTP
         {
-            get { try { return Marking.DecryptString(passwordSMTP, ""); } catch { return ""; } }
+            get { try { return Marking.DecryptString(passwordSMTP, "ENCRYPTION_KEY_PLACEHOLDER"); } catch { return ""; } }
             set
             {
                 passwordSMTP = value;

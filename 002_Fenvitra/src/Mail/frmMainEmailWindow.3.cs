@@ -547,7 +547,7 @@ namespace Fenvitra.Mail
 
                         if (wsService.settings.ActiveSpeech)
                         {
-                            speakService.SpeakText(rtb, rtb.SelectionStart, speakType, BeepStyle.FirstInList, true);
+                            speakService.SpeakText((RichTextBox)rtb, rtb.SelectionStart, speakType, BeepStyle.FirstInList, true);
                         }
                     }
 
@@ -884,7 +884,7 @@ namespace Fenvitra.Mail
                             else if (wsService.settings.inMoveSentence)
                                 speakType = wsMessages.mMessages.wsIn_MoveSentence;
 
-                            speakService.SpeakText(rtb, rtb.SelectionStart, speakType, BeepStyle.FirstInList, false);
+                            speakService.SpeakText((RichTextBox)rtb, rtb.SelectionStart, speakType, BeepStyle.FirstInList, false);
                         }
                     }
                     else if (e.KeyCode == pgmSettings.KeyUp)

@@ -28,8 +28,8 @@ namespace Fenvitra.Mail
         }
 
         /// <summary>
-        /// Prints the mail on the printer named in the settings (the default printer when none
-        /// is named): the from, to, date and subject lines, then the text.
+        /// Prints the mail on the printer named in the settings (the default printer when no
+        /// installed printer has that name): the from, to, date and subject lines, then the text.
         /// </summary>
         private void PrintMail(Email email)
         {
@@ -43,8 +43,9 @@ namespace Fenvitra.Mail
             textLeftToPrint.AppendLine();
             textLeftToPrint.Append(email.GetPlainTextBody());
             printPageNumber = 1;
-            if (pgmSettings.PrinterName != null && pgmSettings.PrinterName.Trim() != "")
-                printDocument.PrinterSettings.PrinterName = pgmSettings.PrinterName;
+            foreach (string installed in System.Drawing.Printing.PrinterSettings.InstalledPrinters)
+                if (installed == pgmSettings.PrinterName)
+                    printDocument.PrinterSettings.PrinterName = installed;
             printDocument.DocumentName = email.Subject;
             printDocument.Print();
         }

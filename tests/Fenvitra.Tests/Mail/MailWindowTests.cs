@@ -1,0 +1,305 @@
+using System;
+using System.Collections;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Chilkat;
+using Fenvitra.Mail;
+using MimeKit;
+using Xunit;
+
+namespace Fenvitra.Tests.Mail
+{
+    public class MailWindowTests
+    {
+        static MimeMessage MailFromBerit(string subject, string text, string attachmentName, string attachmentText)
+        {
+            var message = new MimeMessage();
+            message.From.Add(new MailboxAddress("Berit", "berit@localhost"));
+            message.To.Add(new MailboxAddress("", MailFixture.Address));
+            message.Subject = subject;
+            var body = new BodyBuilder { TextBody = text };
+            if (attachmentName != null)
+                body.Attachments.Add(attachmentName, Encoding.UTF8.GetBytes(attachmentText));
+            message.Body = body.ToMessageBody();
+            return message;
+        }
+
+        // Gets the headers, then the mail, which goes to the inbox folder and is shown.
+        static void FetchAndRead(MailFixture mail)
+        {
+            mail.Click("btnGetMails");
+            Assert.Equal(1, mail.Get<ListView>("lvGetMails").Items.Count);
+            mail.Press("lvGetMails", 0, Keys.Return);
+        }
+
+        [Fact]
+        public void GetsTheHeadersThenReadsTheMailAndSavesItsAttachment()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    MailFixture.Deliver(MailFromBerit("Hej på dig", "Rad ett\nRad två", "anteckning.txt", "Köp mjölk"));
+                    mail.Open();
+                    mail.Click("btnGetMails");
+                    ListViewItem header = mail.Get<ListView>("lvGetMails").Items.Cast<ListViewItem>().Single();
+                    Assert.Equal("Hej på dig", header.SubItems[1].Text);
+                    Assert.Equal("+", header.SubItems[3].Text);
+
+                    mail.Press("lvGetMails", 0, Keys.Return);
+                    Assert.Single(Directory.GetFiles(mail.Settings.InboxPath));
+                    Assert.Empty(MailFixture.Mailbox());
+                    Assert.Equal("Hej på dig", mail.Get<TextBox>("txtInboxSubject").Text);
+                    Assert.Contains("Rad två", mail.Get<RichTextBox>("rtbInbox").Text);
+                    Assert.Equal("anteckning", mail.Get<ListView>("lvInboxAttachedFiles").Items.Cast<ListViewItem>().Single().Text);
+
+                    mail.Click("btnReadSaveAttached");
+                    Assert.Equal("Köp mjölk", File.ReadAllText(mail.Settings.AttachedTextFilesPath + "anteckning.txt"));
+                    Assert.Empty(mail.Unexpected);
+                }
+            });
+        }
+
+        [Fact]
+        public void WritesToAContactAttachesAFileSendsItAndFindsItInTheOutbox()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    mail.Settings.Contacts.Add(new Contact("Anna", MailFixture.Address));
+                    File.WriteAllText(mail.Settings.AttachedFilesPath + "plan.txt", "Plan för veckan");
+                    mail.Open();
+
+                    mail.Click("btnWriteMail");
+                    Assert.Equal("Anna", mail.Get<ListView>("lvSendToList").Items[0].Text);
+                    mail.Press("lvSendToList", 0, Keys.Return);
+                    Assert.Equal("Anna", mail.Get<TextBox>("txtOutboxTo").Text);
+                    mail.Get<ComboBox>("cbOutboxSubject").Text = "Möte på fredag";
+                    mail.Get<RichTextBox>("rtbOutbox").Text = "Välkommen kl. 10";
+
+                    mail.OnDialog("frmEasyBrowser", browser =>
+                    {
+                        ListView files = (ListView)browser.Controls.Find("lvFiles", true).Single();
+                        files.Items.Cast<ListViewItem>().First(i => i.Text.StartsWith("plan")).Selected = true;
+                        browser.GetType().GetMethod("lvFiles_DoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(browser, new object[] { files, EventArgs.Empty });
+                    });
+                    mail.Click("btnWriteAttachFile");
+                    Assert.Equal("plan", mail.Get<ListView>("lvOutboxAttachedFiles").Items.Cast<ListViewItem>().Single().Text);
+
+                    mail.Click("btnWriteSend");
+                    MailFixture.WaitForMailbox(1);
+                    MimeMessage sent = MailFixture.Mailbox().Single();
+                    Assert.Equal(MailFixture.Address, sent.To.Mailboxes.Single().Address);
+                    Assert.Equal("Möte på fredag", sent.Subject);
+                    var content = new MemoryStream();
+                    ((MimePart)sent.Attachments.Single()).Content.DecodeTo(content);
+                    Assert.Equal("Plan för veckan", Encoding.UTF8.GetString(content.ToArray()));
+
+                    // The outbox is read back from its folder, with the Swedish letters intact.
+                    mail.Click("btnOutbox");
+                    ListViewItem row = mail.Get<ListView>("lvOutbox").Items.Cast<ListViewItem>().Single();
+                    Assert.Equal("Anna", row.Text);
+                    Assert.Equal("Möte på fredag", row.SubItems[1].Text);
+                    mail.Press("lvOutbox", 0, Keys.Return);
+                    Assert.Equal("Välkommen kl. 10", mail.Get<RichTextBox>("rtbInbox").Text.TrimEnd());
+                    Assert.Empty(mail.Unexpected);
+                }
+            });
+        }
+
+        [Fact]
+        public void RepliesToTheSenderOfTheMailBeingRead()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    MailFixture.Deliver(MailFromBerit("Fråga", "Kommer du?", null, null));
+                    mail.Open();
+                    FetchAndRead(mail);
+                    mail.Click("btnReadReply");
+                    Assert.Equal("s_SVFråga", mail.Get<ComboBox>("cbOutboxSubject").Text);
+                    Assert.Contains(">>Kommer du?", mail.Get<RichTextBox>("rtbOutbox").Text);
+
+                    mail.Click("btnWriteSend");
+                    MailFixture.WaitForMailbox(0);
+                    Assert.Single(Directory.GetFiles(mail.Settings.OutboxPath));
+                    Email reply = (Email)((ArrayList)mail.Field("outboxMails"))[0];
+                    Assert.Equal("berit@localhost", reply.GetToAddr(0));
+                    Assert.Empty(mail.Unexpected);
+                }
+            });
+        }
+
+        [Fact]
+        public void DeletesMailsOnTheServerInTheInboxAndWhileReadingOne()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    MailFixture.Deliver(MailFromBerit("Ett", "1", null, null));
+                    MailFixture.Deliver(MailFromBerit("Två", "2", null, null));
+                    MailFixture.WaitForMailbox(2);
+                    mail.Open();
+                    mail.Click("btnGetMails");
+                    ListView headers = mail.Get<ListView>("lvGetMails");
+                    headers.Items[0].Selected = true;
+                    mail.Click("btnGetMailDelete");
+                    Assert.Single(headers.Items);
+                    Assert.Single(MailFixture.Mailbox());
+
+                    mail.Press("lvGetMails", 0, Keys.Return);
+                    mail.Click("btnReadMailDelete");
+                    Assert.Empty(Directory.GetFiles(mail.Settings.InboxPath));
+
+                    var stored = new Email();
+                    stored.From = "berit@localhost";
+                    stored.AddTo("", MailFixture.Address);
+                    stored.Body = "3";
+                    File.WriteAllText(mail.Settings.InboxPath + "0.txt", stored.GetMime());
+                    mail.Click("btnHome");
+                    mail.Click("btnInbox");
+                    Assert.Single(mail.Get<ListView>("lvInbox").Items);
+                    mail.OnDialog("CustomMessageBox", box => box.DialogResult = DialogResult.Yes);
+                    mail.Click("btnInboxDelete");
+                    Assert.Empty(mail.Get<ListView>("lvInbox").Items);
+                    Assert.Empty(Directory.GetFiles(mail.Settings.InboxPath));
+                    Assert.Empty(mail.Unexpected);
+                }
+            });
+        }
+
+        static void FillContact(Form dialog, string name, string local, string domain)
+        {
+            dialog.Controls.Find("txtName", true).Single().Text = name;
+            dialog.Controls.Find("txtEmailBeginning", true).Single().Text = local;
+            dialog.Controls.Find("txtEmailEnd", true).Single().Text = domain;
+            ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
+        }
+
+        [Fact]
+        public void AddsEditsAndNestsContactsAndSavesThem()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    var family = new ContactList("Familjen");
+                    var cousins = new ContactList("Kusiner");
+                    cousins.AddToList(new Contact("Olle", "olle@localhost"));
+                    family.Contacts.Add(cousins);
+                    mail.Settings.Contacts.Add(family);
+                    mail.Open();
+                    mail.Click("btnWriteMail");
+                    ListView contacts = mail.Get<ListView>("lvSendToList");
+
+                    mail.OnDialog("frmNewContact", dialog => FillContact(dialog, "Anna", "anna", "localhost"));
+                    mail.Click("btnSendToNewAddress");
+                    Assert.Equal(new[] { "Anna", "Familjen" }, contacts.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+                    contacts.Items[0].Selected = true;
+                    mail.OnDialog("frmNewContact", dialog => FillContact(dialog, "Anna Berg", "anna.berg", "localhost"));
+                    mail.Click("btnSendToEditContact");
+                    Assert.Equal("Anna Berg", contacts.Items[0].Text);
+
+                    // Into the family, into the cousins, then Back twice: to the family, then to the top.
+                    mail.Press("lvSendToList", 1, Keys.Return);
+                    mail.Press("lvSendToList", 0, Keys.Return);
+                    Assert.Equal("Olle", contacts.Items[0].Text);
+                    mail.Press("lvSendToList", 1, Keys.Return);
+                    Assert.Equal("Kusiner", contacts.Items[0].Text);
+                    mail.Press("lvSendToList", 1, Keys.Return);
+                    Assert.Equal("Anna Berg", contacts.Items[0].Text);
+
+                    var saved = new EmailSettings();
+                    saved.LoadSettings(mail.SettingsFile);
+                    Assert.Equal("anna.berg@localhost", ((Contact)saved.Contacts[0]).Email);
+                    Assert.Equal("Olle", ((Contact)((ContactList)((ContactList)saved.Contacts[1]).Contacts[0]).Contacts[0]).Name);
+                    Assert.Empty(mail.Unexpected);
+                }
+            });
+        }
+
+        [Fact]
+        public void SavesTheMailBeingReadAsText()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    MailFixture.Deliver(MailFromBerit("Recept", "Två ägg", null, null));
+                    mail.Open();
+                    FetchAndRead(mail);
+                    mail.OnDialog("frmSaveFile", dialog => ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick());
+                    mail.Click("btnReadMailSaveText");
+                    Assert.Equal("Två ägg", File.ReadAllText(mail.Settings.EmailAsTextPath + "EMAIL0000.txt", Encoding.Unicode).TrimEnd());
+                    Assert.Empty(mail.Unexpected);
+                }
+            });
+        }
+
+        [Fact]
+        public void PrintsTheMailBeingWrittenOnAsManyPagesAsItNeeds()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    mail.Open();
+                    var document = (PrintDocument)mail.Field("printDocument");
+                    var preview = new PreviewPrintController();
+                    document.PrintController = preview;
+                    mail.Get<ComboBox>("cbOutboxSubject").Text = "Kort";
+                    mail.Get<RichTextBox>("rtbOutbox").Text = "Hej";
+                    mail.Call("btnWritePrint_Click", mail.Form, EventArgs.Empty);
+                    Assert.Single(preview.GetPreviewPageInfo());
+
+                    preview = new PreviewPrintController();
+                    document.PrintController = preview;
+                    mail.Get<RichTextBox>("rtbOutbox").Text = string.Join("\n", Enumerable.Range(1, 200).Select(i => "Rad " + i));
+                    mail.Call("btnWritePrint_Click", mail.Form, EventArgs.Empty);
+                    Assert.True(preview.GetPreviewPageInfo().Length > 1);
+                    Assert.Empty(mail.Unexpected);
+                }
+            });
+        }
+
+        [Fact]
+        public void ResendingFromTheOutboxAddressesTheRecipientAndTheSoundsButtonListsSounds()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    var sent = new Email();
+                    sent.From = MailFixture.Address;
+                    sent.AddTo("", "berit@localhost");
+                    sent.Subject = "Gammalt";
+                    sent.Body = "Text";
+                    File.WriteAllText(mail.Settings.OutboxPath + "sent.txt", sent.GetMime());
+                    File.WriteAllText(mail.Settings.AttachedSoundFilesPath + "hej.wav", "");
+                    File.WriteAllText(mail.Settings.AttachedTextFilesPath + "brev.txt", "");
+                    mail.Open();
+
+                    mail.Click("btnOutbox");
+                    mail.Get<ListView>("lvOutbox").Items[0].Selected = true;
+                    mail.Call("lvOutbox_KeyUp", mail.Get<ListView>("lvOutbox"), new KeyEventArgs(Keys.Return));
+                    Assert.Equal("berit@localhost", mail.Get<TextBox>("txtOutboxTo").Tag);
+
+                    mail.Click("btnHome");
+                    mail.Click("btnAttachments");
+                    mail.Click("btnSelectAttachmentSounds");
+                    Assert.Equal(new[] { "hej.wav" }, mail.Get<ListView>("lvSelectAttachment").Items.Cast<ListViewItem>().Select(i => i.Text));
+                    Assert.Empty(mail.Unexpected);
+                }
+            });
+        }
+    }
+}
