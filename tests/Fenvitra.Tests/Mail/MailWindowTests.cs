@@ -57,6 +57,15 @@ namespace Fenvitra.Tests.Mail
                     Assert.Contains("Rad två", mail.Get<RichTextBox>("rtbInbox").Text);
                     Assert.Equal("anteckning", mail.Get<ListView>("lvInboxAttachedFiles").Items.Cast<ListViewItem>().Single().Text);
 
+                    string shown = null;
+                    mail.OnDialog("frmShowAttachment", viewer =>
+                    {
+                        shown = viewer.Controls.Find("rtbText", true).Single().Text;
+                        viewer.DialogResult = DialogResult.OK;
+                    });
+                    mail.Press("lvInboxAttachedFiles", 0, Keys.Return);
+                    Assert.Equal("Köp mjölk", shown);
+
                     mail.Click("btnReadSaveAttached");
                     Assert.Equal("Köp mjölk", File.ReadAllText(mail.Settings.AttachedTextFilesPath + "anteckning.txt"));
                     Assert.Empty(mail.Unexpected);
@@ -266,6 +275,31 @@ namespace Fenvitra.Tests.Mail
                     mail.Get<RichTextBox>("rtbOutbox").Text = string.Join("\n", Enumerable.Range(1, 200).Select(i => "Rad " + i));
                     mail.Call("btnWritePrint_Click", mail.Form, EventArgs.Empty);
                     Assert.True(preview.GetPreviewPageInfo().Length > 1);
+                    Assert.Empty(mail.Unexpected);
+                }
+            });
+        }
+
+        [Fact]
+        public void TypesBrailleChordsIntoTheMailBeingWritten()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    mail.Settings.UseBraille = true;
+                    mail.Open();
+                    RichTextBox text = mail.Get<RichTextBox>("rtbOutbox");
+                    text.Text = "Hej ";
+                    text.SelectionStart = 4;
+                    // Dots 1 and 2 (F and D) together are "b"; the letter comes when the last key is up.
+                    foreach (Keys key in new[] { Keys.F, Keys.D })
+                        mail.Call("RTB_KeyDown", text, new KeyEventArgs(key));
+                    mail.Call("RTB_KeyUp", text, new KeyEventArgs(Keys.F));
+                    Assert.Equal("Hej ", text.Text);
+                    mail.Call("RTB_KeyUp", text, new KeyEventArgs(Keys.D));
+                    Assert.Equal("Hej b", text.Text);
+                    Assert.Equal(5, text.SelectionStart);
                     Assert.Empty(mail.Unexpected);
                 }
             });
