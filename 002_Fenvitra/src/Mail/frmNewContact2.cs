@@ -4,10 +4,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
-using Fenvitra.Util;
 using System.Resources;
 using Fenvitra.WinSpeech.Communication;
-using Fenvitra.WinSpeech.iRead;
 using Fenvitra.Printing;
 using Fenvitra.Mail;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Resources;
 using Fenvitra.WinSpeech.Enums;
 using Fenvitra.WinSpeech.Communication;
-using Fenvitra.WinSpeech.Interfaces;
 using System.IO;
 
 namespace Fenvitra.Mail
