@@ -137,7 +137,6 @@ namespace Fenvitra.Tests.Mail
                     Assert.Contains(">>Kommer du?", mail.Get<RichTextBox>("rtbOutbox").Text);
 
                     mail.Click("btnWriteSend");
-                    MailFixture.WaitForMailbox(0);
                     Assert.Single(Directory.GetFiles(mail.Settings.OutboxPath));
                     Email reply = (Email)((ArrayList)mail.Field("outboxMails"))[0];
                     Assert.Equal("berit@localhost", reply.GetToAddr(0));
