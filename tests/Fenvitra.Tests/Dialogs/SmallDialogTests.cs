@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
@@ -41,16 +42,40 @@ namespace Fenvitra.Tests.Dialogs
                 Dialog.Answer(f =>
                 {
                     Assert.Equal("Envelope", list.Text);
-                    list.SelectedIndex = list.Items.IndexOf(installed.First(p => p != "Envelope"));
                     Dialog.Field<Button>(f, "btnOK").PerformClick();
                 });
                 Assert.Equal(DialogResult.OK, form.ShowDialog("Envelope"));
-                Assert.Equal(installed.First(p => p != "Envelope"), form.SelectedPrinter);
+                Assert.Equal("Envelope", form.SelectedPrinter);
+                // A printer that is not there any more is not chosen.
+                Dialog.Answer(f => Dialog.Field<Button>(f, "btnOK").PerformClick());
+                Assert.Equal(DialogResult.OK, form.ShowDialog("Gone"));
+                Assert.Equal("", form.SelectedPrinter);
                 form.Dispose();
 
                 var printersOnly = new frmSelectPrinter(true, new Dialog.Strings(), "en");
                 Assert.Equal(installed, Dialog.Field<ListBox>(printersOnly, "lbPrinters").Items.Cast<string>());
                 printersOnly.Dispose();
+            });
+        }
+
+        /// <summary>The tree browser goes to folders inside its start folder and refuses others, wherever it is now.</summary>
+        [Fact]
+        public void FileBrowserStaysInsideItsStartFolder()
+        {
+            string root = Ui.TempFolder();
+            string start = Directory.CreateDirectory(Path.Combine(root, "start")).FullName;
+            string inside = Directory.CreateDirectory(Path.Combine(start, "Letters")).FullName;
+            string outside = Directory.CreateDirectory(Path.Combine(root, "other")).FullName;
+            Ui.Run(() =>
+            {
+                using (var browser = new FileBrowser())
+                {
+                    browser.InitialDirectory = start;
+                    browser.CurrentDirectory = inside;
+                    Assert.Equal(inside, browser.CurrentDirectory);
+                    browser.CurrentDirectory = outside;
+                    Assert.Equal(inside, browser.CurrentDirectory);
+                }
             });
         }
     }
