@@ -58,8 +58,8 @@ namespace Fenvitra.Mail
             set
             {
                 this.wsService = value;
-                // The speech service holds the pipe service it was built with, so it is rebuilt
-                // whenever the pipe service changes.
+                // The speak service holds the speech service it was built with, so it is rebuilt
+                // whenever the speech service changes.
                 this.speakService = new SpeakService(this.wsService, this.resources, this.language);
             }
         }
