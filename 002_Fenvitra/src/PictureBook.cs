@@ -296,8 +296,8 @@ namespace Fenvitra {
 
 				SizeF textMeasure = e.Graphics.MeasureString(totalTextToPrint + currentListItem, normalFont);
 				
-				// No more room?
-				if(textMeasure.Height > useableArea.Height) {
+				// No more room? An entry taller than a whole page is printed alone, cut at the bottom.
+				if(textMeasure.Height > useableArea.Height && totalTextToPrint != "----------\n") {
 					
 					++printPageNumber;
 					
@@ -322,7 +322,7 @@ namespace Fenvitra {
 			if(this.pages.Count != 0)
 				this.pagesToPrint = new ArrayList(this.pages);
 			else
-				this.pagesToPrint = null;
+				return;	// an empty book has nothing to print
 	
 			this.printDocument.DefaultPageSettings.Landscape = settings.Landscape;
 			this.printDocument.PrinterSettings.DefaultPageSettings.Margins = this.printDocument.DefaultPageSettings.Margins = settings.Margins;

@@ -1,13 +1,10 @@
 using System;
 using System.Resources;
 using System.Collections.Generic;
-using Fenvitra.Conversation;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using Microsoft.DirectX.AudioVideoPlayback;
-using WMPLib;
 
 namespace Fenvitra
 {
@@ -205,7 +202,7 @@ namespace Fenvitra
 
         private void btnPrinter_Click(object sender, EventArgs e)
         {
-            Printing.GUI.frmSelectPrinter frm = new Printing.GUI.frmSelectPrinter(resources, language);
+            Printing.frmSelectPrinter frm = new Printing.frmSelectPrinter(resources, language);
 
             string printer = "";
             printer = this.lblPrinter.Text;

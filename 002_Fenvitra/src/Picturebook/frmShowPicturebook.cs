@@ -9,7 +9,6 @@ using System.Threading;
 
 using Fenvitra.Communication;
 using Fenvitra.Buttons;
-using Fenvitra.Fonts;
 using System.Globalization;
 
 namespace Fenvitra.Picturebook
@@ -158,7 +157,7 @@ namespace Fenvitra.Picturebook
 				talkSettingsPath, 
 				settings,
 				samiRecordedSoundsPath,
-				"",
+				picturebookPath,
 				"",
 				page,
 				femaleSoundPath,
@@ -1389,6 +1388,8 @@ namespace Fenvitra.Picturebook
 				}
 				else
 				{
+					// The previous page starts at its first description.
+					currentDescription = null;
 					ShowPage(currentPage);
 					return true;
 				}
@@ -1801,7 +1802,7 @@ namespace Fenvitra.Picturebook
             moveMouseCursor = false;
             wmPlayer.Ctlcontrols.stop();
             if (!wsService.settings.ActiveSpeech)
-                rtbMessage.SelectionStart = rtbMessage.TextLength;
+                rtbMessage.SelectionStart = 0;
 
             // With the caret at the start, back goes to the previous page, or to the book start on
             // the first page. Otherwise it rereads the current text from the beginning.

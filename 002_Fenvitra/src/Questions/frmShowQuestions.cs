@@ -113,6 +113,7 @@ namespace Fenvitra.Questions
                 if (wsArray.Length > 0)
                     p = wsArray[0]; 
 			}
+			wsProcess = p;
             // The speech service is rebuilt around this form's handle, and paths are copied from
             // the service passed in. The Handle property creates the window, which must exist
             // before messages from Winspeech can arrive in WndProc.
@@ -800,8 +801,8 @@ namespace Fenvitra.Questions
 					}
 					FocusTextBoxInPanel((Panel)pnlAnswers.Controls[j]);
 					MoveMouseCursor(selectedAnswerPanel.Controls[0]);	
-					if ((pnlAnswers.Controls.IndexOf(this.ActiveControl)) > 0)
-						if ((pnlAnswers.Controls.IndexOf(this.ActiveControl)) == pnlAnswers.Controls.Count - 1)
+					if ((pnlAnswers.Controls.IndexOf(selectedAnswerPanel)) > 0)
+						if ((pnlAnswers.Controls.IndexOf(selectedAnswerPanel)) == pnlAnswers.Controls.Count - 1)
 							beep = BeepStyle.LastInList; 
 						else
 							beep = BeepStyle.InTheMiddleOfList;

@@ -33,10 +33,9 @@ namespace Fenvitra.Shop
         }
 
         /// <summary>
-        /// Declared virtual rather than override, so it hides object.ToString; only calls through
-        /// this type reach it.
+        /// Overrides object.ToString, so lists and string joins show the name.
         /// </summary>
-        public virtual string ToString()
+        public override string ToString()
         {
             return Name;
         }

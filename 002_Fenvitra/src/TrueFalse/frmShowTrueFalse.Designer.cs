@@ -42,7 +42,7 @@ namespace Fenvitra.TrueFalse
             this.btnTrue = new System.Windows.Forms.Button();
             this.btnFalse = new System.Windows.Forms.Button();
             this.txtStatement = new System.Windows.Forms.TextBox();
-            this.navigationWindow1 = new Fenvitra.TrueFalse.NavigationWindow();
+            this.navigationWindow1 = new Fenvitra.NavigationWindow();
             this.pnlTop.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -184,10 +184,10 @@ namespace Fenvitra.TrueFalse
             this.navigationWindow1.Size = new System.Drawing.Size(833, 68);
             this.navigationWindow1.SpeakButtonTooltip = "Uppläsning";
             this.navigationWindow1.TabIndex = 6;
-            this.navigationWindow1.PreviousButtonClicked += new Fenvitra.TrueFalse.NavigationWindow.PreviousButtonClickedHandler(this.navigationWindow1_PreviousButtonClicked);
-            this.navigationWindow1.RepeatButtonClicked += new Fenvitra.TrueFalse.NavigationWindow.RepeatButtonClickedHandler(this.navigationWindow1_RepeatButtonClicked);
-            this.navigationWindow1.ExitButtonClicked += new Fenvitra.TrueFalse.NavigationWindow.ExitButtonClickedHandler(this.navigationWindow1_ExitButtonClicked);
-            this.navigationWindow1.NextButtonClicked += new Fenvitra.TrueFalse.NavigationWindow.NextButtonClickedHandler(this.navigationWindow1_NextButtonClicked);
+            this.navigationWindow1.PreviousButtonClicked += new Fenvitra.NavigationWindow.PreviousButtonClickedHandler(this.navigationWindow1_PreviousButtonClicked);
+            this.navigationWindow1.RepeatButtonClicked += new Fenvitra.NavigationWindow.RepeatButtonClickedHandler(this.navigationWindow1_RepeatButtonClicked);
+            this.navigationWindow1.ExitButtonClicked += new Fenvitra.NavigationWindow.ExitButtonClickedHandler(this.navigationWindow1_ExitButtonClicked);
+            this.navigationWindow1.NextButtonClicked += new Fenvitra.NavigationWindow.NextButtonClickedHandler(this.navigationWindow1_NextButtonClicked);
             this.navigationWindow1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.navigationWindow1_MouseDown);
             // 
             // frmShowTrueFalse
@@ -804,7 +804,8 @@ namespace Fenvitra.TrueFalse
         public string FormSettingsPath;
         public string TrueFalseFilePath;
 
-        private TrueFalseSettings pgmSettings;
+        // Without a settings file the defaults are used.
+        private TrueFalseSettings pgmSettings = new TrueFalseSettings("", "");
 
         private void txtStatement_Enter(object sender, EventArgs e)
         {
