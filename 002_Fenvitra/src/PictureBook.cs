@@ -98,6 +98,9 @@ namespace Fenvitra {
 
 			if(e.PageSettings.Landscape)
 				printableArea = new RectangleF(printableArea.Location, new SizeF(e.PageSettings.PrintableArea.Height, e.PageSettings.PrintableArea.Width));
+			// Mono reports no printable area: the paper, turned as the page is, stands in for it.
+			if(printableArea.IsEmpty)
+				printableArea = e.PageSettings.Landscape ? new RectangleF(0, 0, e.PageSettings.PaperSize.Height, e.PageSettings.PaperSize.Width) : new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height);
 
 			System.Drawing.Rectangle useableArea = new Rectangle(Convert.ToInt32(printableArea.Location.X + e.PageSettings.Margins.Left)
 															, Convert.ToInt32(printableArea.Location.Y + e.PageSettings.Margins.Top)
@@ -189,6 +192,9 @@ namespace Fenvitra {
 			
 			if(e.PageSettings.Landscape)
 				printableArea = new RectangleF(printableArea.Location, new SizeF(e.PageSettings.PrintableArea.Height, e.PageSettings.PrintableArea.Width));
+			// Mono reports no printable area: the paper, turned as the page is, stands in for it.
+			if(printableArea.IsEmpty)
+				printableArea = e.PageSettings.Landscape ? new RectangleF(0, 0, e.PageSettings.PaperSize.Height, e.PageSettings.PaperSize.Width) : new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height);
 			
 			Rectangle useableArea = new Rectangle(Convert.ToInt32(printableArea.Location.X)
 										 , Convert.ToInt32(printableArea.Location.Y)
@@ -254,6 +260,9 @@ namespace Fenvitra {
 			
 			if(e.PageSettings.Landscape)
 				printableArea = new RectangleF(printableArea.Location, new SizeF(e.PageSettings.PrintableArea.Height, e.PageSettings.PrintableArea.Width));
+			// Mono reports no printable area: the paper, turned as the page is, stands in for it.
+			if(printableArea.IsEmpty)
+				printableArea = e.PageSettings.Landscape ? new RectangleF(0, 0, e.PageSettings.PaperSize.Height, e.PageSettings.PaperSize.Width) : new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height);
 			
 			System.Drawing.Rectangle useableArea = new Rectangle(Convert.ToInt32(printableArea.Location.X + e.PageSettings.Margins.Left)
 										 , Convert.ToInt32(printableArea.Location.Y + e.PageSettings.Margins.Top)
