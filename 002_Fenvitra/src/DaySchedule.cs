@@ -280,10 +280,10 @@ namespace Fenvitra
             for (int i = 0; i < tasks.Count;i++ )
             {
                 TimeTableTask temptask = (TimeTableTask)tasks[i];
-                // A task ending at 00:00 has its stored endTime moved to the next day, so the
-                // comparison below treats it as running to midnight. This changes the task object
-                // itself.
-                if (temptask.endTime.Hour == 0 && temptask.endTime.Minute == 0)
+                // A task ending at 00:00 of its own day has its stored endTime moved to the next
+                // day, so the comparison below treats it as running to midnight. This changes the
+                // task object itself, once.
+                if (temptask.endTime.Hour == 0 && temptask.endTime.Minute == 0 && temptask.endTime <= temptask.startTime)
                     temptask.endTime = temptask.endTime.AddDays(1.0);
 
                 if (temptask.startTime <= time && temptask.endTime > time)
@@ -495,7 +495,7 @@ namespace Fenvitra
                     newPage.Margins.Left = 40;
                     newPage.Margins.Right = 40;
                     newPage.PaperSize = new PaperSize("PaperA4", 827, 1169);
-                    newPage.PrinterSettings = new PrinterSettings();
+                    newPage.PrinterSettings = new System.Drawing.Printing.PrinterSettings();
                     newPage.Landscape = true;
                     printDoc.DefaultPageSettings = newPage;
                 }
@@ -742,7 +742,7 @@ namespace Fenvitra
             doc.DefaultPageSettings = new PageSettings();
             doc.DefaultPageSettings.PaperSize = new PaperSize("PaperA4", 827, 1169);
             doc.DefaultPageSettings.Margins = new Margins(25, 25, 20, 20);
-            doc.DefaultPageSettings.PrinterSettings = new PrinterSettings();
+            doc.DefaultPageSettings.PrinterSettings = new System.Drawing.Printing.PrinterSettings();
             doc.DefaultPageSettings.Landscape = false;
             printPageNumber= 1;
             foreach (TimeTableTask task in tasks)

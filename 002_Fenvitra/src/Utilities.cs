@@ -14,7 +14,7 @@ using Fenvitra.Picturebook;
 using Fenvitra.Conversation.Interfaces;
 using Fenvitra.Conversation;
 using Fenvitra.Play;
-using Fenvitra.Time.Calendar;
+using static Fenvitra.Time.Calendar;
 using Fenvitra.Mail;
 using System.Runtime.Serialization.Formatters.Binary;
 
@@ -627,6 +627,8 @@ namespace Fenvitra
                         else if (System.IO.File.Exists(SamiRecordedSoundsPath + "s_1.wav"))
                             res += "[" + SamiRecordedSoundsPath + "s_1.wav]";
                     }
+                    else if (System.IO.File.Exists(SamiRecordedSoundsPath + "s_1.wav"))
+                        res += "[" + SamiRecordedSoundsPath + "s_1.wav]";
                 }
                 else if (time.Hour == 0 || time.Hour == 12)
                 {
@@ -637,6 +639,8 @@ namespace Fenvitra
                         else if (System.IO.File.Exists(SamiRecordedSoundsPath + "s_12.wav"))
                             res += "[" + SamiRecordedSoundsPath + "s_12.wav]";
                     }
+                    else if (System.IO.File.Exists(SamiRecordedSoundsPath + "s_12.wav"))
+                        res += "[" + SamiRecordedSoundsPath + "s_12.wav]";
                 }
                 else
                 {
@@ -3128,8 +3132,8 @@ namespace Fenvitra
             }
             else
             {
-                res.Width = bounds.Width - paddingLeft - paddingRight;
-                res.Height = bounds.Height - paddingTop - paddingBottom;
+                res.Width = Math.Min(image.Width, bounds.Width - paddingLeft - paddingRight);
+                res.Height = Math.Min(image.Height, bounds.Height - paddingTop - paddingBottom);
                 
                 int nx = bounds.X + paddingLeft + (bounds.Width - paddingLeft - paddingRight - image.Width) / 2;
                 if (nx < bounds.X + paddingLeft)

@@ -33,7 +33,7 @@ namespace Fenvitra.Shop
         }
 
         /// <summary>
-        /// Overrides object.ToString, so lists and string joins show the name.
+        /// Overrides object.ToString, so lists and string concatenation show the name.
         /// </summary>
         public override string ToString()
         {
