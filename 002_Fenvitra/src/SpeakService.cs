@@ -16,6 +16,12 @@ namespace Fenvitra
 		protected string language;
 		private Action latestRequest;
 
+		/// <summary>The speech service this one speaks through (frmShowPuzzle waits on it).</summary>
+		public WinSpeechService2 WsService
+		{
+			get { return wsService; }
+		}
+
 		public SpeakService(WinSpeechService2 wsService, ResourceManager resources, string language)
 		{
 			this.wsService = wsService;

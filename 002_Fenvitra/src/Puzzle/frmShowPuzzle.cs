@@ -42,6 +42,8 @@ namespace Fenvitra.Puzzle
             this.MaleSoundPath = maleSoundPath;
             this.FormSettingsFile = formSettingsFile;
             sService = speakService;
+            // The speech service the speak service speaks through; its state is read below.
+            wsService = speakService.WsService;
             InitializeComponent();
 
             pgmSettings.LoadSettings(settingsFile);

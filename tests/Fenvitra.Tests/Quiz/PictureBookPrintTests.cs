@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Windows.Forms;
+using Fenvitra.Picturebook;
+using Xunit;
+
+namespace Fenvitra.Tests.Quiz
+{
+    public class PictureBookPrintTests
+    {
+        static PictureBook Book(string folder, params string[] descriptions)
+        {
+            var book = new PictureBook();
+            for (int i = 0; i < descriptions.Length; i++)
+            {
+                var page = new PictureBookPage { Image = QuizKit.Png(Path.Combine(folder, "p" + i + ".png"), Color.Teal) };
+                page.AddDescription(new PictureBookDescription(new Point(50, 50), descriptions[i]));
+                book.AddPage(page);
+            }
+            return book;
+        }
+
+        /// <summary>Prints the book to pictures in memory and returns how many pages came out.</summary>
+        static int Print(PictureBook book, PictureBookPrintSettings settings)
+        {
+            var preview = new PreviewPrintController();
+            book.PrintDocument.PrintController = preview;
+            book.Print(settings);
+            return preview.GetPreviewPageInfo().Length;
+        }
+
+        [Fact]
+        public void PrintsABookWithTheSettingsChosenInThePrintDialog()
+        {
+            Ui.Run(() =>
+            {
+                string folder = Ui.TempFolder();
+                var presets = new List<PictureBookPrintSettings>();
+                using (var dialog = new frmPicturebookPrintDialog(new Strings(), "sv", presets))
+                {
+                    dialog.Show();
+                    // Preset 1: landscape (one picture a page). Preset 2: two pictures a page, landscape.
+                    QuizKit.Field<RadioButton>(dialog, "rbLandscape").Checked = true;
+                    QuizKit.Field<RadioButton>(dialog, "rbPrintSettings2").Checked = true;
+                    QuizKit.Field<NumericUpDown>(dialog, "nudNoOfPicturesPerPage").Value = 2;
+                    QuizKit.Field<RadioButton>(dialog, "rbLandscape").Checked = true;
+                    QuizKit.Field<Button>(dialog, "btnOK").PerformClick();
+                    Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                }
+                Assert.Equal(2, presets.Count);
+                Assert.Equal(1, presets[0].NoOfImagesPerPage);
+                Assert.True(presets[0].Landscape);
+                Assert.Equal(2, presets[1].NoOfImagesPerPage);
+                Assert.True(presets[1].Landscape);
+
+                PictureBook book = Book(folder, "A cat.", "A dog.", "A bird.");
+                Assert.Equal(2, Print(book, presets[1]));
+                Assert.True(book.PrintDocument.DefaultPageSettings.Landscape);
+                Assert.Equal(3, Print(book, presets[0]));
+            });
+        }
+
+        [Fact]
+        public void PrintsTextOnlyToTheEndAndAnEmptyBookNotAtAll()
+        {
+            Ui.Run(() =>
+            {
+                string folder = Ui.TempFolder();
+                var textOnly = new PictureBookPrintSettings { PictureBookPrintMode = PictureBookPrintModeEnum.TextOnly };
+                Assert.Equal(1, Print(Book(folder, "A cat.", "A dog."), textOnly));
+
+                // A description longer than a page gets a page of its own, cut at the bottom.
+                string longText = string.Join("\n", new string[200]).Replace("\n", "Line.\n");
+                Assert.Equal(3, Print(Book(folder, "A cat.", longText, "A bird."), textOnly));
+
+                Assert.Equal(0, Print(new PictureBook(), new PictureBookPrintSettings()));
+            });
+        }
+    }
+}
