@@ -1,10 +1,12 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Fenvitra.Communication;
 using Fenvitra.Questions;
 using Fenvitra.Tests.Speech;
 using Xunit;
+using static Fenvitra.wsMessages;
 
 namespace Fenvitra.Tests.Quiz
 {
@@ -97,6 +99,36 @@ namespace Fenvitra.Tests.Quiz
                     Assert.Contains("A dog. Well done. Close", QuizKit.Said(program));
                     Assert.Equal("\nWhich animal says woof?\n" + dogWithSound + ".\nWell done..\n", form.ReturnString);
                     Assert.True(form.IsDisposed);
+                }
+            });
+        }
+
+        [Fact]
+        public void StartsTheSpeechProgramWhenItIsNotUpAndClosesItAfterTheQuestions()
+        {
+            Ui.Run(() =>
+            {
+                string folder = Ui.TempFolder() + "/";
+                string sent = folder + "sent.log";
+                Environment.SetEnvironmentVariable("FENVITRA_SENDMESSAGE_LOG", sent);
+                string speechProgram = Path.Combine(Path.GetDirectoryName(typeof(frmShowQuestions).Assembly.Location), "Winspeech.exe");
+                using (var ws = new WinSpeechService2(IntPtr.Zero, IntPtr.Zero, "", new Strings()) { DefaultWinspeechFilename = speechProgram, DefaultTalkSettingsPath = folder })
+                {
+                    var form = new frmShowQuestions(new Strings(), "sv", ws, "", folder + "none.qst", folder + "none.qfi", folder);
+                    // The started speech program is kept, so that closing the questions closes it too.
+                    Assert.NotNull(form.wsProcess);
+                    int id = form.wsProcess.Id;
+                    try
+                    {
+                        form.Show();
+                        form.Close();
+                        Assert.Contains((int)mMessages.wsInPgm_CloseProgram + "\tClose", File.ReadAllText(sent));
+                    }
+                    finally
+                    {
+                        Environment.SetEnvironmentVariable("FENVITRA_SENDMESSAGE_LOG", null);
+                        Process.GetProcessById(id).Kill();
+                    }
                 }
             });
         }
