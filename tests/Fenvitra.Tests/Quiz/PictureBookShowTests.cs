@@ -68,5 +68,44 @@ namespace Fenvitra.Tests.Quiz
                 }
             });
         }
+
+        [Fact]
+        public void ChoosesTheBookFromAListBySpeakingTheTitles()
+        {
+            Ui.Run(() =>
+            {
+                string folder = Ui.TempFolder() + "/";
+                var list = new PictureBookList();
+                foreach (string animal in new[] { "cat", "dog" })
+                {
+                    var book = new PictureBook();
+                    var page = new PictureBookPage { Image = QuizKit.Png(folder + animal + ".png", Color.Gray) };
+                    page.AddDescription(new PictureBookDescription(new Point(10, 10), "The " + animal + " book."));
+                    book.AddPage(page);
+                    book.SavePictureBook(folder + animal + ".pbo");
+                    list.PictureBooks.Add(new PictureBookListItem(folder + animal + ".pbo", "About the " + animal));
+                }
+
+                using (var program = new FakeSpeechProgram { Answer = 0, Text = "Winspeech" })
+                {
+                    program.Show();
+                    Ui.Pump(200);
+                    var form = new frmShowPicturebook(new Strings(), "sv", folder + "none.exe", "", folder, folder, folder,
+                        new PicturebookSettings(), folder, folder, list, folder, folder, folder + "form.dat");
+                    // The list tells the first title; the forward key (F4) goes to the next, Confirm (F5) takes it.
+                    QuizKit.Answer<EasyListBrowser>(d =>
+                    {
+                        Ui.WaitFor(() => QuizKit.Said(program).EndsWith("About the cat."));
+                        QuizKit.Key(d, "EasyListBrowser_KeyUp", Keys.F4);
+                        Assert.EndsWith("About the dog.", QuizKit.Said(program));
+                        QuizKit.Key(d, "EasyListBrowser_KeyUp", Keys.F5);
+                    });
+                    form.Show();
+                    Ui.WaitFor(() => QuizKit.Field<RichTextBox>(form, "rtbMessage").Text == "The dog book.");
+                    Assert.Equal("Picturebook - " + folder + "dog.pbo", form.Text);
+                    form.Close();
+                }
+            });
+        }
     }
 }
