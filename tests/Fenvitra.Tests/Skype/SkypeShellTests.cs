@@ -344,8 +344,7 @@ namespace Fenvitra.Tests.Skype
             string asked = null;
             using (var run = new SkypeShellRun(settings))
             {
-                // No: the shutdown itself (ExitWindowsEx) is refused by the native stand-in anyway.
-                Answer(false, question => asked = question);
+                Answer(true, question => asked = question);
                 Click(run.Menu, "pbExit");
                 EndsSoon(run);
                 Assert.Equal("Vill du stänga av datorn?", asked);
