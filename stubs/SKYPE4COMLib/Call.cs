@@ -9,15 +9,13 @@ namespace SKYPE4COMLib
         readonly Skype skype;
         TCallStatus status = TCallStatus.clsUnplaced;
 
-        internal Call(Skype skype, int id, string partnerHandle, TCallType type)
+        internal Call(Skype skype, string partnerHandle, TCallType type)
         {
             this.skype = skype;
-            Id = id;
             PartnerHandle = partnerHandle;
             Type = type;
         }
 
-        public int Id { get; private set; }
         public string PartnerHandle { get; private set; }
         public TCallType Type { get; private set; }
         public TCallFailureReason FailureReason { get; internal set; } = TCallFailureReason.cfrUnknown;

@@ -25,14 +25,13 @@ namespace SKYPE4COMLib
     /// </summary>
     public class Skype
     {
-        public const string ControlFileVariable = "SKYPE4COM_CONTROL";
+        const string ControlFileVariable = "SKYPE4COM_CONTROL";
 
         readonly List<Call> calls = new List<Call>();
         readonly Control creator;
         readonly Client client;
         readonly object sync = new object();
         Thread watcher;
-        int nextId = 1;
         bool attached;
 
         public event _ISkypeEvents_CallStatusEventHandler CallStatus;
@@ -100,7 +99,7 @@ namespace SKYPE4COMLib
         {
             lock (sync)
             {
-                Call call = new Call(this, nextId++, partner, type);
+                Call call = new Call(this, partner, type);
                 calls.Add(call);
                 return call;
             }
