@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -17,6 +18,7 @@ namespace Fenvitra.Tests
     static class Ui
     {
         static readonly Control marshal;
+        static readonly ConcurrentQueue<Action> programs = new ConcurrentQueue<Action>();
 
         static Ui()
         {
@@ -27,13 +29,30 @@ namespace Fenvitra.Tests
                 created = new Control();
                 created.CreateControl();
                 ready.Set();
-                Application.Run();
+                while (true)
+                {
+                    Application.Run();
+                    // A whole program (RunProgram) gets the thread to itself, with its own message loop.
+                    Action program;
+                    while (programs.TryDequeue(out program))
+                        program();
+                }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
             ready.WaitOne();
             marshal = created;
+        }
+
+        /// <summary>
+        /// Runs a program that calls Application.Run itself on the UI thread, outside the thread's own loop
+        /// (under Mono a nested loop's end ends the outer one too); Run bodies go to its loop meanwhile.
+        /// </summary>
+        public static void RunProgram(Action program)
+        {
+            programs.Enqueue(program);
+            marshal.BeginInvoke((MethodInvoker)Application.ExitThread);
         }
 
         public static void Run(Action body)

@@ -1,12 +1,10 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Fenvitra.Skype.General;
@@ -19,9 +17,10 @@ using Xunit;
 namespace Fenvitra.Tests.Skype
 {
     /// <summary>
-    /// Runs the program from its start, Program.Main, on a thread of its own that lives for all runs
-    /// (the Skype client object, made once, raises its events on it), with the settings file a test writes where Program looks for it:
-    /// &lt;Personal&gt;\ICanSkype\Settings\. A settings file the user had there is put back afterwards.
+    /// Runs the program from its start, Program.Main, on the shared UI thread (in place of the thread's
+    /// loop; the Skype client object, made once, raises its events there), with the settings
+    /// file a test writes where Program looks for it: &lt;Personal&gt;\ICanSkype\Settings\. A settings
+    /// file the user had there is put back afterwards.
     /// The Skype stand-in follows a control file that the test writes to as the other side.
     /// </summary>
     sealed class SkypeShellRun : IDisposable
@@ -34,9 +33,6 @@ namespace Fenvitra.Tests.Skype
         // The program's speech services stay referenced: a finalized one clears the voice they share.
         static readonly List<object> services = new List<object>();
 
-        static readonly BlockingCollection<Action> runs = new BlockingCollection<Action>();
-        static Control marshal;
-
         readonly byte[] userSettings;
         readonly bool hadAppFolder;
         volatile bool ended;
@@ -46,43 +42,17 @@ namespace Fenvitra.Tests.Skype
             ControlFile = Path.Combine(Ui.TempFolder(), "skype-control.txt");
             File.WriteAllText(ControlFile, "");
             Environment.SetEnvironmentVariable("SKYPE4COM_CONTROL", ControlFile);
-            // The thread uses no static field: they wait for this constructor to end.
-            var ready = new ManualResetEvent(false);
-            var queue = runs;
-            Control created = null;
-            var thread = new Thread(() =>
-            {
-                created = new Control();
-                created.CreateControl();
-                ready.Set();
-                foreach (Action run in queue.GetConsumingEnumerable())
-                    run();
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            ready.WaitOne();
-            marshal = created;
         }
 
-        /// <summary>Runs a body on the program's thread while the program runs.</summary>
+        /// <summary>Runs a body on the UI thread, where the program runs.</summary>
         public static void Run(Action body)
         {
-            Exception error = null;
-            IAsyncResult done = marshal.BeginInvoke((MethodInvoker)delegate
-            {
-                try { body(); }
-                catch (Exception e) { error = e; }
-            });
-            Assert.True(done.AsyncWaitHandle.WaitOne(60000), "the program's thread did not return");
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            Ui.Run(body);
         }
 
         public static T Run<T>(Func<T> body)
         {
-            T result = default(T);
-            Run(() => { result = body(); });
-            return result;
+            return Ui.Run(body);
         }
 
         public SkypeShellRun(EasySkypeSettings settings, params string[] args)
@@ -95,7 +65,7 @@ namespace Fenvitra.Tests.Skype
                 settings.SaveToFile(SettingsFile, true);
             else
                 File.Delete(SettingsFile);
-            runs.Add(delegate
+            Ui.RunProgram(delegate
             {
                 try { main.Invoke(null, new object[] { args }); }
                 finally { ended = true; }
