@@ -268,7 +268,7 @@ namespace Fenvitra.Skype.GUIs
         case CloseProgramModeEnum.CloseAfterConfirmation:
           if (!Confirm("Vill du avsluta programmet?"))
           {
-            SetForm();
+            tmrScan.Enabled = pgmSettings.ControlMode == SkypeControlModeEnum.Keyboard;
             return;
           }
           break;
@@ -309,7 +309,7 @@ namespace Fenvitra.Skype.GUIs
       tmrScan.Enabled = false;
       if (pgmSettings.UsePassword && !frmPassword.Check(this, pgmSettings.Password))
       {
-        SetForm();
+        tmrScan.Enabled = pgmSettings.ControlMode == SkypeControlModeEnum.Keyboard;
         return;
       }
       using (frmEasySkypeSettings editor = new frmEasySkypeSettings(pgmSettings))
