@@ -221,6 +221,9 @@ namespace Fenvitra.Printing
             Rectangle newBounds = new Rectangle(x, y, width, height);
             StringFormat sf = new StringFormat();
             sf.Alignment = StringAlignment.Near;
+            // The rectangle fits the measured text, so nothing is cut off; unclipped, Mono also prints it (libgdiplus places text
+            // ignoring the page unit, outside the clip of this rectangle).
+            sf.FormatFlags = StringFormatFlags.NoClip;
             e.Graphics.DrawString(text, font, Brushes.Black, newBounds, sf);
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -75,9 +76,15 @@ namespace Fenvitra.Tests.Dialogs
                     string pdf = null;
                     Ui.WaitFor(() => (pdf = Directory.Exists(output) ? Directory.GetFiles(output, "*.pdf").FirstOrDefault(p => File.GetLastWriteTime(p) > before && new FileInfo(p).Length > 0) : null) != null, 60000);
                     Ui.Pump(500);
-                    // A landscape C5 page. (Mono's print graphics drop text drawn in a layout rectangle, so the
-                    // address itself does not reach the PDF.)
+                    // A landscape C5 page with the address on it.
                     Assert.Contains("/MediaBox [0 0 649 459]", Encoding.ASCII.GetString(File.ReadAllBytes(pdf)));
+                    var start = new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true };
+                    using (Process pdftotext = Process.Start(start))
+                    {
+                        string lines = pdftotext.StandardOutput.ReadToEnd();
+                        pdftotext.WaitForExit();
+                        Assert.Contains(address, lines.Replace("\r", ""));
+                    }
                     second.Close();
                     second.Dispose();
                 }
