@@ -88,11 +88,12 @@ namespace Fenvitra.Skype.GUIs
           }
         }
       }
+      // The font first: it scales the window (AutoScaleMode.Font), the screen's bounds then hold.
+      this.Font = pgmSettings.Font;
       this.Bounds = screen.Bounds;
       this.TopMost = pgmSettings.TopMost;
       this.BackColor = pgmSettings.BackColor;
       this.ForeColor = pgmSettings.ForeColor;
-      this.Font = pgmSettings.Font;
 
       contactsMenu1.BeginUpdate();
       contactsMenu1.ClearContacts();

@@ -54,6 +54,8 @@ namespace Fenvitra.Tests.Skype
                 Assert.Equal(new[] { "Anna", "Bertil" }, Run(() => run.Menu.SkypeContacts.Select(c => c.Name).ToArray()));
                 Assert.Equal(2, Run(() => run.Tiles().Count()));
                 Assert.Equal(4, Run(() => run.Menu.NoOfItemsPerPage));
+                // The default settings' font does not scale the window past its screen.
+                Assert.Equal(Run(() => Screen.PrimaryScreen.Bounds), Run(() => Window.Bounds));
             }
         }
 
