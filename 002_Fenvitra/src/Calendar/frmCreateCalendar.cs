@@ -789,6 +789,8 @@ namespace Fenvitra.Calendar
         private void mnuPrint_Click(object sender, EventArgs e)
         {
 
+            // The print screen reads the settings file, so it gets the printer chosen in this session.
+            Utilities.SaveSettings(pgmSettings, CalendarSettingsFilename);
             frmPrintCalendar f = new frmPrintCalendar(calendar, resources, CalendarSettingsFilename);
             f.ShowDialog();
         }

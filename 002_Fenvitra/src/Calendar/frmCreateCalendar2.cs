@@ -742,6 +742,8 @@ namespace Fenvitra.Calendar
 
         private void mnuPrint_Click(object sender, EventArgs e)
         {
+            // The print screen reads the settings file, so it gets the printer chosen in this session.
+            Utilities.SaveSettings(pgmSettings, CalendarSettingsFilename);
             frmPrintCalendar frmPrint = new frmPrintCalendar(calendar, resources, CalendarSettingsFilename);
             frmPrint.ShowDialog();
         }

@@ -40,6 +40,10 @@ namespace Fenvitra.Tests.Calendar
                     Label braille = Screens.Get<Label>(form, "lblBraille");
                     printer.Text = frmCreateCalendar2.pgmSettings.PrinterName = "Office";
                     braille.Text = frmCreateCalendar2.pgmSettings.BraillePrinterName = "Embosser";
+                    string used = null;
+                    Screens.WhenShown<frmPrintCalendar>(d => used = Screens.Get<CalendarSettings>(d, "pgmSettings").PrinterName);
+                    Screens.Click(form, "mnuPrint");
+                    Assert.Equal("Office", used);
                     Screens.Click(form, "btnClearPrinter");
                     Assert.Equal("", printer.Text);
                     Assert.Equal("", frmCreateCalendar2.pgmSettings.PrinterName);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Fenvitra.Calendar;
+using Fenvitra.Printing;
 using Xunit;
 using TimeCalendar = Fenvitra.Time.Calendar;
 
@@ -85,6 +86,33 @@ namespace Fenvitra.Tests.Calendar
                 }
                 finally
                 {
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void ThePrintScreenUsesThePrinterChosenInTheCalendar()
+        {
+            Ui.Run(() =>
+            {
+                frmCreateCalendar form = Open(Folder());
+                try
+                {
+                    Screens.WhenShown<frmSelectPrinter>(d =>
+                    {
+                        Screens.Get<ListBox>(d, "lbPrinters").SelectedItem = "Envelope";
+                        Screens.Click(d, "btnOK");
+                    });
+                    Screens.Click(form, "btnPrinter");
+                    string used = null;
+                    Screens.WhenShown<frmPrintCalendar>(d => used = Screens.Get<CalendarSettings>(d, "pgmSettings").PrinterName);
+                    Screens.Click(form, "mnuPrint");
+                    Assert.Equal("Envelope", used);
+                }
+                finally
+                {
+                    Screens.Click(form, "btnClearPrinter");
                     form.Close();
                 }
             });
