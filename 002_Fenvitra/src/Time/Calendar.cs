@@ -278,6 +278,15 @@ namespace Fenvitra.Time {
             base.Dispose(disposing);
         }
 
+        /// <summary>
+        /// The arrow keys are input to the focused day, not dialog navigation, so the form's KeyUp
+        /// can move the day.
+        /// </summary>
+        protected override bool ProcessDialogKey(Keys keyData) {
+            if (keyData == Keys.Left || keyData == Keys.Right || keyData == Keys.Up || keyData == Keys.Down) return false;
+            return base.ProcessDialogKey(keyData);
+        }
+
         private void InitializeComponent() {
             pnlTopLeft = new Panel();
             pnlWeeks = new Panel();

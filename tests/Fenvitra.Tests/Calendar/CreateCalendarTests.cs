@@ -119,6 +119,33 @@ namespace Fenvitra.Tests.Calendar
         }
 
         [Fact]
+        public void ArrowKeysMoveTheSelectedDay()
+        {
+            Ui.Run(() =>
+            {
+                frmCreateCalendar form = Open(Folder());
+                try
+                {
+                    TimeCalendar calendar = Screens.Get<TimeCalendar>(form, "calendar");
+                    calendar.ShowDate(new DateTime(2024, 3, 4));
+                    // As the message loop does: the key-down is offered for dialog navigation first.
+                    foreach (Keys key in new[] { Keys.Right, Keys.Down })
+                    {
+                        Control day = Screens.Get<Control>(calendar, "selectedDay");
+                        Message down = Message.Create(day.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero);
+                        if (day.PreProcessControlMessage(ref down) != PreProcessControlState.MessageProcessed)
+                            Screens.Type(day, key, '\0');
+                    }
+                    Assert.Equal(new DateTime(2024, 3, 12), calendar.CurrentDate.Date);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
         public void BirthdaysKeepTheirYearAndANoteWithoutYearCanBeEdited()
         {
             Ui.Run(() =>
