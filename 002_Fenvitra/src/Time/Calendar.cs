@@ -741,21 +741,14 @@ namespace Fenvitra.Time {
             DateTime firstDateOfYear = date.AddDays(1 - date.DayOfYear);
             int weekOfFirstDateOfYear = GetWeek(firstDateOfYear);
 
-            // If first date of year is the most wanted week...
-            if (weekOfFirstDateOfYear == week) {
-                // DayOfWeek counts Sunday as 0, so a Sunday goes back six days to its Monday.
-                firstDateOfYear = firstDateOfYear.AddDays(-((Convert.ToDouble(firstDateOfYear.DayOfWeek) + 6) % 7));
-                return firstDateOfYear;
-            }
-
-            // otherwise search for the first monday
+            // search for the first day of week 1
             while (weekOfFirstDateOfYear != 1) {
                 firstDateOfYear = firstDateOfYear.AddDays(1);
                 weekOfFirstDateOfYear = GetWeek(firstDateOfYear);
             }
 
             // and see if it is the correct week
-            while (weekOfFirstDateOfYear <= 53) {
+            while (firstDateOfYear.Year == date.Year) {
                 if (weekOfFirstDateOfYear == week) {
                     firstDateOfYear = firstDateOfYear.AddDays(1 - Convert.ToDouble(firstDateOfYear.DayOfWeek));
                     return firstDateOfYear;
@@ -777,22 +770,14 @@ namespace Fenvitra.Time {
             DateTime firstDateOfYear = date.AddDays(1 - date.DayOfYear);
             int weekOfFirstDateOfYear = GetWeek(firstDateOfYear);
 
-            // If first date of year is the most wanted week...
-            if (weekOfFirstDateOfYear == week) {
-                firstDateOfYear = firstDateOfYear.AddDays(-((Convert.ToDouble(firstDateOfYear.DayOfWeek) + 6) % 7));
-                currentDate = firstDateOfYear;
-                SetCalendar(currentDate);
-                return true;
-            }
-
-            // otherwise search for the first monday
+            // search for the first day of week 1
             while (weekOfFirstDateOfYear != 1) {
                 firstDateOfYear = firstDateOfYear.AddDays(1);
                 weekOfFirstDateOfYear = GetWeek(firstDateOfYear);
             }
 
             // and see if it is the correct week
-            while (weekOfFirstDateOfYear <= 53) {
+            while (firstDateOfYear.Year == date.Year) {
                 if (weekOfFirstDateOfYear == week) {
                     firstDateOfYear = firstDateOfYear.AddDays(1 - Convert.ToDouble(firstDateOfYear.DayOfWeek));
                     currentDate = firstDateOfYear;

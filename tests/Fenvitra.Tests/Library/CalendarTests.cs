@@ -58,8 +58,8 @@ namespace Fenvitra.Tests.Library
             Ui.Run(() =>
             {
                 var calendar = new TimeCalendar();
-                // 1 January 2023 is a Sunday in week 52 of 2022.
-                Assert.Equal(new DateTime(2022, 12, 26), calendar.GetDateOfFirstDayOfWeek(52, new DateTime(2023, 6, 1)));
+                // 1 January 2023 is a Sunday in week 52 of 2022; week 52 of 2023 is asked for.
+                Assert.Equal(new DateTime(2023, 12, 25), calendar.GetDateOfFirstDayOfWeek(52, new DateTime(2023, 6, 1)));
                 Assert.Equal(new DateTime(2023, 1, 2), calendar.GetDateOfFirstDayOfWeek(1, new DateTime(2023, 6, 1)));
                 Assert.Equal(new DateTime(2024, 3, 11), calendar.GetDateOfFirstDayOfWeek(11, new DateTime(2024, 6, 1)));
             });
