@@ -278,6 +278,15 @@ namespace Fenvitra.Time {
             base.Dispose(disposing);
         }
 
+        /// <summary>
+        /// The arrow keys are input to the focused day, not dialog navigation, so the form's KeyUp
+        /// can move the day.
+        /// </summary>
+        protected override bool ProcessDialogKey(Keys keyData) {
+            if (keyData == Keys.Left || keyData == Keys.Right || keyData == Keys.Up || keyData == Keys.Down) return false;
+            return base.ProcessDialogKey(keyData);
+        }
+
         private void InitializeComponent() {
             pnlTopLeft = new Panel();
             pnlWeeks = new Panel();
@@ -732,21 +741,14 @@ namespace Fenvitra.Time {
             DateTime firstDateOfYear = date.AddDays(1 - date.DayOfYear);
             int weekOfFirstDateOfYear = GetWeek(firstDateOfYear);
 
-            // If first date of year is the most wanted week...
-            if (weekOfFirstDateOfYear == week) {
-                // DayOfWeek counts Sunday as 0, so a Sunday goes back six days to its Monday.
-                firstDateOfYear = firstDateOfYear.AddDays(-((Convert.ToDouble(firstDateOfYear.DayOfWeek) + 6) % 7));
-                return firstDateOfYear;
-            }
-
-            // otherwise search for the first monday
+            // search for the first day of week 1
             while (weekOfFirstDateOfYear != 1) {
                 firstDateOfYear = firstDateOfYear.AddDays(1);
                 weekOfFirstDateOfYear = GetWeek(firstDateOfYear);
             }
 
             // and see if it is the correct week
-            while (weekOfFirstDateOfYear <= 53) {
+            while (firstDateOfYear.Year == date.Year) {
                 if (weekOfFirstDateOfYear == week) {
                     firstDateOfYear = firstDateOfYear.AddDays(1 - Convert.ToDouble(firstDateOfYear.DayOfWeek));
                     return firstDateOfYear;
@@ -768,22 +770,14 @@ namespace Fenvitra.Time {
             DateTime firstDateOfYear = date.AddDays(1 - date.DayOfYear);
             int weekOfFirstDateOfYear = GetWeek(firstDateOfYear);
 
-            // If first date of year is the most wanted week...
-            if (weekOfFirstDateOfYear == week) {
-                firstDateOfYear = firstDateOfYear.AddDays(-((Convert.ToDouble(firstDateOfYear.DayOfWeek) + 6) % 7));
-                currentDate = firstDateOfYear;
-                SetCalendar(currentDate);
-                return true;
-            }
-
-            // otherwise search for the first monday
+            // search for the first day of week 1
             while (weekOfFirstDateOfYear != 1) {
                 firstDateOfYear = firstDateOfYear.AddDays(1);
                 weekOfFirstDateOfYear = GetWeek(firstDateOfYear);
             }
 
             // and see if it is the correct week
-            while (weekOfFirstDateOfYear <= 53) {
+            while (firstDateOfYear.Year == date.Year) {
                 if (weekOfFirstDateOfYear == week) {
                     firstDateOfYear = firstDateOfYear.AddDays(1 - Convert.ToDouble(firstDateOfYear.DayOfWeek));
                     currentDate = firstDateOfYear;

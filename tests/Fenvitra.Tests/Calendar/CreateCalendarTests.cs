@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Fenvitra.Calendar;
+using Fenvitra.Printing;
 using Xunit;
 using TimeCalendar = Fenvitra.Time.Calendar;
 
@@ -82,6 +83,60 @@ namespace Fenvitra.Tests.Calendar
                     form.LoadCalendar(calendar, folder + "calendar.cld");
                     Assert.Equal("Swim", ((TimeCalendar.Note)Assert.Single(Notes(form))).text);
                     Assert.True(form.CalendarSaved);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void ThePrintScreenUsesThePrinterChosenInTheCalendar()
+        {
+            Ui.Run(() =>
+            {
+                frmCreateCalendar form = Open(Folder());
+                try
+                {
+                    Screens.WhenShown<frmSelectPrinter>(d =>
+                    {
+                        Screens.Get<ListBox>(d, "lbPrinters").SelectedItem = "Envelope";
+                        Screens.Click(d, "btnOK");
+                    });
+                    Screens.Click(form, "btnPrinter");
+                    string used = null;
+                    Screens.WhenShown<frmPrintCalendar>(d => used = Screens.Get<CalendarSettings>(d, "pgmSettings").PrinterName);
+                    Screens.Click(form, "mnuPrint");
+                    Assert.Equal("Envelope", used);
+                }
+                finally
+                {
+                    Screens.Click(form, "btnClearPrinter");
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void ArrowKeysMoveTheSelectedDay()
+        {
+            Ui.Run(() =>
+            {
+                frmCreateCalendar form = Open(Folder());
+                try
+                {
+                    TimeCalendar calendar = Screens.Get<TimeCalendar>(form, "calendar");
+                    calendar.ShowDate(new DateTime(2024, 3, 4));
+                    // As the message loop does: the key-down is offered for dialog navigation first.
+                    foreach (Keys key in new[] { Keys.Right, Keys.Down })
+                    {
+                        Control day = Screens.Get<Control>(calendar, "selectedDay");
+                        Message down = Message.Create(day.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero);
+                        if (day.PreProcessControlMessage(ref down) != PreProcessControlState.MessageProcessed)
+                            Screens.Type(day, key, '\0');
+                    }
+                    Assert.Equal(new DateTime(2024, 3, 12), calendar.CurrentDate.Date);
                 }
                 finally
                 {
