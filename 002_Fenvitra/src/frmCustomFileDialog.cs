@@ -121,6 +121,7 @@ namespace Fenvitra
 			this.Text = "frmCustomFileDialog";
 			this.KeyDown += new KeyEventHandler(frmCustomFileDialog_KeyDown);
 			this.KeyUp += new KeyEventHandler(frmCustomFileDialog_KeyUp);
+			this.Shown += new EventHandler(frmCustomFileDialog_Shown);
 			pnlMain.ResumeLayout(false);
 			pnlFilepath.ResumeLayout(false);
 			pnlFilepath.PerformLayout();
@@ -247,7 +248,7 @@ namespace Fenvitra
 			CurrentDirectory = path;
 			lvFiles.EndUpdate();
 			// In the constructor the form is not yet visible, so nothing is selected or spoken
-			// then.
+			// then; Shown selects the first item once the form is visible.
 			if(this.Visible)
 				if (lvFiles.Items.Count > 0)
 					SelectItem(0);
@@ -480,6 +481,12 @@ namespace Fenvitra
 			}
 		}
 		#endregion
+
+		private void frmCustomFileDialog_Shown(object sender, EventArgs e)
+		{
+			if (lvFiles.Items.Count > 0)
+				SelectItem(0);
+		}
 
 		private void lvFiles_MouseClick(object sender, MouseEventArgs e)
 		{

@@ -118,7 +118,7 @@ namespace Fenvitra.Tests.Dialogs
             });
         }
 
-        /// <summary>The borderless dialog: the file name line shows the chosen item relative to the start folder, F4/F1 wrap around the list, Return takes a file (a shortcut gives its target), Escape climbs and cancels at the start.</summary>
+        /// <summary>The borderless dialog: the first item is chosen on showing, the file name line shows the chosen item relative to the start folder, F4/F1 wrap around the list, Return takes a file (a shortcut gives its target), Escape climbs and cancels at the start.</summary>
         [Fact]
         public void CustomFileDialogChoosesAFile()
         {
@@ -140,8 +140,9 @@ namespace Fenvitra.Tests.Dialogs
                     {
                         var list = Files(dialog);
                         var line = Dialog.Field<TextBox>(dialog, "txtFilename");
-                        list.Items[0].Selected = true;
-                        Dialog.Call(dialog, "lvFiles_MouseClick", list, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                        // The first item is chosen when the dialog is shown, so the keys work at once.
+                        Ui.WaitFor(() => list.SelectedIndices.Count > 0, 2000);
+                        Assert.Equal(0, list.SelectedIndices[0]);
                         Assert.Equal("Letters", line.Text);
                         key(Keys.F1);
                         Assert.Equal(list.Items.Count - 1, list.SelectedIndices[0]);
