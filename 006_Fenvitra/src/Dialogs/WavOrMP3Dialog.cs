@@ -130,7 +130,7 @@ namespace Fenvitra.Dialogs
 					break;
 				case Keys.F4:
 					// Moves to the next tab stop, wrapping at the end, and speaks its text.
-					this.SelectNextControl(this.ActiveControl, true, true, false, true);
+					this.SelectNextControl(this.ActiveControl, true, true, true, true);
 					this.ActiveControl.Select();
 					ttsService.Speak(this.ActiveControl.Text, TextToSpeech.Enums.BeepStyles.Soft);
 					break;
