@@ -362,7 +362,7 @@ namespace Fenvitra.Media
             if (this.ProgramStatus != RecorderStatus.Stopped && e.KeyCode != KeyConfirm) return;
 
             if (e.KeyCode == this.KeyBack)
-                btnCancel.PerformClick();
+                this.btn_MouseClick(this.btnCancel, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             else if (e.KeyCode == this.KeyRepeat)
                 speakService.SpeakLatest();
             else if (e.KeyCode == this.KeyForward)

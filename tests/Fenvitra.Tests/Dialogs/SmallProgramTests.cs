@@ -61,7 +61,7 @@ namespace Fenvitra.Tests.Dialogs
             });
         }
 
-        /// <summary>The recorder of the mail screen (frmWavRecorder, on the v1 service): the confirm key records, stops, plays back and keeps the clip.</summary>
+        /// <summary>The recorder of the mail screen (frmWavRecorder, on the v1 service): the confirm key records, stops, plays back and keeps the clip; the back key deletes it.</summary>
         [Fact]
         public void WavRecorderRecordsListensAndKeepsAClip()
         {
@@ -94,6 +94,13 @@ namespace Fenvitra.Tests.Dialogs
                     Assert.Equal(DialogResult.OK, recorder.ShowDialog());
                     Assert.True(File.Exists(clip));
                     recorder.Dispose();
+
+                    // The back key (F2) cancels as the Cancel button does: the clip is deleted.
+                    var again = new frmWavRecorder(clip, new Dialog.Strings(), "en", service, "", Keys.F1, Keys.F2, Keys.F3, Keys.F4, Keys.F5);
+                    Dialog.Answer(f => Dialog.Call(again, "frmWavRecorder_KeyUp", again, new KeyEventArgs(Keys.F2)));
+                    Assert.Equal(DialogResult.Cancel, again.ShowDialog());
+                    Assert.False(File.Exists(clip));
+                    again.Dispose();
                 }
             });
         }
