@@ -25,8 +25,8 @@ namespace Fenvitra.Media
         {
             WaveWriter writer = new WaveWriter(waveSoundStream);
 
-            double wavelength1 = 44100 / frequency1;
-            double wavelength2 = 44100 / frequency2;
+            double wavelength1 = 44100.0 / frequency1;
+            double wavelength2 = 44100.0 / frequency2;
 
             // At 44100 samples per second, length is in milliseconds, so 1000 ms gives 44100
             // samples and 250 ms gives 11025.
