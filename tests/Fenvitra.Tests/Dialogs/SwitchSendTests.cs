@@ -59,6 +59,8 @@ namespace Fenvitra.Tests.Dialogs
                 Assert.Equal("{CTRL}+c", Value(loaded, 1).Text);
                 Assert.Equal("1+17+67", Value(loaded, 1).Tag);
                 loaded.SwitchPressed(1);
+                // A switch without keys sends nothing.
+                loaded.SwitchPressed(2);
 
                 ChooseKeys(loaded, "{SHIFT}");
                 Ui.Pump(Convert.ToInt32(Dialog.Field<NumericUpDown>(loaded, "nudDelayTime").Value) + 50);
