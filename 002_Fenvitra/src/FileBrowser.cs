@@ -251,8 +251,8 @@ namespace Fenvitra
             {
                 #region + InitialDirectory +
                 // The "..." node is left out only when the path equals InitialDirectory ignoring
-                // case. "C:" and "C:\\" count as different.
-                if (path.ToUpper() != this.initialDirectory.ToUpper())
+                // case and a trailing separator, so "C:" and "C:\\" count as the same.
+                if (path.TrimEnd('\\', '/').ToUpper() != this.initialDirectory.TrimEnd('\\', '/').ToUpper())
                 {
                     // GetParent of a path ending in '\\' returns that same folder.
                     // "C:\\Data\\Docs\\" is trimmed to "C:\\Data\\Docs", so the parent is

@@ -58,7 +58,7 @@ namespace Fenvitra.Tests.Dialogs
             });
         }
 
-        /// <summary>The tree browser goes to folders inside its start folder and refuses others, wherever it is now.</summary>
+        /// <summary>The tree browser goes to folders inside its start folder and refuses others, wherever it is now; "..." stops at the start folder.</summary>
         [Fact]
         public void FileBrowserStaysInsideItsStartFolder()
         {
@@ -75,6 +75,11 @@ namespace Fenvitra.Tests.Dialogs
                     Assert.Equal(inside, browser.CurrentDirectory);
                     browser.CurrentDirectory = outside;
                     Assert.Equal(inside, browser.CurrentDirectory);
+                    // "..." climbs back to the start folder, where it is offered no more.
+                    var tree = Dialog.Field<TreeView>(browser, "tvFiles");
+                    Assert.Equal("...", tree.SelectedNode.Text);
+                    Dialog.Call(browser, "tvFiles_DoubleClick", tree, EventArgs.Empty);
+                    Assert.DoesNotContain(tree.Nodes.Cast<TreeNode>(), n => n.Text == "...");
                 }
             });
         }
