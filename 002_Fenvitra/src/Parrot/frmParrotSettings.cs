@@ -8,8 +8,8 @@ namespace Fenvitra.Parrot
     using System.Windows.Forms;
 
     /// <summary>
-    /// Dialog that edits the speech tool's show-navigation-window setting; settings file and
-    /// window-position file are both written when the form closes.
+    /// Dialog that edits the speech tool's show-navigation-window setting; the settings file is
+    /// written when the form closes on OK, the window-position file on every close.
     /// </summary>
     public class frmParrotSettings : Form
     {
@@ -34,12 +34,13 @@ namespace Fenvitra.Parrot
         }
 
         /// <summary>
-        /// Settings are saved on every close, including Cancel, because DialogResult is not checked
-        /// here.
+        /// The window's position is saved on every close, the settings only on OK.
         /// </summary>
         private void frmParrotSettings_FormClosing(object sender, FormClosingEventArgs e)
         {
             Utilities.SaveFormSettings(this.formSettingsPath + "Parrot" + base.Name + ".dat", this);
+            if (this.DialogResult != DialogResult.OK)
+                return;
             // Form values must be copied into pgmSettings before saving, or the old value is
             // written back.
             this.SetSettingsFromForm();

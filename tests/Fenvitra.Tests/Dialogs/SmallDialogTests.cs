@@ -3,6 +3,7 @@ using System.IO;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
+using Fenvitra.Parrot;
 using Fenvitra.Printing;
 using Xunit;
 
@@ -80,6 +81,32 @@ namespace Fenvitra.Tests.Dialogs
                     Assert.Equal("...", tree.SelectedNode.Text);
                     Dialog.Call(browser, "tvFiles_DoubleClick", tree, EventArgs.Empty);
                     Assert.DoesNotContain(tree.Nodes.Cast<TreeNode>(), n => n.Text == "...");
+                }
+            });
+        }
+
+        /// <summary>The parrot's settings dialog saves the unticked box on OK, not on Cancel.</summary>
+        [Fact]
+        public void ParrotSettingsAreSavedOnOKOnly()
+        {
+            string folder = Ui.TempFolder() + Path.DirectorySeparatorChar;
+            string file = folder + "Parrot.dat";
+            new ParrotSettings { ShowNavigationWindow = true }.SaveSettings(file);
+            Ui.Run(() =>
+            {
+                foreach (string button in new[] { "btnCancel", "btnOK" })
+                {
+                    var form = new frmParrotSettings(new Dialog.Strings(), folder, file);
+                    Dialog.Answer(f =>
+                    {
+                        Dialog.Field<CheckBox>(f, "cbShowNavigationWindow").Checked = false;
+                        Dialog.Field<Button>(f, button).PerformClick();
+                    });
+                    form.ShowDialog();
+                    form.Dispose();
+                    var saved = new ParrotSettings();
+                    saved.LoadSettings(file);
+                    Assert.Equal(button == "btnCancel", saved.ShowNavigationWindow);
                 }
             });
         }
