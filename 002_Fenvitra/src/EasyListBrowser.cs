@@ -45,6 +45,7 @@ namespace Fenvitra
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
             Text = resources.GetString("s_Picturebook");
+            KeyDown += new KeyEventHandler(EasyListBrowser_KeyDown);
             KeyUp += new KeyEventHandler(EasyListBrowser_KeyUp);
             Shown += new EventHandler(EasyListBrowser_Shown);
         }
@@ -61,6 +62,12 @@ namespace Fenvitra
             if (index == 0) beep = BeepStyle.FirstInList;
             else if (index == lbItems.Items.Count - 1) beep = BeepStyle.LastInList;
             speakService.Speak(lbItems.Items[index].ToString(), wsMessages.mMessages.wsInPgm_SpeakAllways, beep);
+        }
+
+        private void EasyListBrowser_KeyDown(object sender, KeyEventArgs e)
+        {
+            // The next-choice key moves on KeyUp only, so the list must not move on its own too.
+            if (e.KeyCode == NextChoiceKey) e.Handled = true;
         }
 
         private void EasyListBrowser_KeyUp(object sender, KeyEventArgs e)

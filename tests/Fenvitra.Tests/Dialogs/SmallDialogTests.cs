@@ -3,8 +3,11 @@ using System.IO;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
+using Fenvitra.Communication;
 using Fenvitra.Parrot;
 using Fenvitra.Printing;
+using Fenvitra.Tests.Calendar;
+using Fenvitra.Tests.Speech;
 using Xunit;
 
 namespace Fenvitra.Tests.Dialogs
@@ -107,6 +110,35 @@ namespace Fenvitra.Tests.Dialogs
                     var saved = new ParrotSettings();
                     saved.LoadSettings(file);
                     Assert.Equal(button == "btnCancel", saved.ShowNavigationWindow);
+                }
+            });
+        }
+
+        /// <summary>The list chooser: each press of the next-choice key (Down) moves one item, wrapping round.</summary>
+        [Fact]
+        public void EasyListBrowserMovesOneItemAPress()
+        {
+            Ui.Run(() =>
+            {
+                using (var program = new FakeSpeechProgram { Answer = 0 })
+                using (var service = new WinSpeechService2(IntPtr.Zero, program.Handle, "", null))
+                using (var browser = new EasyListBrowser(new Dialog.Strings(), "en", service, new[] { "Cats", "Dogs", "Horses" }))
+                {
+                    Dialog.Answer(f =>
+                    {
+                        var list = (ListBox)f.Controls[0];
+                        Ui.WaitFor(() => service.speechDone && list.SelectedIndex == 0);
+                        foreach (string expected in new[] { "Dogs", "Horses", "Cats" })
+                        {
+                            Screens.Type(list, Keys.Down, '\0');
+                            Assert.Equal(expected, browser.SelectedItem);
+                            Ui.WaitFor(() => service.speechDone);
+                        }
+                        Screens.Type(list, Keys.Return, '\r');
+                    });
+                    Assert.Equal(DialogResult.OK, browser.ShowDialog());
+                    Assert.Equal("Cats", browser.SelectedItem);
+                    Assert.Equal(new[] { "Cats.", "Dogs.", "Horses.", "Cats." }, program.Texts(wsMessages.mMessages.wsInPgm_SpeakAllways));
                 }
             });
         }
