@@ -1818,6 +1818,7 @@ namespace Fenvitra.Picturebook
                 rtbMessage.SelectionStart = 0;
                 btnSpeak.PerformClick();
             }
+            rtbMessage.Focus();
         }
 
         private void btnForward_Click(object sender, EventArgs e)

@@ -54,9 +54,12 @@ namespace Fenvitra.Tests.Quiz
                     Assert.True(player.Visible);
                     Assert.Equal(WMPLib.WMPPlayState.wmppsPlaying, player.playState);
 
-                    // Back goes to the page before, with its text (without speech it re-read the page, or showed none).
+                    // Back goes to the page before, with its text (without speech it re-read the page, or showed none),
+                    // and gives the keys back to the text as a click on it took them.
+                    QuizKit.Field<Button>(form, "btnBack").Focus();
                     Press(form, "btnBack");
                     Assert.Equal("A cat sleeps.", text.Text);
+                    Assert.True(text.Focused);
                     Assert.EndsWith("A dog barks. A cat sleeps.", QuizKit.Said(program));
                     Assert.False(player.Visible);
 
