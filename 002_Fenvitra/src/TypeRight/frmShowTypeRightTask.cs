@@ -85,6 +85,8 @@ namespace Fenvitra.TypeRight
             // Without an image the text panel fills the whole form.
             if(!pnlImage.Visible) pnlText.Dock = DockStyle.Fill;
             else pnlText.Dock = DockStyle.Bottom;
+            // The image is set now: the picture box is fitted to the panel (a synchronous image raises no LoadCompleted).
+            pnlImage_Resize(pnlImage, EventArgs.Empty);
             lblText.Visible = (lblText.Text != "");
 
             string sentenceToSpeak = "";

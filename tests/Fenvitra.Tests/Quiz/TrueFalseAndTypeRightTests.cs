@@ -71,6 +71,10 @@ namespace Fenvitra.Tests.Quiz
                     form.ShowDialog(task, task.Sentence, image);
 
                     Assert.InRange((DateTime.Now - start).TotalSeconds, 0.9, 10);
+                    // The picture is fitted to its panel, 4:3 as the image.
+                    var picture = QuizKit.Field<PictureBox>(form, "pbImage");
+                    Assert.Equal(QuizKit.Field<Panel>(form, "pnlImage").Width - 4, picture.Width);
+                    Assert.Equal(picture.Width * 3 / 4, picture.Height);
                     Assert.Equal(new[] { "The cat sleeps." }, program.Texts(mMessages.wsInPgm_SpeakMessage));
                     Assert.True(File.Exists(Path.Combine(folder, "TypeRightfrmShowTypeRightTask.dat")));
                 }
