@@ -333,6 +333,8 @@ namespace Fenvitra {
 			else
 				return;	// an empty book has nothing to print
 	
+			if(!string.IsNullOrEmpty(settings.PrinterName))
+				this.printDocument.PrinterSettings.PrinterName = settings.PrinterName;
 			this.printDocument.DefaultPageSettings.Landscape = settings.Landscape;
 			this.printDocument.PrinterSettings.DefaultPageSettings.Margins = this.printDocument.DefaultPageSettings.Margins = settings.Margins;
 			this.printDocument.Print();

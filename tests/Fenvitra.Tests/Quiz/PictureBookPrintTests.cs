@@ -42,11 +42,19 @@ namespace Fenvitra.Tests.Quiz
                 using (var dialog = new frmPicturebookPrintDialog(new Strings(), "sv", presets))
                 {
                     dialog.Show();
-                    // Preset 1: landscape (one picture a page). Preset 2: two pictures a page, landscape.
+                    // Preset 1: landscape (one picture a page). Preset 2: two pictures a page, landscape, on the
+                    // printer "Envelope" (cups-pdf).
                     QuizKit.Field<RadioButton>(dialog, "rbLandscape").Checked = true;
                     QuizKit.Field<RadioButton>(dialog, "rbPrintSettings2").Checked = true;
                     QuizKit.Field<NumericUpDown>(dialog, "nudNoOfPicturesPerPage").Value = 2;
                     QuizKit.Field<RadioButton>(dialog, "rbLandscape").Checked = true;
+                    QuizKit.Answer<Fenvitra.Printing.frmSelectPrinter>(f =>
+                    {
+                        var list = QuizKit.Field<ListBox>(f, "lbPrinters");
+                        list.SelectedIndex = list.Items.IndexOf("Envelope");
+                        QuizKit.Field<Button>(f, "btnOK").PerformClick();
+                    });
+                    QuizKit.Field<Button>(dialog, "btnPrinter").PerformClick();
                     QuizKit.Field<Button>(dialog, "btnOK").PerformClick();
                     Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 }
@@ -55,9 +63,13 @@ namespace Fenvitra.Tests.Quiz
                 Assert.True(presets[0].Landscape);
                 Assert.Equal(2, presets[1].NoOfImagesPerPage);
                 Assert.True(presets[1].Landscape);
+                Assert.Equal("Envelope", presets[1].PrinterName);
 
                 PictureBook book = Book(folder, "A cat.", "A dog.", "A bird.");
+                // The only printer here is also the default: left without a printer, the book can only reach it chosen.
+                book.PrintDocument.PrinterSettings.PrinterName = "";
                 Assert.Equal(2, Print(book, presets[1]));
+                Assert.Equal("Envelope", book.PrintDocument.PrinterSettings.PrinterName);
                 Assert.True(book.PrintDocument.DefaultPageSettings.Landscape);
                 Assert.Equal(3, Print(book, presets[0]));
             });
