@@ -89,6 +89,14 @@ namespace Fenvitra {
 			}
 		}
 		
+		// libgdiplus places text in points whatever the page unit (and drops it outside the clip): the file name and
+		// page number are drawn in points, hundredths of an inch times 0.72, so they print on Mono as on Windows.
+		private static void DrawInPoints(Graphics g, string text, Font font, Rectangle area, StringFormat sf) {
+			g.PageUnit = GraphicsUnit.Point;
+			g.DrawString(text, font, Brushes.Black, new RectangleF(area.X * 0.72f, area.Y * 0.72f, area.Width * 0.72f, area.Height * 0.72f), sf);
+			g.PageUnit = GraphicsUnit.Display;
+		}
+		
 		private bool PrintWithPictures(PrintPageEventArgs e) {
 			Font normalFont = new Font("Arial", 12, FontStyle.Regular);
 			Font headerFont = new Font("Arial", 14, FontStyle.Bold);
@@ -118,7 +126,7 @@ namespace Fenvitra {
 				Rectangle roty = new Rectangle(useableArea.Left, useableArea.Top, useableArea.Width, Convert.ToInt32(rotyMeasure.Height));
 				useableArea.Height -= Convert.ToInt32(rotyMeasure.Height);
 				useableArea.Y += Convert.ToInt32(rotyMeasure.Height);
-				e.Graphics.DrawString("\n" + printname + "\n", headerFont, Brushes.Black, roty, sf);
+				DrawInPoints(e.Graphics, "\n" + printname + "\n", headerFont, roty, sf);
 			}
 			
 			// --- PAGENUMBER ---
@@ -126,7 +134,7 @@ namespace Fenvitra {
 				SizeF siduMeasure = e.Graphics.MeasureString("a\nSidnummer\na", headerFont);
 				Rectangle sidu = new Rectangle(useableArea.Left, useableArea.Top + useableArea.Height, useableArea.Width, Convert.ToInt32(siduMeasure.Height));
 				useableArea.Height -= Convert.ToInt32(siduMeasure.Height);
-				e.Graphics.DrawString("\n" + printPageNumber.ToString() + "\n", headerFont, Brushes.Black, sidu, sf);
+				DrawInPoints(e.Graphics, "\n" + printPageNumber.ToString() + "\n", headerFont, sidu, sf);
 			}
 			
 			int noOfImagesPerPage = printSettings.NoOfImagesPerPage;
@@ -219,7 +227,7 @@ namespace Fenvitra {
 			Rectangle areaText = new Rectangle(useableArea.Left, useableArea.Top + useableArea.Height, useableArea.Width, Convert.ToInt32(textLinMeasure.Height + (space * 2)));
 			Rectangle areaTextMargin = new Rectangle(areaText.Left + space, areaText.Top + space, areaText.Width - (2 * space), areaText.Height - (2 * space));
 			
-			e.Graphics.DrawString("\n" + printname + "\n", headerFont, Brushes.Black, roty, sf);
+			DrawInPoints(e.Graphics, "\n" + printname + "\n", headerFont, roty, sf);
 			
 			// --- Image + Desc ---
 			PictureBookPage currentPage = (PictureBookPage)pagesToPrint[0];
@@ -279,14 +287,14 @@ namespace Fenvitra {
 				Rectangle roty = new Rectangle(useableArea.Left, useableArea.Top, useableArea.Width, Convert.ToInt32(rotyMeasure.Height));
 				useableArea.Height -= Convert.ToInt32(rotyMeasure.Height);
 				useableArea.Y += Convert.ToInt32(rotyMeasure.Height);
-				e.Graphics.DrawString("\n" + printname + "\n", headerFont , Brushes.Black, roty, sf);
+				DrawInPoints(e.Graphics, "\n" + printname + "\n", headerFont, roty, sf);
 			}
 			
 			if(printSettings.IncludePageNumber) {
 				SizeF siduMeasure = e.Graphics.MeasureString("a\nSidnummer\na", headerFont);
 				Rectangle sidu = new Rectangle(useableArea.Left, useableArea.Top + useableArea.Height, useableArea.Width, Convert.ToInt32(siduMeasure.Height));
 				useableArea.Height -= Convert.ToInt32(siduMeasure.Height);
-				e.Graphics.DrawString("\n" + printPageNumber.ToString() + "\n", headerFont , Brushes.Black, sidu, sf);
+				DrawInPoints(e.Graphics, "\n" + printPageNumber.ToString() + "\n", headerFont, sidu, sf);
 			}
 			
 			string totalTextToPrint = "----------\n";

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Fenvitra.Picturebook;
 using Xunit;
@@ -32,6 +34,13 @@ namespace Fenvitra.Tests.Quiz
             return preview.GetPreviewPageInfo().Length;
         }
 
+        static string PdfText(string pdf)
+        {
+            var start = new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            using (Process pdftotext = Process.Start(start))
+                return pdftotext.StandardOutput.ReadToEnd().Replace("\r", "");
+        }
+
         [Fact]
         public void PrintsABookWithTheSettingsChosenInThePrintDialog()
         {
@@ -42,12 +51,14 @@ namespace Fenvitra.Tests.Quiz
                 using (var dialog = new frmPicturebookPrintDialog(new Strings(), "sv", presets))
                 {
                     dialog.Show();
-                    // Preset 1: landscape (one picture a page). Preset 2: two pictures a page, landscape, on the
-                    // printer "Envelope" (cups-pdf).
+                    // Preset 1: landscape (one picture a page). Preset 2: two pictures a page, landscape, file name
+                    // and page numbers, on the printer "Envelope" (cups-pdf).
                     QuizKit.Field<RadioButton>(dialog, "rbLandscape").Checked = true;
                     QuizKit.Field<RadioButton>(dialog, "rbPrintSettings2").Checked = true;
                     QuizKit.Field<NumericUpDown>(dialog, "nudNoOfPicturesPerPage").Value = 2;
                     QuizKit.Field<RadioButton>(dialog, "rbLandscape").Checked = true;
+                    QuizKit.Field<CheckBox>(dialog, "cbIncludeFilename").Checked = true;
+                    QuizKit.Field<CheckBox>(dialog, "cbIncludePageNumber").Checked = true;
                     QuizKit.Answer<Fenvitra.Printing.frmSelectPrinter>(f =>
                     {
                         var list = QuizKit.Field<ListBox>(f, "lbPrinters");
@@ -66,12 +77,22 @@ namespace Fenvitra.Tests.Quiz
                 Assert.Equal("Envelope", presets[1].PrinterName);
 
                 PictureBook book = Book(folder, "A cat.", "A dog.", "A bird.");
+                book.Name = Path.Combine(folder, "animals.pbo");
                 // The only printer here is also the default: left without a printer, the book can only reach it chosen.
                 book.PrintDocument.PrinterSettings.PrinterName = "";
                 Assert.Equal(2, Print(book, presets[1]));
                 Assert.Equal("Envelope", book.PrintDocument.PrinterSettings.PrinterName);
                 Assert.True(book.PrintDocument.DefaultPageSettings.Landscape);
                 Assert.Equal(3, Print(book, presets[0]));
+
+                // Printed on the chosen printer: the PDF with this book's name has it and the page numbers.
+                DateTime before = DateTime.Now.AddSeconds(-1);
+                book.PrintDocument.PrintController = new StandardPrintController();
+                book.Print(presets[1]);
+                string output = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"), text = null;
+                Ui.WaitFor(() => Directory.Exists(output) && (text = Directory.GetFiles(output, "*.pdf").Where(p => File.GetLastWriteTime(p) > before).Select(PdfText).FirstOrDefault(t => t.Contains(book.Name))) != null, 60000);
+                Assert.Contains("\n1\n", text);
+                Assert.Contains("\n2\n", text);
             });
         }
 
