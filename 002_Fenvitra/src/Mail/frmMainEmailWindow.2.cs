@@ -496,6 +496,12 @@ namespace Fenvitra.Mail
             PrintMail(email);
         }
 
+        // Print in the read and sent-mail views prints the mail shown.
+        private void btnReadMailPrint_Click(object sender, EventArgs e)
+        {
+            PrintMail((Email)rtbInbox.Tag);
+        }
+
         private void btnReadMailDelete_Click(object sender, EventArgs e)
         {
             // This reads the same pairs in inboxMails as the inbox delete: the Email shown in

@@ -88,14 +88,14 @@ namespace Fenvitra.Mail
             this.btnOutboxDelete = NewButton("btnOutboxDelete", this.pnlTopOutbox, null);
             this.pnlTopReadMail = NewPanel("pnlTopReadMail", System.Windows.Forms.DockStyle.Fill);
             this.btnReadMailPrintBraille = NewButton("btnReadMailPrintBraille", this.pnlTopReadMail, null);
-            this.btnReadMailPrint = NewButton("btnReadMailPrint", this.pnlTopReadMail, null);
+            this.btnReadMailPrint = NewButton("btnReadMailPrint", this.pnlTopReadMail, this.btnReadMailPrint_Click);
             this.btnReadMailSaveText = NewButton("btnReadMailSaveText", this.pnlTopReadMail, this.btnReadMailSaveText_Click);
             this.btnReadMailDelete = NewButton("btnReadMailDelete", this.pnlTopReadMail, this.btnReadMailDelete_Click);
             this.btnReadReply = NewButton("btnReadReply", this.pnlTopReadMail, this.btnReply_Click);
             this.btnReadSaveAttached = NewButton("btnReadSaveAttached", this.pnlTopReadMail, this.btnReadSaveAttached_Click);
             this.pnlTopReadSentMail = NewPanel("pnlTopReadSentMail", System.Windows.Forms.DockStyle.Fill);
             this.btnReadSentBraille = NewButton("btnReadSentBraille", this.pnlTopReadSentMail, null);
-            this.btnReadSentPrint = NewButton("btnReadSentPrint", this.pnlTopReadSentMail, null);
+            this.btnReadSentPrint = NewButton("btnReadSentPrint", this.pnlTopReadSentMail, this.btnReadMailPrint_Click);
             this.btnReadSentDelete = NewButton("btnReadSentDelete", this.pnlTopReadSentMail, null);
             this.pnlTopWriteMail = NewPanel("pnlTopWriteMail", System.Windows.Forms.DockStyle.Fill);
             this.btnWritePrintBraille = NewButton("btnWritePrintBraille", this.pnlTopWriteMail, null);

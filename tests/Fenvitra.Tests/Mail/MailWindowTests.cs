@@ -254,12 +254,21 @@ namespace Fenvitra.Tests.Mail
         }
 
         [Fact]
-        public void PrintsTheMailBeingWrittenOnAsManyPagesAsItNeeds()
+        public void PrintsTheMailBeingWrittenOnAsManyPagesAsItNeedsAndTheMailBeingRead()
         {
             Ui.Run(() =>
             {
                 using (var mail = new MailFixture())
                 {
+                    var stored = new Email();
+                    stored.From = "berit@localhost";
+                    stored.AddTo("", MailFixture.Address);
+                    stored.Subject = "Läst";
+                    stored.Body = "Hej";
+                    File.WriteAllText(mail.Settings.InboxPath + "0.txt", stored.GetMime());
+                    stored.Subject = "Skickat";
+                    File.WriteAllText(mail.Settings.OutboxPath + "0.txt", stored.GetMime());
+                    mail.Settings.PrinterName = "Envelope";
                     mail.Open();
                     var document = (PrintDocument)mail.Field("printDocument");
                     var preview = new PreviewPrintController();
@@ -274,6 +283,18 @@ namespace Fenvitra.Tests.Mail
                     mail.Get<RichTextBox>("rtbOutbox").Text = string.Join("\n", Enumerable.Range(1, 200).Select(i => "Rad " + i));
                     mail.Call("btnWritePrint_Click", mail.Form, EventArgs.Empty);
                     Assert.True(preview.GetPreviewPageInfo().Length > 1);
+
+                    // Print in the read and the sent-mail views prints the mail shown.
+                    mail.Click("btnInbox");
+                    mail.Press("lvInbox", 0, Keys.Return);
+                    mail.Click("btnReadMailPrint");
+                    Assert.Equal("Läst", document.DocumentName);
+                    Assert.Single(preview.GetPreviewPageInfo());
+                    mail.Click("btnHome");
+                    mail.Click("btnOutbox");
+                    mail.Press("lvOutbox", 0, Keys.Return);
+                    mail.Click("btnReadSentPrint");
+                    Assert.Equal("Skickat", document.DocumentName);
                     Assert.Empty(mail.Unexpected);
                 }
             });
