@@ -441,6 +441,31 @@ namespace Fenvitra.Mail
             }
         }
 
+        private void btnOutboxDelete_Click(object sender, EventArgs e)
+        {
+            if (lvOutbox.SelectedItems.Count > 0)
+            {
+                CustomMessageBox customMessageBox = new CustomMessageBox(resources, language, wsService);
+                if (customMessageBox.ShowDialog(resources.GetString("s_Q_MailDel"), CustomMessageBox.CustomMessageBoxButtons.YESNO) != DialogResult.Yes)
+                    return;
+
+                // outboxMails holds the same pairs as inboxMails: the Email, then its file.
+                int k, i = outboxMails.IndexOf(lvOutbox.SelectedItems[0].Tag);
+                File.Delete((string)outboxMails[i + 1]);
+                outboxMails.RemoveRange(i, 2);
+                k = lvOutbox.SelectedItems[0].Index;
+                lvOutbox.SelectedItems[0].Remove();
+                if (k < lvOutbox.Items.Count)
+                    lvOutbox.Items[k].Selected = true;
+                else if (k == 0)
+                    btnOutboxDelete.Focus();
+                else
+                    lvOutbox.Items[k - 1].Selected = true;
+
+                speakService.Speak(resources.GetString("s_MailDeleted1"), wsMessages.mMessages.wsInPgm_SpeakAllways, BeepStyle.FirstInList);
+            }
+        }
+
         private void btnBack_Click(object sender, EventArgs e)
         {
             Panel p;
@@ -516,6 +541,16 @@ namespace Fenvitra.Mail
             // The inbox list is rebuilt from inboxMails after both entries are gone, so no row
             // points to a removed email.
             FillInboxList();
+            btnBack.PerformClick();
+            speakService.Speak(resources.GetString("s_MailDeleted1"), wsMessages.mMessages.wsInPgm_SpeakAllways, BeepStyle.FirstInList);
+        }
+
+        private void btnReadSentDelete_Click(object sender, EventArgs e)
+        {
+            int i = outboxMails.IndexOf(rtbInbox.Tag);
+            File.Delete((string)outboxMails[i + 1]);
+            outboxMails.RemoveRange(i, 2);
+            FillOutboxList();
             btnBack.PerformClick();
             speakService.Speak(resources.GetString("s_MailDeleted1"), wsMessages.mMessages.wsInPgm_SpeakAllways, BeepStyle.FirstInList);
         }

@@ -85,7 +85,7 @@ namespace Fenvitra.Mail
             this.btnInboxDelete = NewButton("btnInboxDelete", this.pnlTopInbox, this.btnInboxDelete_Click);
             this.pnlTopOutbox = NewPanel("pnlTopOutbox", System.Windows.Forms.DockStyle.Fill);
             this.btnOutboxAdress = NewButton("btnOutboxAdress", this.pnlTopOutbox, this.btnAddress_Click);
-            this.btnOutboxDelete = NewButton("btnOutboxDelete", this.pnlTopOutbox, null);
+            this.btnOutboxDelete = NewButton("btnOutboxDelete", this.pnlTopOutbox, this.btnOutboxDelete_Click);
             this.pnlTopReadMail = NewPanel("pnlTopReadMail", System.Windows.Forms.DockStyle.Fill);
             this.btnReadMailPrintBraille = NewButton("btnReadMailPrintBraille", this.pnlTopReadMail, null);
             this.btnReadMailPrint = NewButton("btnReadMailPrint", this.pnlTopReadMail, this.btnReadMailPrint_Click);
@@ -96,7 +96,7 @@ namespace Fenvitra.Mail
             this.pnlTopReadSentMail = NewPanel("pnlTopReadSentMail", System.Windows.Forms.DockStyle.Fill);
             this.btnReadSentBraille = NewButton("btnReadSentBraille", this.pnlTopReadSentMail, null);
             this.btnReadSentPrint = NewButton("btnReadSentPrint", this.pnlTopReadSentMail, this.btnReadMailPrint_Click);
-            this.btnReadSentDelete = NewButton("btnReadSentDelete", this.pnlTopReadSentMail, null);
+            this.btnReadSentDelete = NewButton("btnReadSentDelete", this.pnlTopReadSentMail, this.btnReadSentDelete_Click);
             this.pnlTopWriteMail = NewPanel("pnlTopWriteMail", System.Windows.Forms.DockStyle.Fill);
             this.btnWritePrintBraille = NewButton("btnWritePrintBraille", this.pnlTopWriteMail, null);
             this.btnWritePrint = NewButton("btnWritePrint", this.pnlTopWriteMail, this.btnWritePrint_Click);

@@ -146,7 +146,7 @@ namespace Fenvitra.Tests.Mail
         }
 
         [Fact]
-        public void DeletesMailsOnTheServerInTheInboxAndWhileReadingOne()
+        public void DeletesMailsOnTheServerInTheInboxInTheOutboxAndWhileReadingOne()
         {
             Ui.Run(() =>
             {
@@ -179,6 +179,19 @@ namespace Fenvitra.Tests.Mail
                     mail.Click("btnInboxDelete");
                     Assert.Empty(mail.Get<ListView>("lvInbox").Items);
                     Assert.Empty(Directory.GetFiles(mail.Settings.InboxPath));
+
+                    // Sent mails: one while reading it, the other in the outbox by the Delete key.
+                    File.WriteAllText(mail.Settings.OutboxPath + "1.txt", stored.GetMime());
+                    File.WriteAllText(mail.Settings.OutboxPath + "2.txt", stored.GetMime());
+                    mail.Click("btnHome");
+                    mail.Click("btnOutbox");
+                    mail.Press("lvOutbox", 0, Keys.Return);
+                    mail.Click("btnReadSentDelete");
+                    Assert.Single(mail.Get<ListView>("lvOutbox").Items);
+                    Assert.Single(Directory.GetFiles(mail.Settings.OutboxPath));
+                    mail.Press("lvOutbox", 0, Keys.Delete);
+                    Assert.Empty(mail.Get<ListView>("lvOutbox").Items);
+                    Assert.Empty(Directory.GetFiles(mail.Settings.OutboxPath));
                     Assert.Empty(mail.Unexpected);
                 }
             });
