@@ -79,7 +79,10 @@ namespace Fenvitra.Mail
                             rtbText.Text = File.ReadAllText(file, System.Text.Encoding.Default);
                         break;
                     case Attachment.AttachmentType.IMAGE:
-                        pbPicture.Image = Image.FromFile(file);
+                        // Read through a stream, as the avatars are: libgdiplus does not map a \ in the path.
+                        using (FileStream stream = File.OpenRead(file))
+                        using (Image picture = Image.FromStream(stream))
+                            pbPicture.Image = new Bitmap(picture);
                         break;
                     case Attachment.AttachmentType.SOUND:
                         wmPlayer.URL = file;

@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -43,7 +45,11 @@ namespace Fenvitra.Tests.Mail
             {
                 using (var mail = new MailFixture())
                 {
-                    MailFixture.Deliver(MailFromBerit("Hej på dig", "Rad ett\nRad två", "anteckning.txt", "Köp mjölk"));
+                    MimeMessage message = MailFromBerit("Hej på dig", "Rad ett\nRad två", "anteckning.txt", "Köp mjölk");
+                    var jpeg = new MemoryStream();
+                    new Bitmap(40, 30).Save(jpeg, ImageFormat.Jpeg);
+                    ((Multipart)message.Body).Add(new BodyBuilder().Attachments.Add("bild.jpg", jpeg.ToArray()));
+                    MailFixture.Deliver(message);
                     mail.Open();
                     mail.Click("btnGetMails");
                     ListViewItem header = mail.Get<ListView>("lvGetMails").Items.Cast<ListViewItem>().Single();
@@ -55,7 +61,7 @@ namespace Fenvitra.Tests.Mail
                     Assert.Empty(MailFixture.Mailbox());
                     Assert.Equal("Hej på dig", mail.Get<TextBox>("txtInboxSubject").Text);
                     Assert.Contains("Rad två", mail.Get<RichTextBox>("rtbInbox").Text);
-                    Assert.Equal("anteckning", mail.Get<ListView>("lvInboxAttachedFiles").Items.Cast<ListViewItem>().Single().Text);
+                    Assert.Equal(new[] { "anteckning", "bild" }, mail.Get<ListView>("lvInboxAttachedFiles").Items.Cast<ListViewItem>().Select(i => i.Text));
 
                     string shown = null;
                     mail.OnDialog("frmShowAttachment", viewer =>
@@ -65,6 +71,14 @@ namespace Fenvitra.Tests.Mail
                     });
                     mail.Press("lvInboxAttachedFiles", 0, Keys.Return);
                     Assert.Equal("Köp mjölk", shown);
+                    Size picture = Size.Empty;
+                    mail.OnDialog("frmShowAttachment", viewer =>
+                    {
+                        picture = ((PictureBox)viewer.Controls.Find("pbPicture", true).Single()).Image.Size;
+                        viewer.DialogResult = DialogResult.OK;
+                    });
+                    mail.Press("lvInboxAttachedFiles", 1, Keys.Return);
+                    Assert.Equal(new Size(40, 30), picture);
 
                     mail.Click("btnReadSaveAttached");
                     Assert.Equal("Köp mjölk", File.ReadAllText(mail.Settings.AttachedTextFilesPath + "anteckning.txt"));
