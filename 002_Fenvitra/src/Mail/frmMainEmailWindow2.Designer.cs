@@ -183,6 +183,8 @@ namespace Fenvitra.Mail
 
             // reading a mail: from, subject, date and attachments above the text
             this.pnlInboxMail = NewPanel("pnlInboxMail", System.Windows.Forms.DockStyle.Fill);
+            // sized before its text box is anchored in it, so the box keeps inside as the panel grows
+            this.pnlInboxMail.Size = new System.Drawing.Size(880, 560);
             this.rtbInbox = NewRichTextBox("rtbInbox", this.pnlInboxMail, 130);
             this.lblInboxFrom = NewLabel("lblInboxFrom", this.pnlInboxMail, 10, 10);
             this.txtInboxFrom = NewTextBox("txtInboxFrom", this.pnlInboxMail, 120, 7, 400);
@@ -199,6 +201,7 @@ namespace Fenvitra.Mail
 
             // writing a mail: to, subject and attachments above the text
             this.pnlOutboxMail = NewPanel("pnlOutboxMail", System.Windows.Forms.DockStyle.Fill);
+            this.pnlOutboxMail.Size = new System.Drawing.Size(880, 560);
             this.rtbOutbox = NewRichTextBox("rtbOutbox", this.pnlOutboxMail, 130);
             this.lblOutboxTo = NewLabel("lblOutboxTo", this.pnlOutboxMail, 10, 10);
             this.txtOutboxTo = NewTextBox("txtOutboxTo", this.pnlOutboxMail, 120, 7, 400);

@@ -38,6 +38,11 @@ namespace Fenvitra.Tests.Mail
             mail.Press("lvGetMails", 0, Keys.Return);
         }
 
+        static void AssertInsideItsPanel(Control box)
+        {
+            Assert.True(box.Parent.ClientRectangle.Contains(box.Bounds), box.Bounds + " in " + box.Parent.ClientRectangle);
+        }
+
         [Fact]
         public void GetsTheHeadersThenReadsTheMailAndSavesItsAttachment()
         {
@@ -61,6 +66,7 @@ namespace Fenvitra.Tests.Mail
                     Assert.Empty(MailFixture.Mailbox());
                     Assert.Equal("Hej på dig", mail.Get<TextBox>("txtInboxSubject").Text);
                     Assert.Contains("Rad två", mail.Get<RichTextBox>("rtbInbox").Text);
+                    AssertInsideItsPanel(mail.Get<RichTextBox>("rtbInbox"));
                     Assert.Equal(new[] { "anteckning", "bild" }, mail.Get<ListView>("lvInboxAttachedFiles").Items.Cast<ListViewItem>().Select(i => i.Text));
 
                     string shown = null;
@@ -102,6 +108,7 @@ namespace Fenvitra.Tests.Mail
                     Assert.Equal("Anna", mail.Get<ListView>("lvSendToList").Items[0].Text);
                     mail.Press("lvSendToList", 0, Keys.Return);
                     Assert.Equal("Anna", mail.Get<TextBox>("txtOutboxTo").Text);
+                    AssertInsideItsPanel(mail.Get<RichTextBox>("rtbOutbox"));
                     mail.Get<ComboBox>("cbOutboxSubject").Text = "Möte på fredag";
                     mail.Get<RichTextBox>("rtbOutbox").Text = "Välkommen kl. 10";
 
