@@ -389,5 +389,32 @@ namespace Fenvitra.Tests.Mail
                 }
             });
         }
+
+        [Fact]
+        public void F6InTheTextInsertsAPhraseOfThePhraseList()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    var phrases = new PhraseList();
+                    phrases.Add(new PhraseListItem { Text = "Vi ses snart" });
+                    phrases.SavePhraseList(mail.Sub("System") + "PhraseList.txt");
+                    mail.Settings.UsePhraselist = true;
+                    mail.Open();
+                    string listed = null;
+                    mail.OnDialog("frmPhraseList", list =>
+                    {
+                        listed = list.Controls.Find("lbPhrases", true).Single().Text;
+                        ((Button)list.Controls.Find("btnOK", true).Single()).PerformClick();
+                    });
+                    RichTextBox text = mail.Get<RichTextBox>("rtbOutbox");
+                    mail.Call("RTB_KeyUp", text, new KeyEventArgs(Keys.F6));
+                    Assert.Equal("Vi ses snart", listed);
+                    Assert.Equal("Vi ses snart ", text.Text);
+                    Assert.Empty(mail.Unexpected);
+                }
+            });
+        }
     }
 }
