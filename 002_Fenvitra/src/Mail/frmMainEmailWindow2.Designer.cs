@@ -85,18 +85,18 @@ namespace Fenvitra.Mail
             this.btnInboxDelete = NewButton("btnInboxDelete", this.pnlTopInbox, this.btnInboxDelete_Click);
             this.pnlTopOutbox = NewPanel("pnlTopOutbox", System.Windows.Forms.DockStyle.Fill);
             this.btnOutboxAdress = NewButton("btnOutboxAdress", this.pnlTopOutbox, this.btnAddress_Click);
-            this.btnOutboxDelete = NewButton("btnOutboxDelete", this.pnlTopOutbox, null);
+            this.btnOutboxDelete = NewButton("btnOutboxDelete", this.pnlTopOutbox, this.btnOutboxDelete_Click);
             this.pnlTopReadMail = NewPanel("pnlTopReadMail", System.Windows.Forms.DockStyle.Fill);
             this.btnReadMailPrintBraille = NewButton("btnReadMailPrintBraille", this.pnlTopReadMail, null);
-            this.btnReadMailPrint = NewButton("btnReadMailPrint", this.pnlTopReadMail, null);
+            this.btnReadMailPrint = NewButton("btnReadMailPrint", this.pnlTopReadMail, this.btnReadMailPrint_Click);
             this.btnReadMailSaveText = NewButton("btnReadMailSaveText", this.pnlTopReadMail, this.btnReadMailSaveText_Click);
             this.btnReadMailDelete = NewButton("btnReadMailDelete", this.pnlTopReadMail, this.btnReadMailDelete_Click);
             this.btnReadReply = NewButton("btnReadReply", this.pnlTopReadMail, this.btnReply_Click);
             this.btnReadSaveAttached = NewButton("btnReadSaveAttached", this.pnlTopReadMail, this.btnReadSaveAttached_Click);
             this.pnlTopReadSentMail = NewPanel("pnlTopReadSentMail", System.Windows.Forms.DockStyle.Fill);
             this.btnReadSentBraille = NewButton("btnReadSentBraille", this.pnlTopReadSentMail, null);
-            this.btnReadSentPrint = NewButton("btnReadSentPrint", this.pnlTopReadSentMail, null);
-            this.btnReadSentDelete = NewButton("btnReadSentDelete", this.pnlTopReadSentMail, null);
+            this.btnReadSentPrint = NewButton("btnReadSentPrint", this.pnlTopReadSentMail, this.btnReadMailPrint_Click);
+            this.btnReadSentDelete = NewButton("btnReadSentDelete", this.pnlTopReadSentMail, this.btnReadSentDelete_Click);
             this.pnlTopWriteMail = NewPanel("pnlTopWriteMail", System.Windows.Forms.DockStyle.Fill);
             this.btnWritePrintBraille = NewButton("btnWritePrintBraille", this.pnlTopWriteMail, null);
             this.btnWritePrint = NewButton("btnWritePrint", this.pnlTopWriteMail, this.btnWritePrint_Click);
@@ -183,6 +183,8 @@ namespace Fenvitra.Mail
 
             // reading a mail: from, subject, date and attachments above the text
             this.pnlInboxMail = NewPanel("pnlInboxMail", System.Windows.Forms.DockStyle.Fill);
+            // sized before its text box is anchored in it, so the box keeps inside as the panel grows
+            this.pnlInboxMail.Size = new System.Drawing.Size(880, 560);
             this.rtbInbox = NewRichTextBox("rtbInbox", this.pnlInboxMail, 130);
             this.lblInboxFrom = NewLabel("lblInboxFrom", this.pnlInboxMail, 10, 10);
             this.txtInboxFrom = NewTextBox("txtInboxFrom", this.pnlInboxMail, 120, 7, 400);
@@ -199,6 +201,7 @@ namespace Fenvitra.Mail
 
             // writing a mail: to, subject and attachments above the text
             this.pnlOutboxMail = NewPanel("pnlOutboxMail", System.Windows.Forms.DockStyle.Fill);
+            this.pnlOutboxMail.Size = new System.Drawing.Size(880, 560);
             this.rtbOutbox = NewRichTextBox("rtbOutbox", this.pnlOutboxMail, 130);
             this.lblOutboxTo = NewLabel("lblOutboxTo", this.pnlOutboxMail, 10, 10);
             this.txtOutboxTo = NewTextBox("txtOutboxTo", this.pnlOutboxMail, 120, 7, 400);

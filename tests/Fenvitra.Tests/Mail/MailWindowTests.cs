@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -36,6 +38,11 @@ namespace Fenvitra.Tests.Mail
             mail.Press("lvGetMails", 0, Keys.Return);
         }
 
+        static void AssertInsideItsPanel(Control box)
+        {
+            Assert.True(box.Parent.ClientRectangle.Contains(box.Bounds), box.Bounds + " in " + box.Parent.ClientRectangle);
+        }
+
         [Fact]
         public void GetsTheHeadersThenReadsTheMailAndSavesItsAttachment()
         {
@@ -43,7 +50,11 @@ namespace Fenvitra.Tests.Mail
             {
                 using (var mail = new MailFixture())
                 {
-                    MailFixture.Deliver(MailFromBerit("Hej på dig", "Rad ett\nRad två", "anteckning.txt", "Köp mjölk"));
+                    MimeMessage message = MailFromBerit("Hej på dig", "Rad ett\nRad två", "anteckning.txt", "Köp mjölk");
+                    var jpeg = new MemoryStream();
+                    new Bitmap(40, 30).Save(jpeg, ImageFormat.Jpeg);
+                    ((Multipart)message.Body).Add(new BodyBuilder().Attachments.Add("bild.jpg", jpeg.ToArray()));
+                    MailFixture.Deliver(message);
                     mail.Open();
                     mail.Click("btnGetMails");
                     ListViewItem header = mail.Get<ListView>("lvGetMails").Items.Cast<ListViewItem>().Single();
@@ -55,7 +66,8 @@ namespace Fenvitra.Tests.Mail
                     Assert.Empty(MailFixture.Mailbox());
                     Assert.Equal("Hej på dig", mail.Get<TextBox>("txtInboxSubject").Text);
                     Assert.Contains("Rad två", mail.Get<RichTextBox>("rtbInbox").Text);
-                    Assert.Equal("anteckning", mail.Get<ListView>("lvInboxAttachedFiles").Items.Cast<ListViewItem>().Single().Text);
+                    AssertInsideItsPanel(mail.Get<RichTextBox>("rtbInbox"));
+                    Assert.Equal(new[] { "anteckning", "bild" }, mail.Get<ListView>("lvInboxAttachedFiles").Items.Cast<ListViewItem>().Select(i => i.Text));
 
                     string shown = null;
                     mail.OnDialog("frmShowAttachment", viewer =>
@@ -65,6 +77,14 @@ namespace Fenvitra.Tests.Mail
                     });
                     mail.Press("lvInboxAttachedFiles", 0, Keys.Return);
                     Assert.Equal("Köp mjölk", shown);
+                    Size picture = Size.Empty;
+                    mail.OnDialog("frmShowAttachment", viewer =>
+                    {
+                        picture = ((PictureBox)viewer.Controls.Find("pbPicture", true).Single()).Image.Size;
+                        viewer.DialogResult = DialogResult.OK;
+                    });
+                    mail.Press("lvInboxAttachedFiles", 1, Keys.Return);
+                    Assert.Equal(new Size(40, 30), picture);
 
                     mail.Click("btnReadSaveAttached");
                     Assert.Equal("Köp mjölk", File.ReadAllText(mail.Settings.AttachedTextFilesPath + "anteckning.txt"));
@@ -88,6 +108,7 @@ namespace Fenvitra.Tests.Mail
                     Assert.Equal("Anna", mail.Get<ListView>("lvSendToList").Items[0].Text);
                     mail.Press("lvSendToList", 0, Keys.Return);
                     Assert.Equal("Anna", mail.Get<TextBox>("txtOutboxTo").Text);
+                    AssertInsideItsPanel(mail.Get<RichTextBox>("rtbOutbox"));
                     mail.Get<ComboBox>("cbOutboxSubject").Text = "Möte på fredag";
                     mail.Get<RichTextBox>("rtbOutbox").Text = "Välkommen kl. 10";
 
@@ -146,7 +167,7 @@ namespace Fenvitra.Tests.Mail
         }
 
         [Fact]
-        public void DeletesMailsOnTheServerInTheInboxAndWhileReadingOne()
+        public void DeletesMailsOnTheServerInTheInboxInTheOutboxAndWhileReadingOne()
         {
             Ui.Run(() =>
             {
@@ -179,6 +200,19 @@ namespace Fenvitra.Tests.Mail
                     mail.Click("btnInboxDelete");
                     Assert.Empty(mail.Get<ListView>("lvInbox").Items);
                     Assert.Empty(Directory.GetFiles(mail.Settings.InboxPath));
+
+                    // Sent mails: one while reading it, the other in the outbox by the Delete key.
+                    File.WriteAllText(mail.Settings.OutboxPath + "1.txt", stored.GetMime());
+                    File.WriteAllText(mail.Settings.OutboxPath + "2.txt", stored.GetMime());
+                    mail.Click("btnHome");
+                    mail.Click("btnOutbox");
+                    mail.Press("lvOutbox", 0, Keys.Return);
+                    mail.Click("btnReadSentDelete");
+                    Assert.Single(mail.Get<ListView>("lvOutbox").Items);
+                    Assert.Single(Directory.GetFiles(mail.Settings.OutboxPath));
+                    mail.Press("lvOutbox", 0, Keys.Delete);
+                    Assert.Empty(mail.Get<ListView>("lvOutbox").Items);
+                    Assert.Empty(Directory.GetFiles(mail.Settings.OutboxPath));
                     Assert.Empty(mail.Unexpected);
                 }
             });
@@ -254,12 +288,21 @@ namespace Fenvitra.Tests.Mail
         }
 
         [Fact]
-        public void PrintsTheMailBeingWrittenOnAsManyPagesAsItNeeds()
+        public void PrintsTheMailBeingWrittenOnAsManyPagesAsItNeedsAndTheMailBeingRead()
         {
             Ui.Run(() =>
             {
                 using (var mail = new MailFixture())
                 {
+                    var stored = new Email();
+                    stored.From = "berit@localhost";
+                    stored.AddTo("", MailFixture.Address);
+                    stored.Subject = "Läst";
+                    stored.Body = "Hej";
+                    File.WriteAllText(mail.Settings.InboxPath + "0.txt", stored.GetMime());
+                    stored.Subject = "Skickat";
+                    File.WriteAllText(mail.Settings.OutboxPath + "0.txt", stored.GetMime());
+                    mail.Settings.PrinterName = "Envelope";
                     mail.Open();
                     var document = (PrintDocument)mail.Field("printDocument");
                     var preview = new PreviewPrintController();
@@ -274,6 +317,18 @@ namespace Fenvitra.Tests.Mail
                     mail.Get<RichTextBox>("rtbOutbox").Text = string.Join("\n", Enumerable.Range(1, 200).Select(i => "Rad " + i));
                     mail.Call("btnWritePrint_Click", mail.Form, EventArgs.Empty);
                     Assert.True(preview.GetPreviewPageInfo().Length > 1);
+
+                    // Print in the read and the sent-mail views prints the mail shown.
+                    mail.Click("btnInbox");
+                    mail.Press("lvInbox", 0, Keys.Return);
+                    mail.Click("btnReadMailPrint");
+                    Assert.Equal("Läst", document.DocumentName);
+                    Assert.Single(preview.GetPreviewPageInfo());
+                    mail.Click("btnHome");
+                    mail.Click("btnOutbox");
+                    mail.Press("lvOutbox", 0, Keys.Return);
+                    mail.Click("btnReadSentPrint");
+                    Assert.Equal("Skickat", document.DocumentName);
                     Assert.Empty(mail.Unexpected);
                 }
             });
@@ -330,6 +385,33 @@ namespace Fenvitra.Tests.Mail
                     mail.Click("btnAttachments");
                     mail.Click("btnSelectAttachmentSounds");
                     Assert.Equal(new[] { "hej.wav" }, mail.Get<ListView>("lvSelectAttachment").Items.Cast<ListViewItem>().Select(i => i.Text));
+                    Assert.Empty(mail.Unexpected);
+                }
+            });
+        }
+
+        [Fact]
+        public void F6InTheTextInsertsAPhraseOfThePhraseList()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    var phrases = new PhraseList();
+                    phrases.Add(new PhraseListItem { Text = "Vi ses snart" });
+                    phrases.SavePhraseList(mail.Sub("System") + "PhraseList.txt");
+                    mail.Settings.UsePhraselist = true;
+                    mail.Open();
+                    string listed = null;
+                    mail.OnDialog("frmPhraseList", list =>
+                    {
+                        listed = list.Controls.Find("lbPhrases", true).Single().Text;
+                        ((Button)list.Controls.Find("btnOK", true).Single()).PerformClick();
+                    });
+                    RichTextBox text = mail.Get<RichTextBox>("rtbOutbox");
+                    mail.Call("RTB_KeyUp", text, new KeyEventArgs(Keys.F6));
+                    Assert.Equal("Vi ses snart", listed);
+                    Assert.Equal("Vi ses snart ", text.Text);
                     Assert.Empty(mail.Unexpected);
                 }
             });
