@@ -67,14 +67,15 @@ namespace Fenvitra.Tests.Dialogs
                     Assert.False(Dialog.Field<ToolStripMenuItem>(second, "mnuPrintC4").Enabled);
                     book.SelectedIndex = 0;
                     Assert.Equal(address, Dialog.Field<RichTextBox>(second, "RTBAdress").Text);
-                    DateTime before = DateTime.Now.AddSeconds(-1);
+                    // The PDF of this print is the one that was not in the folder before it.
+                    var before = new HashSet<string>(Directory.Exists(output) ? Directory.GetFiles(output, "*.pdf") : new string[0]);
                     var printed = new List<string>();
                     Dialog.Field<PrintDocument>(second, "printDocument").PrintPage += (sender, e) =>
                         printed.Add(e.PageSettings.PaperSize.Kind + " " + e.PageSettings.Landscape + " " + Dialog.Field<StringBuilder>(second, "textLeftToPrint"));
                     Dialog.Call(second, "mnuPrintC5_Click", second, EventArgs.Empty);
                     Assert.Equal(new[] { "C5Envelope True " + address }, printed);
                     string pdf = null;
-                    Ui.WaitFor(() => (pdf = Directory.Exists(output) ? Directory.GetFiles(output, "*.pdf").FirstOrDefault(p => File.GetLastWriteTime(p) > before && new FileInfo(p).Length > 0) : null) != null, 60000);
+                    Ui.WaitFor(() => (pdf = Directory.Exists(output) ? Directory.GetFiles(output, "*.pdf").FirstOrDefault(p => !before.Contains(p) && new FileInfo(p).Length > 0) : null) != null, 60000);
                     Ui.Pump(500);
                     // A landscape C5 page with the address on it.
                     Assert.Contains("/MediaBox [0 0 649 459]", Encoding.ASCII.GetString(File.ReadAllBytes(pdf)));
