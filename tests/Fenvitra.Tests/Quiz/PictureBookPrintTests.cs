@@ -38,7 +38,9 @@ namespace Fenvitra.Tests.Quiz
         {
             var start = new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             using (Process pdftotext = Process.Start(start))
-                return pdftotext.StandardOutput.ReadToEnd().Replace("\r", "");
+                // The text is laid out with ligatures, and each comes back as one character: they are spelt out again.
+                return pdftotext.StandardOutput.ReadToEnd().Replace("\r", "").Replace("\uFB00", "ff").Replace("\uFB01", "fi")
+                    .Replace("\uFB02", "fl").Replace("\uFB03", "ffi").Replace("\uFB04", "ffl");
         }
 
         [Fact]
