@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Diagnostics;
 using System.IO;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -93,6 +94,16 @@ namespace Fenvitra.Tests
                 Application.DoEvents();
                 Thread.Sleep(5);
             }
+        }
+
+        /// <summary>The text of a PDF, as pdftotext reads it back.</summary>
+        public static string PdfText(string pdf)
+        {
+            var start = new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            using (Process pdftotext = Process.Start(start))
+                // The text is laid out with ligatures, and each comes back as one character: they are spelt out again.
+                return pdftotext.StandardOutput.ReadToEnd().Replace("\r", "").Replace("\uFB00", "ff").Replace("\uFB01", "fi")
+                    .Replace("\uFB02", "fl").Replace("\uFB03", "ffi").Replace("\uFB04", "ffl");
         }
 
         public static string TempFolder()

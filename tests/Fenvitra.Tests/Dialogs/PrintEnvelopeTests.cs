@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -79,13 +78,7 @@ namespace Fenvitra.Tests.Dialogs
                     Ui.Pump(500);
                     // A landscape C5 page with the address on it.
                     Assert.Contains("/MediaBox [0 0 649 459]", Encoding.ASCII.GetString(File.ReadAllBytes(pdf)));
-                    var start = new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true };
-                    using (Process pdftotext = Process.Start(start))
-                    {
-                        string lines = pdftotext.StandardOutput.ReadToEnd();
-                        pdftotext.WaitForExit();
-                        Assert.Contains(address, lines.Replace("\r", ""));
-                    }
+                    Assert.Contains(address, Ui.PdfText(pdf));
                     second.Close();
                     second.Dispose();
                 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -32,15 +31,6 @@ namespace Fenvitra.Tests.Quiz
             book.PrintDocument.PrintController = preview;
             book.Print(settings);
             return preview.GetPreviewPageInfo().Length;
-        }
-
-        static string PdfText(string pdf)
-        {
-            var start = new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-            using (Process pdftotext = Process.Start(start))
-                // The text is laid out with ligatures, and each comes back as one character: they are spelt out again.
-                return pdftotext.StandardOutput.ReadToEnd().Replace("\r", "").Replace("\uFB00", "ff").Replace("\uFB01", "fi")
-                    .Replace("\uFB02", "fl").Replace("\uFB03", "ffi").Replace("\uFB04", "ffl");
         }
 
         [Fact]
@@ -92,7 +82,7 @@ namespace Fenvitra.Tests.Quiz
                 book.PrintDocument.PrintController = new StandardPrintController();
                 book.Print(presets[1]);
                 string output = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"), text = null;
-                Ui.WaitFor(() => Directory.Exists(output) && (text = Directory.GetFiles(output, "*.pdf").Where(p => File.GetLastWriteTime(p) > before).Select(PdfText).FirstOrDefault(t => t.Contains(book.Name))) != null, 60000);
+                Ui.WaitFor(() => Directory.Exists(output) && (text = Directory.GetFiles(output, "*.pdf").Where(p => File.GetLastWriteTime(p) > before).Select(Ui.PdfText).FirstOrDefault(t => t.Contains(book.Name))) != null, 60000);
                 Assert.Contains("\n1\n", text);
                 Assert.Contains("\n2\n", text);
             });
