@@ -209,9 +209,6 @@ namespace Fenvitra.Calendar
 
             // Visa knappar och menyval för ljudinspelare och hjälp endast om
             // filerna finns.
-            tbAudioRecorder.Visible
-                = mnuAudioRecorder.Visible
-                = btnAudioRecorder.Visible = System.IO.File.Exists(pgmSettings.AudioRecorderPath);
             tbHelpSeparator.Visible
                 = mnuHelp.Visible 
                 = tbHelp.Visible = System.IO.File.Exists(HelpFile);
@@ -220,6 +217,9 @@ namespace Fenvitra.Calendar
             // pgmSettings is static, so settings loaded here are shared by every instance of this
             // form, and the last one closed writes its values back to disk.
             Utilities.LoadSettings(CalendarSettingsFilename, ref pgmSettings);
+            tbAudioRecorder.Visible
+                = mnuAudioRecorder.Visible
+                = btnAudioRecorder.Visible = System.IO.File.Exists(pgmSettings.AudioRecorderPath);
             // SetFormFromSettings must run after LoadSettings, otherwise the controls would show
             // the defaults of a new CalendarSettings rather than the saved values.
             SetFormFromSettings();
@@ -811,7 +811,14 @@ namespace Fenvitra.Calendar
             {
                 DialogResult dr = MessageBox.Show(resources.GetString("s_SaveChanges"), resources.GetString("s_ChangesFound"), MessageBoxButtons.YesNoCancel);
                 if (dr == DialogResult.Yes)
+                {
                     mnuSave.PerformClick();
+                    if (!CalendarSaved)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
+                }
                 else if (dr == DialogResult.Cancel)
                 {
                     // Setting Cancel keeps the form open and skips saving the window position and
@@ -930,7 +937,11 @@ namespace Fenvitra.Calendar
             {
                 DialogResult dr = MessageBox.Show(resources.GetString("s_SaveChanges"), resources.GetString("s_ChangesFound"), MessageBoxButtons.YesNoCancel);
                 if (dr == DialogResult.Yes)
+                {
                     mnuSave.PerformClick();
+                    if (!CalendarSaved)
+                        return;
+                }
                 else if (dr == DialogResult.Cancel)
                     return;
             }
