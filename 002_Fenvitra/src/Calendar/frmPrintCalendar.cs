@@ -635,8 +635,8 @@ namespace Fenvitra.Calendar
             while (linesToPrint.Count > 0)
             {
                 tmpLine = (string)linesToPrint[0];
-                tmpSizeHeadingTop = e.Graphics.MeasureString(tmp + tmpLine, tmwFont);
-                if (tmpSizeHeadingTop.Height > tmpPageBounds.Height)
+                tmpSizeHeadingTop = e.Graphics.MeasureString(tmp + tmpLine, tmwFont, tmpPageBounds.Width);
+                if (tmpSizeHeadingTop.Height > tmpPageBounds.Height && tmp != "")
                 {
                     printPageNumber++;
                     e.Graphics.DrawString(tmp, tmwFont, Brushes.Black, tmpPageBounds);
