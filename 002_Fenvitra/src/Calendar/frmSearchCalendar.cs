@@ -239,6 +239,7 @@ namespace Fenvitra.Calendar
                     tm.Text = tm.Text.Remove(pos, 1);
                     tm.SelectionStart = pos;
                     e.Handled = true;
+                    e.SuppressKeyPress = true;
                     return;
                 }
                 else
