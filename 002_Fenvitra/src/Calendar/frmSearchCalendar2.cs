@@ -294,7 +294,7 @@ namespace Fenvitra.Calendar
                     pos = box.SelectionStart - 1;
                     box.Text = box.Text.Remove(pos, 1);
                     box.SelectionStart = pos;
-                    e.Handled = true;
+                    e.SuppressKeyPress = true;
                 }
                 else
                 {
