@@ -288,7 +288,7 @@ namespace Fenvitra.Communication
 			private IntPtr owner;
 			private wsMessages.mMessages msg;
 			private Audio audioPlayer;
-			private bool sectionDone = false;
+			private volatile bool sectionDone = false;
 
 			[System.Runtime.InteropServices.DllImport("User32.dll", CharSet=CharSet.Auto, SetLastError=true)]
 			private static extern IntPtr SendMessage(IntPtr hwnd, UInt32 Msg, IntPtr wParam, IntPtr lParam);
@@ -405,7 +405,16 @@ namespace Fenvitra.Communication
 								this.SendMessageToSelf(b,wsMessages.mMessages.wsOut_SpeechDone);
 								while (!sectionDone);
 							}
+							else
+							{
+								this.SendMessageToSelf(true,wsMessages.mMessages.wsOut_SpeechDone);
+								while (!sectionDone);
+							}
 
+							break;
+						default:
+							this.SendMessageToSelf(true,wsMessages.mMessages.wsOut_SpeechDone);
+							while (!sectionDone);
 							break;
 
 					}
