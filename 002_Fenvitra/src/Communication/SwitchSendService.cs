@@ -58,14 +58,14 @@ namespace Fenvitra.Communication
             // least 4 bytes.
             if (obj is Int32)
             {
-                int value = 0;
+                int value = (Int32)obj;
                 pointer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IntPtr)));
 
                 Marshal.StructureToPtr(value, pointer, false);
             }
             else if (obj is Boolean)
             {
-                bool value = true;
+                bool value = (Boolean)obj;
                 pointer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IntPtr)));
 
                 Marshal.StructureToPtr(value, pointer, false);
