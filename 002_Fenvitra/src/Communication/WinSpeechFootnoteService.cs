@@ -386,12 +386,15 @@ namespace Fenvitra.Communication
 			// one attempt and then restored to the value read first.
 			if (GetForegroundWindow() != parentHandle)
 			{
-				IntPtr Timeout = new IntPtr(0);
+				IntPtr Timeout = Marshal.AllocHGlobal(sizeof(int));
+				Marshal.WriteInt32(Timeout, 0);
 				SystemParametersInfo(SPI_GETFOREGROUNDLOCKTIMEOUT, 0, Timeout, 0);
+				int oldTimeout = Marshal.ReadInt32(Timeout);
+				Marshal.FreeHGlobal(Timeout);
 				SystemParametersInfo(SPI_SETFOREGROUNDLOCKTIMEOUT, 0, temp, SPIF_SENDCHANGE);
 				BringWindowToTop(parentHandle);
 				SetForegroundWindow(parentHandle);
-				SystemParametersInfo(SPI_SETFOREGROUNDLOCKTIMEOUT, 0, Timeout, SPIF_SENDCHANGE);
+				SystemParametersInfo(SPI_SETFOREGROUNDLOCKTIMEOUT, 0, new IntPtr(oldTimeout), SPIF_SENDCHANGE);
 			}
 		}
 
