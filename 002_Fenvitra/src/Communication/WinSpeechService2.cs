@@ -387,7 +387,10 @@ namespace Fenvitra.Communication
 					IntPtr i = System.IntPtr.Zero;
 
 					//Allow the calling window to become the foreground.
-					SystemParametersInfo(SPI_GETFOREGROUNDLOCKTIMEOUT, 0, pv, 0);
+					pv = Marshal.AllocHGlobal(4);
+					bool gotTimeout = SystemParametersInfo(SPI_GETFOREGROUNDLOCKTIMEOUT, 0, pv, 0);
+					int oldTimeout = Marshal.ReadInt32(pv);
+					Marshal.FreeHGlobal(pv);
 					SystemParametersInfo(SPI_SETFOREGROUNDLOCKTIMEOUT, 0, i, SPIF_SENDCHANGE);
 
 					//Attempt to bring our form back to the foreground.
@@ -395,7 +398,7 @@ namespace Fenvitra.Communication
 					SetForegroundWindow(parentHandle);
 
 					//Reset the state
-					SystemParametersInfo(SPI_SETFOREGROUNDLOCKTIMEOUT, 0, pv, SPIF_SENDCHANGE);
+					if(gotTimeout) SystemParametersInfo(SPI_SETFOREGROUNDLOCKTIMEOUT, 0, new IntPtr(oldTimeout), SPIF_SENDCHANGE);
 				}
 			}
 		}
