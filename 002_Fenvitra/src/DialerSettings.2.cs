@@ -59,7 +59,7 @@ public bool ShowNavigationWindow
 private string port = "Ingen";
 private StopBits stopBits = StopBits.One;
 private Parity parity = Parity.None;
-private int baudRate = 8;
+private int baudRate = 9600;
 private int dataBits = 8;
 private int pickUpDelay = 10;
 /// <summary>
