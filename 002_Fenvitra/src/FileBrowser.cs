@@ -122,7 +122,13 @@ namespace Fenvitra
                         // Keeps the dot and upper-cases it to match FileInfo.Extension.ToUpper(),
                         // so "*.txt" is stored as ".TXT". Only the patterns after the first '|'
                         // are used: "Text|*.txt;*.log|Images|*.png" filters to .TXT and .LOG.
-                        this.extensionFilter.Add(extension.Trim().Substring(1).ToUpper());
+                        string ext = extension.Trim().Substring(1).ToUpper();
+                        if (ext == ".*")
+                        {
+                            this.extensionFilter.Clear();
+                            break;
+                        }
+                        this.extensionFilter.Add(ext);
                     }
 
                     ShowDirectory(this.currentDirectory);
