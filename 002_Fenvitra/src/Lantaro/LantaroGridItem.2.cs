@@ -731,7 +731,7 @@ namespace Fenvitra.Lantaro
 
             if (showText)
             {
-                string drawString = text;
+                string drawString = text ?? "";
 
                 #region Contain
 
