@@ -566,8 +566,8 @@ namespace Fenvitra.Lantaro
         /// <param name="e">The eventArgs</param>
         protected new virtual void OnEnabledChanged(EventArgs e)
         {
-            // Same hiding as OnTextChanged: a change of Enabled handled by Control does not raise
-            // this EnabledChanged.
+            // Hides Control.OnEnabledChanged; the constructor forwards the base EnabledChanged
+            // here, so a change of Enabled raises this EnabledChanged.
             if (EnabledChanged != null)
                 EnabledChanged(this, e);
         }
@@ -587,6 +587,8 @@ namespace Fenvitra.Lantaro
             // The designer-built children (tcItem, pictureFrame) must exist before the properties
             // below write to them.
             InitializeComponent();
+
+            base.EnabledChanged += (sender, args) => OnEnabledChanged(args);
             
             // Goes through the property so that an empty string becomes null.
             HintTextCellHintDef = hintTextCellHintDef;
@@ -739,7 +741,7 @@ namespace Fenvitra.Lantaro
             Bitmap newBitmap = new Bitmap(height, width);
             using (Graphics graphics = Graphics.FromImage(newBitmap))
             {
-                graphics.TranslateTransform((float)width / 2, (float)height / 2);
+                graphics.TranslateTransform((float)height / 2, (float)width / 2);
 
                 graphics.RotateTransform(angle);
 
