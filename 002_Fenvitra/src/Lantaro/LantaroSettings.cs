@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Fenvitra.Lantaro {
@@ -27,6 +28,20 @@ namespace Fenvitra.Lantaro {
         }
         
         private ArrayList settings = new ArrayList();
+
+        private sealed class SettingsBinder : SerializationBinder {
+            public override Type BindToType(string assemblyName, string typeName) {
+                Type t = Type.GetType(typeName + ", " + assemblyName, false);
+                Type e = t;
+                while (e != null && e.IsArray) e = e.GetElementType();
+                if (e == null || !(e.IsPrimitive || e.IsEnum || e == typeof(string) || e == typeof(decimal)
+                    || e == typeof(DateTime) || e == typeof(TimeSpan) || e == typeof(object)
+                    || e == typeof(ArrayList) || e.Assembly == typeof(LantaroSettings).Assembly
+                    || e.Assembly == typeof(System.Drawing.Color).Assembly))
+                    throw new SerializationException("Unexpected type in settings file: " + typeName);
+                return t;
+            }
+        }
 
         public LantaroSettingsList() {
         }
@@ -78,6 +93,7 @@ namespace Fenvitra.Lantaro {
             try {
                 fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new SettingsBinder();
                 settings = (ArrayList)bf.Deserialize(fs);
             }
             catch (Exception exx) {
