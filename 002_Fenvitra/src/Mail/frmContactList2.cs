@@ -91,7 +91,7 @@ namespace Fenvitra.Mail
 
 		private void lvSendToList_DoubleClick(object sender, System.EventArgs e)
 		{
-			lvSendToList_KeyUp(sender, new KeyEventArgs(Keys.Return));
+			lvSendToList_KeyUp(sender, new KeyEventArgs(KeyConfirm));
 		}
 
 		/// <summary>
