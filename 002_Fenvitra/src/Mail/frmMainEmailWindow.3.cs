@@ -387,7 +387,7 @@ namespace Fenvitra.Mail
                                     t = new Text(rtb.Text.Substring(0, rtb.SelectionStart).Trim());
                                     Section s = t.GetLastSection();
 
-                                    if (wsService.settings.ActiveSpeech && wsService.settings.inSentence)
+                                    if (wsService.settings.ActiveSpeech && wsService.settings.inSentence && s != null)
                                     {
                                         wsService.Speak(s.GetSectionText(), wsMessages.mMessages.wsIn_Sentence, BeepStyle.NoBeep);
                                     }
