@@ -292,7 +292,7 @@ namespace Fenvitra.Mail
                         {
                             FileInfo fi = new FileInfo(att.FileName);
                             if (fi.Extension == ".pdf")
-                                ExecutePDFFile(att.TemporaryFileName);
+                                ExecutePDFFile(att.FileName);
                             else
                             {
                                 frmShowAttachment showAttachment = new frmShowAttachment(resources, language, wsService, SamiRecordedSoundsPath, FemaleSoundPath, MaleSoundPath, pgmSettings, FormSettingsPath);
