@@ -52,9 +52,8 @@ namespace Fenvitra.Mail {
 
     private void SetFilename() {
       int i = 0;
-      // The first candidate is built without a separator, so EmailAsTextPath is used here exactly
-      // as stored.
-      filename = pgmSettings.EmailAsTextPath + "EMAIL0000.txt";
+      // Candidates are built with a separator after EmailAsTextPath, as in btnOK_Click.
+      filename = pgmSettings.EmailAsTextPath + "\\" + "EMAIL0000.txt";
       txtFilename.Text = "EMAIL0000";
       // Tries numbered names until one is free. Zero padding keeps four digits below 1000: i=7
       // gives EMAIL0007, i=42 gives EMAIL0042, and from i=1000 on the number is used unpadded
@@ -66,7 +65,7 @@ namespace Fenvitra.Mail {
         if (i < 100) filename = filename + "0";
         if (i < 10) filename = filename + "0";
         txtFilename.Text = filename + i.ToString();
-        filename = pgmSettings.EmailAsTextPath + txtFilename.Text + ".txt";
+        filename = pgmSettings.EmailAsTextPath + "\\" + txtFilename.Text + ".txt";
       }
     }
 
