@@ -20,6 +20,7 @@ namespace Fenvitra.Media
             /// </summary>
             private int seekSpeed = 5000;
 			private bool isOpen = false;
+            private bool isRecorder = false;
             private string fileName = "";
             /// <summary>
             /// Multiplies the current MCI speed at each Play; 1.0 leaves it unchanged.
@@ -42,6 +43,7 @@ namespace Fenvitra.Media
 			mciSendString(command, null, 0, 0);
 			command = "set CurrentFile time format hms";
 			isOpen = true;
+			isRecorder = false;
 		}
 
 		public void Close()
@@ -150,6 +152,7 @@ namespace Fenvitra.Media
             mciSendString(command, null, 0, 0);
 
             isOpen = true;
+            isRecorder = true;
         }
 
         /// <summary>
@@ -159,9 +162,9 @@ namespace Fenvitra.Media
         {
             this.fileName = fileName;
 			string command = "";
-            // Opens a new recording device only when nothing is open; an already open file is
-            // reused.
-            if(!isOpen) OpenNew(); 
+            // Opens a new recording device unless a recording device is already open; an open
+            // playback file is replaced.
+            if(!isOpen || !isRecorder) OpenNew(); 
 
             command = "cue CurrentFile input";
 			mciSendString(command, null, 0, 0);
@@ -185,6 +188,7 @@ namespace Fenvitra.Media
             command = "open \"" + fileName + "\" type mpegvideo alias CurrentFile";   
             mciSendString(command, null, 0, 0);
             isOpen = true;
+            isRecorder = false;
 
             int bufferSize = 128;
             
