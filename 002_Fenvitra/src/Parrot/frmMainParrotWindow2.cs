@@ -185,9 +185,12 @@ namespace Fenvitra.Parrot
             {
                 // File.Copy without the overwrite flag throws if the target exists, so an existing
                 // target is deleted first.
-                if (File.Exists(sfd.FileName))
-                    File.Delete(sfd.FileName);
-                File.Copy(ParrotDefaultFile, sfd.FileName);
+                if (File.Exists(ParrotDefaultFile))
+                {
+                    if (File.Exists(sfd.FileName))
+                        File.Delete(sfd.FileName);
+                    File.Copy(ParrotDefaultFile, sfd.FileName);
+                }
                 btnSave.Enabled = false;
             }
         }
