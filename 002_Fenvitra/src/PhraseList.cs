@@ -29,6 +29,7 @@ namespace Fenvitra
 
 		public void Insert(int index, PhraseListItem item)
 		{
+			item.Parent = owner;
 			items.Insert(index, item);
 		}
 
