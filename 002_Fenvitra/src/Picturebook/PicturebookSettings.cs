@@ -123,6 +123,8 @@ namespace Fenvitra.Picturebook
 				if (list.Count > 2)
 				{
 					// Indices 2 to 10 are read as one block once more than two entries exist.
+					// Lists saved without the braille printer entry get the default inserted at its position.
+					if (list[5] is Keys) list.Insert(4, braillePrinterName);
 					usePaperLandscape = (bool) list[2];
 					printerName = (string) list[3];
                     braillePrinterName = (string)list[4];
