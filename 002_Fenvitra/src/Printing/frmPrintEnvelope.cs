@@ -317,6 +317,10 @@ namespace Fenvitra.Printing
             }
             RichTextBox e1 = (RichTextBox)sender;
 
+            numkeyPressed = wsService.settings.inSpeakNumber &&
+                ((e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9) || e.KeyCode == Keys.Multiply ||
+                 e.KeyCode == Keys.Add || e.KeyCode == Keys.Subtract || e.KeyCode == Keys.Divide);
+
             if (!wsService.speechDone)
             {
                 if (wsService.settings.allowBreakSpeech || e.KeyCode == Keys.ControlKey)
@@ -430,7 +434,7 @@ namespace Fenvitra.Printing
                             e1.Text = e1.Text.Remove(num, 1);
                             e1.SelectionStart = num;
 
-                            e.Handled = true;
+                            e.SuppressKeyPress = true;
                         }
                         else
                         {
@@ -531,7 +535,7 @@ namespace Fenvitra.Printing
                     {
                         if (wsService.settings.inSoundF)
                         {
-                            e1.AppendText(e.KeyChar.ToString());
+                            e1.SelectedText = e.KeyChar.ToString();
                             e1.Refresh();
                             e.Handled = true;
                             str = FemaleSoundPath + "k_" + e.KeyChar + ".wav";
@@ -547,7 +551,7 @@ namespace Fenvitra.Printing
                         }
                         else if (wsService.settings.inSoundM)
                         {
-                            e1.AppendText(e.KeyChar.ToString());
+                            e1.SelectedText = e.KeyChar.ToString();
                             e1.Refresh();
                             e.Handled = true;
                             str = MaleSoundPath + "m_" + e.KeyChar + ".wav";
@@ -591,7 +595,7 @@ namespace Fenvitra.Printing
                             case '?':
                                 Text text = new Text(((RichTextBox)sender).Text.Substring(0, ((RichTextBox)sender).SelectionStart).Trim());
                                 Section section = text.GetLastSection();
-                                if (wsService.settings.ActiveSpeech && wsService.settings.inSentence)
+                                if (wsService.settings.ActiveSpeech && wsService.settings.inSentence && section != null)
                                     wsService.Speak(section.GetSectionText(), WinSpeechMessageTypeEnums.MSG_TYPE_PLAY_SENTENCE, BeepStyle.NoBeep);
                                 return;
                             default:
@@ -741,7 +745,7 @@ namespace Fenvitra.Printing
                         if (e.KeyCode != Keys.Left && e.KeyCode != Keys.Right)
                             if (!wsService.settings.inSpeakNumber)
                                 return;
-                        if (e.KeyCode == Keys.NumPad1)
+                        if (e.KeyCode == Keys.NumPad1 && ((RichTextBox)sender).SelectionStart > 0)
                             ((RichTextBox)sender).SelectionStart -= 1;
                         else if (e.KeyCode == Keys.NumPad3)
                             ((RichTextBox)sender).SelectionStart += 1;
@@ -885,7 +889,7 @@ namespace Fenvitra.Printing
                                             if (fi.DirectoryName[fi.DirectoryName.Length - 1] != '\\')
                                                 file += "\\";
                                             file = Utilities.GetShortDirectory(file, WavFilePath);
-                                            string tag = "[" + file + fi.Name.Substring(0, fi.Name.IndexOf('.')) + "]";
+                                            string tag = "[" + file + fi.Name.Substring(0, fi.Name.LastIndexOf('.')) + "]";
                                             RTBAdress.Text = RTBAdress.Text.Insert(st, tag);
                                             RTBAdress.SelectionStart = st + tag.Length;
                                         }
@@ -905,7 +909,7 @@ namespace Fenvitra.Printing
                                             if (fi.DirectoryName[fi.DirectoryName.Length - 1] != '\\')
                                                 file += "\\";
                                             file = Utilities.GetShortDirectory(file, MP3FilePath);
-                                            string tag = "[³" + file + fi.Name.Substring(0, fi.Name.IndexOf('.')) + "]";
+                                            string tag = "[³" + file + fi.Name.Substring(0, fi.Name.LastIndexOf('.')) + "]";
                                             RTBAdress.Text = RTBAdress.Text.Insert(st, tag);
                                             RTBAdress.SelectionStart = st + tag.Length;
                                         }
