@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections;
 
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Fenvitra
@@ -89,6 +90,7 @@ namespace Fenvitra
 			{
 				stream = new FileStream(filename, FileMode.Open, FileAccess.Read);
 				BinaryFormatter formatter = new BinaryFormatter();
+				formatter.Binder = new ParameterBinder();
 				parameters = (ArrayList)formatter.Deserialize(stream);
 			}
 			catch(Exception e)
@@ -98,6 +100,25 @@ namespace Fenvitra
 			finally
 			{
 				if (stream != null) stream.Close();
+			}
+		}
+
+		//	Begränsar vilka typer som får läsas in från parameterfilen.
+		private sealed class ParameterBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = Type.GetType(typeName + ", " + assemblyName);
+				if (type != null && IsAllowed(type)) return type;
+				throw new SerializationException("Type not allowed: " + typeName);
+			}
+
+			private static bool IsAllowed(Type type)
+			{
+				if (type.IsArray) return IsAllowed(type.GetElementType());
+				return type == typeof(ArrayList) || type == typeof(object) || type.IsPrimitive || type.IsEnum
+					|| type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)
+					|| type == typeof(TimeSpan) || type.Assembly == typeof(ProgramObject).Assembly;
 			}
 		}
 	}
