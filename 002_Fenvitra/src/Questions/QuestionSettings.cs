@@ -96,6 +96,12 @@ namespace Fenvitra.Questions
         {
         }
 
+        [System.Runtime.Serialization.OnDeserializing]
+        private void SetOptionalDefaults(System.Runtime.Serialization.StreamingContext context)
+        {
+            noOfAnswerColumns = 1;
+        }
+
         public QuestionSettings(Color backgroundColor, Font font, Color foreColor, bool continueOnCorrect, bool useFeedback)
         {
             this.backColor = backgroundColor;
