@@ -1143,16 +1143,16 @@ namespace Fenvitra.Questions {
 					// Fixa relativ sökväg till ljudfilen
 					string path = fi.DirectoryName + "\\";
 					path = Fenvitra.Utilities.GetShortDirectory(path, this.wavFilePath);
-					// IndexOf('.') takes the name up to the first dot. A name with no dot gives
-					// -1, which makes Substring throw.
-					string s = "[" + path + fi.Name.Substring(0, fi.Name.IndexOf('.')) + "]";
+					// LastIndexOf('.') drops the extension. A name with no dot gives -1, which
+					// makes Substring throw.
+					string s = "[" + path + fi.Name.Substring(0, fi.Name.LastIndexOf('.')) + "]";
 					this.txtAnswer.SelectedText = s;
 					this.txtAnswer.Focus();
 				} else if(String.Compare(fi.Extension, ".mp3", true) == 0) {
 					// Fixa relativ sökväg till ljudfilen
 					string path = fi.DirectoryName + "\\";
 					path = Fenvitra.Utilities.GetShortDirectory(path, this.mP3FilePath);
-					string s = "[³" + path + fi.Name.Substring(0, fi.Name.IndexOf('.')) + "]";
+					string s = "[³" + path + fi.Name.Substring(0, fi.Name.LastIndexOf('.')) + "]";
 					this.txtAnswer.SelectedText = s;
 					this.txtAnswer.Focus();
 				}
@@ -1290,6 +1290,7 @@ namespace Fenvitra.Questions {
 		/// call the default comment would not be preselected.
 		/// </summary>
 		private void btnMiddle_Click(object sender, System.EventArgs e) {
+			this.oldAnswerItem = null;
 			this.txtAnswer.Clear();
 			this.txtAnswerImage.Clear();
 			this.rbIncorrectAnswer.Checked = true;
@@ -1342,9 +1343,9 @@ namespace Fenvitra.Questions {
 		}
 
 		/// <summary>
-		/// Inserts a marker "[relative path + file name up to the first dot]" into the question
+		/// Inserts a marker "[relative path + file name without its extension]" into the question
 		/// text at the position saved on Leave. If the file dialog is cancelled, the saved text and
-		/// caret are restored. For example, sound\dog.bark.wav would become "[&lt;path&gt;dog]".
+		/// caret are restored. For example, sound\dog.bark.wav would become "[&lt;path&gt;dog.bark]".
 		/// </summary>
 		private void btnWAV_Click(object sender, System.EventArgs e) {
 			string strText = this.descriptionText;
@@ -1357,7 +1358,7 @@ namespace Fenvitra.Questions {
 				// Fixa relativ sökväg till ljudfilen
 				string path = filename.DirectoryName + "\\";
 				path = Fenvitra.Utilities.GetShortDirectory(path, this.wavFilePath);
-				string str = "[" + path + filename.Name.Substring(0, filename.Name.IndexOf('.')) + "]";
+				string str = "[" + path + filename.Name.Substring(0, filename.Name.LastIndexOf('.')) + "]";
 				// The text is rebuilt from descriptionText, not from the current box contents. Any
 				// edit made after the last Leave is therefore replaced.
 				this.RTBQuestion.Text = strText.Insert(this.textPosition, str);
@@ -1383,7 +1384,7 @@ namespace Fenvitra.Questions {
 				path = Fenvitra.Utilities.GetShortDirectory(path, this.mP3FilePath);
 				// MP3 markers start with "[³" rather than "[", which tells them apart from WAV
 				// markers of the same form.
-				string str = "[³" + path + filename.Name.Substring(0, filename.Name.IndexOf('.')) + "]";
+				string str = "[³" + path + filename.Name.Substring(0, filename.Name.LastIndexOf('.')) + "]";
 				this.RTBQuestion.Text = strText.Insert(this.textPosition, str);
 				this.RTBQuestion.SelectionStart = this.textPosition + str.Length;
 				this.RTBQuestion.Focus();
