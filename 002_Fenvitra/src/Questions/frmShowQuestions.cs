@@ -519,11 +519,13 @@ namespace Fenvitra.Questions
 					return;
 				wsService.StopAll();
 			}
-			if (sender is Panel)
+			if (sender is Panel || sender is PictureBox)
 			{
-				FocusTextBoxInPanel((Panel)sender);
+				Panel answerPanel = GetAnswerPanel(sender);
+				FocusTextBoxInPanel(answerPanel);
+				selectedAnswerPanel = answerPanel;
 				// When clicking on a panel - use F5 as default - means can confirm directly
-				txt_KeyUp(GetTextBoxInPanel((Panel)sender), new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.F5));
+				txt_KeyUp(GetTextBoxInPanel(answerPanel), new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.F5));
 			}
 			else
 				txt_KeyUp(sender, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.F5));
