@@ -25,6 +25,8 @@ namespace Fenvitra
 	public static extern IntPtr FindWindow(string lpClassName, string lpWindowName); //Fetching hOCR Window
 	[DllImport("User32.Dll")]
 	public static extern IntPtr PostMessage(IntPtr hWnd, Int64 msg, int wParam, int lParam); //Message to OCR
+	[DllImport("User32.Dll", EntryPoint = "PostMessage")]
+	private static extern IntPtr PostMessageNative(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
 	[DllImport("User32.dll", CharSet = CharSet.Auto)]
 	public static extern bool ChangeClipboardChain(IntPtr hWndRemove, IntPtr hWndNewNext);
 	//Associates and link.list of clipboard manager to our Intercepted main window
@@ -120,7 +122,7 @@ namespace Fenvitra
 	    noOfDrawClipboard = 0;
 	    // Scanning must be set and the count reset before posting, since the OCR program can
 	    // change the clipboard as soon as it gets the message.
-	    ScannerService.PostMessage(scanWindow, WM_STARTSCAN, 0, 0);
+	    ScannerService.PostMessageNative(scanWindow, WM_STARTSCAN, IntPtr.Zero, IntPtr.Zero);
 	}
 
 	public void ScannerSettings()
@@ -138,7 +140,7 @@ namespace Fenvitra
 		return;
 	    }
 
-	    ScannerService.PostMessage(scanWindow, WM_STARTSCANSETTINGS, 0, 0);
+	    ScannerService.PostMessageNative(scanWindow, WM_STARTSCANSETTINGS, IntPtr.Zero, IntPtr.Zero);
 	}
 	private DateTime timeOfDrawClipboard;
 	/// <summary>
