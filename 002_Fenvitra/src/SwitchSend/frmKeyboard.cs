@@ -83,6 +83,14 @@ namespace Fenvitra.SwitchSend
     {
       // Clearing first keeps a redraw from piling a second set of buttons onto the panel.
       pnlKeyboard.Controls.Clear();
+      if (this.btnKeys != null)
+        foreach (KeyboardButton oldKey in this.btnKeys)
+          if (oldKey != null)
+          {
+            Font oldFont = oldKey.Font;
+            oldKey.Dispose();
+            oldFont.Dispose();
+          }
     	// Must equal the number of keyType members (98). Each index is cast to keyType and drawn
     	// as that key.
     	const int buttonKeyCount = 98;
