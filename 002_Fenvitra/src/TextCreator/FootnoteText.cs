@@ -87,6 +87,11 @@ namespace Fenvitra.TextCreator
                     case Section.SpecialSectionType.stMP3File:
                     case Section.SpecialSectionType.stSocialStory:
                         string filename = GetFootnoteFilename(s.GetSectionText(true));
+                        if (filename == "")
+                        {
+                            ans += "[" + s.GetSectionText(true) + "]" + s.EndChar;
+                            break;
+                        }
                         System.IO.FileInfo fileinfo = new System.IO.FileInfo(filename);
                         string directory = fileinfo.DirectoryName;
                         // Makes the directory end in a backslash so the short directory and file
