@@ -11,9 +11,6 @@ namespace Fenvitra.TimeTable {
 		public TimeLine() {
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
-
-			// Test code!
-			this.AddTask(new TimeTableTask(DateTime.Now.AddHours(-1),DateTime.Now.AddHours(1), "Matte", "Sal 202"));
 		}
 
 		// Gets and sets the vaule of the currently selected task
