@@ -44,7 +44,7 @@ namespace Fenvitra.TypeRight
             lblText.ForeColor = pgmSettings.FontColor;
             pnlImage.BackColor = lblText.BackColor = pgmSettings.BackgroundColor;
             // Interval is in seconds; 3 becomes 3000 ms for the timer.
-            tmrShow.Interval = pgmSettings.Interval * 1000;
+            if (pgmSettings.Interval > 0) tmrShow.Interval = pgmSettings.Interval * 1000;
 
             // The settings file name joins the path, "TypeRight" and the form name.
             Utilities.LoadFormSettings(FormSettingsPath + "TypeRight" + this.Name + ".dat", this);
