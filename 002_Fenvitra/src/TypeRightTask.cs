@@ -36,9 +36,9 @@ namespace Fenvitra
                 if (File.Exists(sentenceSound))
                 {
                     FileInfo fi = new FileInfo(sentenceSound);
-                    // This cuts at the first dot, so "a.b.wav" gives "a". A name that has no dot
-                    // makes IndexOf return -1, and Substring then throws.
-                    return fi.Name.Substring(0, fi.Name.IndexOf('.'));
+                    // Only the last extension is removed, so "a.b.wav" gives "a.b". A name that has
+                    // no dot is returned whole.
+                    return Path.GetFileNameWithoutExtension(fi.Name);
                 }
                 else return sentenceSound;
             }
@@ -57,7 +57,7 @@ namespace Fenvitra
                 if (File.Exists(feedBackSound))
                 {
                     FileInfo fi = new FileInfo(feedBackSound);
-                    return fi.Name.Substring(0, fi.Name.IndexOf('.'));
+                    return Path.GetFileNameWithoutExtension(fi.Name);
                 }
                 else return feedBackSound;
             }
