@@ -923,6 +923,7 @@ namespace Fenvitra
 						// Waits only for the first output line, which is the answer; the child may
 						// still be running afterward.
 						returnValue = stream.ReadLine();
+						if (returnValue == null) returnValue = "";
 						this.textBoxBase.FindForm().Enabled = true;
 
 						SetForegroundWindow(this.textBoxBase.FindForm().Handle);
@@ -939,10 +940,10 @@ namespace Fenvitra
 				
 						if (nextSection != null)
 						{
-							// The length difference moves the next section's position; the 2 is
-							// the marker overhead. Example: start 10, answer 3, section 8 at
-							// position 0, next at 9 gives 10+3-8-2-0+9 = 12.
-							textBoxBase.SelectionStart = (int) textStartIndex + returnValue.Length - currentSection.Length  - 2 - currentSection.Position + nextSection.Position;
+							// The length difference moves the next section's position; the
+							// section's length counts its brackets. Example: start 10, answer 3,
+							// section 8 at position 0, next at 9 gives 10+3-8-0+9 = 14.
+							textBoxBase.SelectionStart = (int) textStartIndex + returnValue.Length - currentSection.Length - currentSection.Position + nextSection.Position;
 						}
 						else
 							textBoxBase.SelectionStart = (int) textStartIndex + returnValue.Length ;
