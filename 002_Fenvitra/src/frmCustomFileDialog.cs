@@ -179,8 +179,8 @@ namespace Fenvitra
 				ShowDirectory(initialDirectory);
 			else
 			{
-				ShowDirectory(Application.StartupPath);
 				this.initialDirectory = Application.StartupPath;
+				ShowDirectory(Application.StartupPath);
 			}
 		}
 		#endregion
@@ -191,11 +191,22 @@ namespace Fenvitra
 			if (!Directory.Exists(path))
 				return;
 
+			string[] directories;
+			string[] filenames;
+			try
+			{
+				directories = Directory.GetDirectories(path);
+				filenames = Directory.GetFiles(path, extension);
+			}
+			catch (UnauthorizedAccessException)
+			{
+				return;
+			}
+
 			lvFiles.BeginUpdate();
 			lvFiles.Items.Clear();
 
 			// Add folders.
-			string[] directories = Directory.GetDirectories(path);
 			foreach (string directory in directories)
 			{
 				FileInfo fi = new FileInfo(directory);
@@ -210,7 +221,6 @@ namespace Fenvitra
 			// before any file. Order: folders, folder shortcuts, then files and other shortcuts.
 			int ii = lvFiles.Items.Count;
 			// Add files.
-			string[] filenames = Directory.GetFiles(path, extension);
 			foreach (string file in filenames)
 			{
 				FileInfo fi = new FileInfo(file);
@@ -222,6 +232,8 @@ namespace Fenvitra
 					WshShell shell = new WshShell();
 					IWshShortcut link = (IWshShortcut)shell.CreateShortcut(fi.FullName);
 					string dir = link.TargetPath;
+					if (string.IsNullOrEmpty(dir))
+						continue;
 					item = new ListViewItem(fi.Name);
 					item.Tag = dir;
 					if (Directory.Exists(dir))
@@ -298,8 +310,8 @@ namespace Fenvitra
 				ListViewItem item = lvFiles.SelectedItems[0];
 				string s = item.Text; // txt for example filename.txt
 				// Remove the file extension.
-				if(item.Text.IndexOf('.') != -1) 
-					s = item.Text.Substring(0, item.Text.IndexOf('.'));
+				if(item.ImageIndex != 0 && item.Text.IndexOf('.') != -1) 
+					s = Path.GetFileNameWithoutExtension(item.Text);
 				// Insert the filename in the filename textbox.
 
 				SetFilenameTextbox((string)item.Tag);
@@ -417,8 +429,8 @@ namespace Fenvitra
 					{
 						string s = lvFiles.SelectedItems[0].Text;
 						// Remove the file extension.
-						if (s.IndexOf('.') != -1)
-							s = s.Substring(0, s.IndexOf('.'));
+						if (lvFiles.SelectedItems[0].ImageIndex != 0 && s.IndexOf('.') != -1)
+							s = Path.GetFileNameWithoutExtension(s);
 						if (lvFiles.SelectedItems[0].ImageIndex == 0) // Folder
 							s = resources.GetString("s_Folder") + " " + s;
 						// F3 repeats with the first-in-list beep whatever the position.
