@@ -106,6 +106,14 @@ namespace Fenvitra
         {
             if (!Directory.Exists(path))
                 return;
+            try
+            {
+                Directory.GetFileSystemEntries(path);
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return;
+            }
 
             lvFiles.BeginUpdate();
             lvFiles.Clear();
@@ -144,7 +152,7 @@ namespace Fenvitra
                     ListViewItem lvi = new ListViewItem(fi.Name);
                     // The Tag holds the shortcut's target, not the .lnk path, so Return and the
                     // preview act on the target.
-                    lvi.Tag = targetPath;
+                    lvi.Tag = targetPath.Length > 0 ? targetPath : fi.FullName;
                     if (Directory.Exists(targetPath))
                     {
                         lvi.ImageIndex = 2;
