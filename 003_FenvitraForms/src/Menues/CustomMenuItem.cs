@@ -219,7 +219,6 @@ namespace Fenvitra.Forms.Menues
             if (Image != null)
             {
                 Bitmap b = new Bitmap(Image);
-                Image.Dispose();
                 MemoryStream ms = new MemoryStream();
                 b.Save(ms, System.Drawing.Imaging.ImageFormat.Gif);
                 imageBytes = ms.ToArray();
@@ -314,7 +313,6 @@ namespace Fenvitra.Forms.Menues
                 MemoryStream ms = new MemoryStream(imageBytes);
                 Image = Image.FromStream(ms);
                 offset += imageLen;
-                ms.Close();
             }
 		}
 	}
