@@ -175,6 +175,12 @@ namespace Fenvitra.Skype.Settings
         {
         }
 
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            waitTimeForSkypeInMilliseconds = 6000;
+        }
+
         /// <summary>
         /// Saves the IAlertSkypeSettings to a file.
         /// </summary>
