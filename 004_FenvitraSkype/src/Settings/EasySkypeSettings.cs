@@ -470,6 +470,8 @@ namespace Fenvitra.Skype.Settings
         {
             showOnSecondaryScreen = false;
             topMost = true;
+            preferredDialogButtonHeight = 100;
+            preferredDialogButtonWidth = 100;
         }
 
         /// <summary>
