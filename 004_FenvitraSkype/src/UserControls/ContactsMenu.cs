@@ -324,6 +324,9 @@ namespace Fenvitra.Skype.UserControls
                 {
                     // The panel
                     Panel panel = GetContactPanel(contact); ;
+                    // A contact that is not on the current page has no panel to update
+                    if (panel == null)
+                        return;
                     // Index 0 is the text panel and index 1 the image panel because
                     // AddSkypeContactsToMenu adds them in that order. Changing that order breaks
                     // these casts.
