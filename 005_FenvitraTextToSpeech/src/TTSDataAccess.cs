@@ -29,7 +29,6 @@ namespace Fenvitra.TextToSpeech
                 writer = new BinaryWriter(stream);
                 writer.Write(settings.GetBytes());
             }
-            catch { }
             finally
             {
                 // The writer is closed before the stream it wraps.
@@ -42,7 +41,7 @@ namespace Fenvitra.TextToSpeech
 
         public void LoadTTSSettings(string filename, ITextToSpeechSettings settings)
         {
-            // Reads the whole file at once. A missing or unreadable file throws here, unlike on
+            // Reads the whole file at once. A missing or unreadable file throws here, as on
             // save.
             var binFile = File.ReadAllBytes(filename);
             settings.SetFromBytes(binFile);
