@@ -762,7 +762,14 @@ namespace Fenvitra.Calendar
                     resources.GetString("s_ChangesFound"), MessageBoxButtons.YesNoCancel);
                 
                 if (dr == DialogResult.Yes)
+                {
                     mnuSave.PerformClick();
+                    if (!CalendarSaved)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
+                }
                 else if (dr == DialogResult.Cancel)
                 {
                     // Cancelling stops the window from closing, and the form layout is then not
@@ -857,7 +864,11 @@ namespace Fenvitra.Calendar
                     resources.GetString("s_ChangesFound"), MessageBoxButtons.YesNoCancel);
 
                 if (dr == DialogResult.Yes)
+                {
                     mnuSave.PerformClick();
+                    if (!CalendarSaved)
+                        return;
+                }
                 else if (dr == DialogResult.Cancel)
                     return;
             }
