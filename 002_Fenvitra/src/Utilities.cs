@@ -1190,13 +1190,15 @@ namespace Fenvitra
             //In case it doesn't work:
             if (GetForegroundWindow() != formHandle)
             {
-                IntPtr ptrCurrent = IntPtr.Zero;
-                SystemParametersInfo(SPI_GETFOREGROUNDLOCKTIMEOUT, 0, ptrCurrent, 0);
+                IntPtr ptrCurrent = Marshal.AllocHGlobal(sizeof(int));
+                bool gotTimeout = SystemParametersInfo(SPI_GETFOREGROUNDLOCKTIMEOUT, 0, ptrCurrent, 0);
+                int oldTimeout = Marshal.ReadInt32(ptrCurrent);
+                Marshal.FreeHGlobal(ptrCurrent);
                 SystemParametersInfo(SPI_SETFOREGROUNDLOCKTIMEOUT, 0, appThread, SPIF_SENDCHANGE);
 
                 BringWindowToTop(formHandle);
                 SetForegroundWindow(formHandle);
-                SystemParametersInfo(SPI_SETFOREGROUNDLOCKTIMEOUT, 0, ptrCurrent, SPIF_SENDCHANGE);
+                if (gotTimeout) SystemParametersInfo(SPI_SETFOREGROUNDLOCKTIMEOUT, 0, new IntPtr(oldTimeout), SPIF_SENDCHANGE);
             }
         }
 
