@@ -751,12 +751,12 @@ namespace Fenvitra.Calendar
                 dir = Utilities.GetShortDirectory(dir, WavFilePath);
                 string ins = "";
                 // If the shortened folder exists on disk, the file name is kept with its
-                // extension. Otherwise the text up to the first dot is used. Example: "song.1.wav"
-                // gives "song".
+                // extension. Otherwise the extension is dropped. Example: "song.1.wav" gives
+                // "song.1".
                 if (Directory.Exists(dir))
                     ins = "[" + dir + file.Name + "]";
                 else
-                    ins = "[" + dir + file.Name.Substring(0, file.Name.IndexOf('.')) + "]";
+                    ins = "[" + dir + file.Name.Substring(0, file.Name.LastIndexOf('.')) + "]";
 
                 // The reference is inserted where the caret was when the text box lost focus.
                 // Clicking the button moves focus away from the box, so its own caret position
@@ -804,7 +804,7 @@ namespace Fenvitra.Calendar
                 if (Directory.Exists(dir))
                     ins = "[" + '³'.ToString() + dir + file.Name + "]";
                 else
-                    ins = "[" + '³'.ToString() + dir + file.Name.Substring(0, file.Name.IndexOf('.')) + "]";
+                    ins = "[" + '³'.ToString() + dir + file.Name.Substring(0, file.Name.LastIndexOf('.')) + "]";
 
                 tbb.Text = old.Insert(textPosition, ins);
                 tbb.SelectionStart = textPosition + ins.Length;
@@ -1182,6 +1182,10 @@ namespace Fenvitra.Calendar
             // from silence rather than queuing behind old output.
             wsService.StopAll();
 
+            numkeyPressed = wsService.settings.inSpeakNumber &&
+                ((e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9) || e.KeyCode == Keys.Multiply ||
+                 e.KeyCode == Keys.Add || e.KeyCode == Keys.Subtract || e.KeyCode == Keys.Divide);
+
             switch (e.KeyCode)
             {
                 case Keys.Delete:
@@ -1462,7 +1466,7 @@ namespace Fenvitra.Calendar
                                 word = new Fenvitra.Text(rtb.Text.Substring(0, rtb.SelectionStart).Trim());
                                 Fenvitra.Section section = word.GetLastSection();
 
-                                if (wsService.settings.ActiveSpeech && wsService.settings.inSentence == true)
+                                if (wsService.settings.ActiveSpeech && wsService.settings.inSentence == true && section != null)
                                     wsService.Speak(section.GetSectionText(), wsMessages.mMessages.wsIn_Sentence, BeepStyle.NoBeep);
 
                                 return;
@@ -1754,7 +1758,7 @@ namespace Fenvitra.Calendar
 
                         // NumPad1 and NumPad3 move the caret themselves, one character left or
                         // right, before the character at the new position is spoken.
-                        if (e.KeyCode == Keys.NumPad1)
+                        if (e.KeyCode == Keys.NumPad1 && rtb.SelectionStart > 0)
                             rtb.SelectionStart--;
                         else if (e.KeyCode == Keys.NumPad3)
                             rtb.SelectionStart++;
