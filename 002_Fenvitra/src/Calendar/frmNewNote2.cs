@@ -243,12 +243,12 @@ namespace Fenvitra.Calendar
                 dir = Utilities.GetShortDirectory(dir, WavFilePath);
                 String toInsert = "";
                 // When the shortened directory exists as given, the full file name including its
-                // extension goes into the marker. Otherwise only the part before the first dot is
-                // kept. Example: "song.a.wav" becomes "song".
+                // extension goes into the marker. Otherwise the extension is dropped. Example:
+                // "song.a.wav" becomes "song.a".
                 if (Directory.Exists(dir))
                     toInsert = "[" + dir + file.Name + "]";
                 else
-                    toInsert = "[" + dir + file.Name.Substring(0, file.Name.IndexOf('.')) + "]";
+                    toInsert = "[" + dir + file.Name.Substring(0, file.Name.LastIndexOf('.')) + "]";
                 tbb.Text = txt.Insert(textPosition, toInsert);
                 tbb.SelectionStart = textPosition + toInsert.Length;
                 tbb.Focus();
@@ -291,7 +291,7 @@ namespace Fenvitra.Calendar
                 if (Directory.Exists(dir))
                     toInsert = "[\xB3" + dir + file.Name + "]";
                 else
-                    toInsert = "[\xB3" + dir + file.Name.Substring(0, file.Name.IndexOf('.')) + "]";
+                    toInsert = "[\xB3" + dir + file.Name.Substring(0, file.Name.LastIndexOf('.')) + "]";
                 tbb.Text = txt.Insert(textPosition, toInsert);
                 tbb.SelectionStart = textPosition + toInsert.Length;
                 tbb.Focus();
@@ -644,6 +644,10 @@ namespace Fenvitra.Calendar
             RichTextBox rtb = (RichTextBox)sender;
             wsService.StopAll();
 
+            numkeyPressed = wsService.settings.inSpeakNumber &&
+                ((e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9) || e.KeyCode == Keys.Multiply ||
+                 e.KeyCode == Keys.Add || e.KeyCode == Keys.Subtract || e.KeyCode == Keys.Divide);
+
             switch (e.KeyCode)
             {
                 // The character about to be removed is captured on KeyDown, because by KeyUp the
@@ -847,7 +851,7 @@ namespace Fenvitra.Calendar
                             case '?':
                                 txtAcapitlet = new Text(rtb.Text.Substring(0, rtb.SelectionStart).Trim());
                                 Section section = txtAcapitlet.GetLastSection();
-                                if (wsService.settings.ActiveSpeech && wsService.settings.inSentence)
+                                if (wsService.settings.ActiveSpeech && wsService.settings.inSentence && section != null)
                                 {
                                     wsService.Speak(section.GetSectionText(),
                                         WinSpeechMessageTypeEnums.READLATESTSENTENCE, BeepStyle.NoBeep);
@@ -1087,7 +1091,7 @@ namespace Fenvitra.Calendar
                         if (e.KeyCode != Keys.Left && e.KeyCode != Keys.Right)
                             if (!wsService.settings.inSpeakNumber)
                                 return;
-                        if (e.KeyCode == Keys.NumPad1)
+                        if (e.KeyCode == Keys.NumPad1 && rtb.SelectionStart > 0)
                             rtb.SelectionStart -= 1;
                         else if (e.KeyCode == Keys.NumPad3)
                             rtb.SelectionStart += 1;
