@@ -793,7 +793,7 @@ namespace Fenvitra.Mail
 
                         Section s = txt.GetLastSection();
                         // Sentence echo takes precedence over word echo.
-                        if (wsService.settings.ActiveSpeech && wsService.settings.inSentence)
+                        if (wsService.settings.ActiveSpeech && wsService.settings.inSentence && s != null)
                             speakService.Speak(s.GetSectionText(), wsMessages.mMessages.wsIn_Sentence, BeepStyle.NoBeep);
                         else if (wsService.settings.ActiveSpeech && wsService.settings.inWord)
                         {
