@@ -961,7 +961,7 @@ namespace Fenvitra.Mail
                         Section Sentence = CutOffPart.GetLastSection();
 
                         if (wsService.settings.ActiveSpeech &&
-                            wsService.settings.inSentence)
+                            wsService.settings.inSentence && Sentence != null)
                             speakService.Speak(Sentence.GetSectionText(), WinSpeech.Enums.WinSpeechMessageTypeEnums.Sentence, BeepStyle.NoBeep);
                         else if (wsService.settings.ActiveSpeech &&
                             wsService.settings.inWord && Sentence != null)
