@@ -84,5 +84,30 @@ namespace Fenvitra.Tests.Dialogs
                 }
             });
         }
+
+        /// <summary>With number-pad speech on, NumPad1 with the caret at the start of the address moves nowhere and types no digit.</summary>
+        [Fact]
+        public void NumPadKeyAtTheStartOfTheAddressTypesNothing()
+        {
+            Ui.Run(() =>
+            {
+                using (var program = new FakeSpeechProgram { ReplyDone = true })
+                using (var service = new WinSpeechPipeServerService(null, program.Handle, "", null))
+                {
+                    service.settings.inSpeakNumber = true;
+                    var form = Open(service, "Envelope", Path.Combine(Ui.TempFolder(), "Addresses.dat"));
+                    form.Show();
+                    var address = Dialog.Field<RichTextBox>(form, "RTBAdress");
+                    address.Text = "Anna";
+                    address.SelectionStart = 0;
+                    Ui.WaitFor(() => service.speechDone);
+                    Calendar.Screens.Type(address, Keys.NumPad1, '1');
+                    Assert.Equal("Anna", address.Text);
+                    Assert.Equal(0, address.SelectionStart);
+                    form.Close();
+                    form.Dispose();
+                }
+            });
+        }
     }
 }
