@@ -163,6 +163,17 @@ namespace Fenvitra.Tests.Dialogs
                     Assert.Equal(DialogResult.OK, dialog.ShowDialog());
                     Assert.Equal(Path.Combine(start, "b.doc"), dialog.Filename);
                     dialog.Dispose();
+
+                    // Without a start folder the dialog opens on the program's folder, where Escape cancels.
+                    var unset = new frmCustomFileDialog(new Dialog.Strings(), "en", service, "");
+                    Assert.Equal(Application.StartupPath, unset.CurrentDirectory);
+                    Dialog.Answer(f =>
+                    {
+                        Ui.WaitFor(() => service.speechDone);
+                        Dialog.Call(unset, "frmCustomFileDialog_KeyUp", unset, new KeyEventArgs(Keys.Escape));
+                    });
+                    Assert.Equal(DialogResult.Cancel, unset.ShowDialog());
+                    unset.Dispose();
                 }
             });
         }
