@@ -111,5 +111,34 @@ namespace Fenvitra.Tests.Dialogs
                 form.Dispose();
             });
         }
+
+        /// <summary>Quitting from the tray menu with unsaved keys and a port chosen asks to save them; Cancel keeps the program open.</summary>
+        [Fact]
+        public void CancelInTheSaveQuestionKeepsTheProgramOpen()
+        {
+            string folder = Ui.TempFolder();
+            Ui.Run(() =>
+            {
+                var form = Open(folder);
+                form.Show();
+                ChooseKeys(form, "a");
+                var ports = Dialog.Field<ComboBox>(form, "cbPorts");
+                // A port that no machine here has: choosing it shows the open error, and it stays chosen.
+                Dialog.Answer(box => box.DialogResult = DialogResult.OK);
+                ports.SelectedIndex = ports.Items.Add("COM9");
+                string asked = null;
+                Dialog.Answer(box =>
+                {
+                    asked = box.Text;
+                    box.DialogResult = DialogResult.Cancel;
+                });
+                Dialog.Call(form, "mnuClose_Click", form, EventArgs.Empty);
+                Assert.Equal("s_ChangesFound", asked);
+                Assert.True(form.Visible);
+                ports.SelectedIndex = 0;
+                form.ShutDown();
+                form.Dispose();
+            });
+        }
     }
 }
