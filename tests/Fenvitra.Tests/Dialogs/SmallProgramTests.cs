@@ -147,5 +147,31 @@ namespace Fenvitra.Tests.Dialogs
                 }
             });
         }
+
+        /// <summary>A sound file opened in the parrot, with nothing recorded, can be saved without an error.</summary>
+        [Fact]
+        public void ParrotSavesAfterOpeningAFileWithoutRecording()
+        {
+            string folder = Ui.TempFolder() + Path.DirectorySeparatorChar;
+            string sound = Ui.SilentWav(Path.Combine(Ui.TempFolder(), "old.wav"), 300);
+            Ui.Run(() =>
+            {
+                using (var program = new FakeSpeechProgram { ReplyDone = true })
+                using (var service = new WinSpeechPipeServerService(null, program.Handle, "", null))
+                {
+                    var parrot = new frmMainParrotWindow2(new Dialog.Strings(), "en", service, folder, folder, Path.Combine(folder, "Parrot.dat"));
+                    parrot.Show();
+                    Dialog.Answer(d => Dialog.SaveAs(d, sound));
+                    Dialog.Call(parrot, "btnOpen_Click", parrot, EventArgs.Empty);
+                    var save = Dialog.Field<Button>(parrot, "btnSave");
+                    Ui.WaitFor(() => save.Enabled);
+                    Dialog.Answer(d => Dialog.SaveAs(d, Path.Combine(folder, "kept.wav")));
+                    Dialog.Call(parrot, "btnSave_Click", parrot, EventArgs.Empty);
+                    Assert.False(save.Enabled);
+                    parrot.Close();
+                    parrot.Dispose();
+                }
+            });
+        }
     }
 }
