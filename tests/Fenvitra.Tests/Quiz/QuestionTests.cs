@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Fenvitra.Communication;
 using Fenvitra.Questions;
@@ -98,6 +99,37 @@ namespace Fenvitra.Tests.Quiz
                     QuizKit.Key(form, "txt_KeyUp", Keys.F5);
                     Assert.Contains("A dog. Well done. Close", QuizKit.Said(program));
                     Assert.Equal("\nWhich animal says woof?\n" + dogWithSound + ".\nWell done..\n", form.ReturnString);
+                    Assert.True(form.IsDisposed);
+                }
+            });
+        }
+
+        [Fact]
+        public void ClickingAnAnswersPictureConfirmsThatAnswer()
+        {
+            Ui.Run(() =>
+            {
+                string folder = Ui.TempFolder() + "/";
+                var question = new Question { Text = "Which animal says woof?" };
+                question.AddAnswer(new QuestionAnswer("A cat", null, false) { ImageFilename = QuizKit.Png(folder + "cat.png", System.Drawing.Color.Orange) });
+                question.AddAnswer(new QuestionAnswer("A dog", null, true) { ImageFilename = QuizKit.Png(folder + "dog.png", System.Drawing.Color.Brown) });
+                QuizKit.SaveList(folder + "animals.qfi", question);
+
+                using (var program = new FakeSpeechProgram { Answer = 0, Text = "Winspeech" })
+                using (var ws = new WinSpeechService2(IntPtr.Zero, program.Handle, "", new Strings()) { DefaultTalkSettingsPath = folder })
+                {
+                    program.Show();
+                    Ui.Pump(200);
+                    var form = new frmShowQuestions(new Strings(), "sv", ws, "", folder + "none.qst", folder + "animals.qfi", folder);
+                    form.Show();
+                    Ui.WaitFor(() => QuizKit.Said(program).EndsWith("Which animal says woof?"));
+                    Ui.WaitFor(() => QuizKit.Field<WinSpeechService2>(form, "wsService").speechDone);
+
+                    // The dog's picture is clicked before any answer had the focus: the dog is confirmed.
+                    Panel dog = (Panel)QuizKit.Field<Panel>(form, "pnlAnswers").Controls[1];
+                    PictureBox picture = dog.Controls.OfType<Panel>().Single().Controls.OfType<PictureBox>().Single();
+                    QuizKit.Call(picture, "OnClick", EventArgs.Empty);
+                    Assert.Equal("A dog.\n", form.ReturnString);
                     Assert.True(form.IsDisposed);
                 }
             });
