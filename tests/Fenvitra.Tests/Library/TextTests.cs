@@ -38,5 +38,14 @@ namespace Fenvitra.Tests.Library
             var files = Utilities.GetFiles(new Text("Lyssna [hund] och [³sång]. Sedan [D:\\egna\\katt]."));
             Assert.Equal(new object[] { @"C:\ljud\hund.wav", @"C:\musik\sång.mp3", @"D:\egna\katt.wav" }, files.ToArray());
         }
+
+        [Fact]
+        public void AFootnoteTextKeepsAReferenceToAFootnoteItDoesNotHave()
+        {
+            // A reference to a footnote the list does not have is kept as it is.
+            var text = new Fenvitra.TextCreator.FootnoteText(new Text("Lyssna."), "", "", "", "", "");
+            text.Text = "Lyssna [7] nu.";
+            Assert.Equal("Lyssna [7] nu.", text.Text);
+        }
     }
 }
