@@ -45,6 +45,22 @@ namespace Fenvitra.Tests.Library
         }
 
         [Fact]
+        public void PicturebookSettingsSavedBeforeTheBraillePrinterLoad()
+        {
+            // The list as it was saved before the braille printer entry: the audio recorder follows the printer.
+            var list = new System.Collections.ArrayList { Color.Navy, new Font("Arial", 20), Color.Yellow,
+                true, "bok.pbo", false, "PDF", "inspelare.exe", Keys.F9, Keys.F2, Keys.F3, Keys.F4, Keys.F5 };
+            string file = Path.Combine(Ui.TempFolder(), "settings.dat");
+            Assert.True(Utilities.SaveList(file, ref list));
+            var book = new PicturebookSettings();
+            Assert.True(book.LoadSettings(file));
+            Assert.Equal("PDF", book.PrinterName);
+            Assert.Equal("inspelare.exe", book.AudioRecorderPath);
+            Assert.Equal(Keys.F9, book.KeyUp);
+            Assert.Equal(Keys.F5, book.KeyConfirm);
+        }
+
+        [Fact]
         public void AMissingFileLeavesTheSettingsAsTheyWere()
         {
             var settings = new ParrotSettings { SpeedFactor = 2 };
