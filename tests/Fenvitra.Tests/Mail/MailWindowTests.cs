@@ -288,6 +288,38 @@ namespace Fenvitra.Tests.Mail
         }
 
         [Fact]
+        public void SavingAsTextProposesTheNextFreeNameInATextFolderWithoutTrailingSeparator()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    // The text folder is stored without its separator and EMAIL0000 is taken in it.
+                    var stored = new Email();
+                    stored.From = "berit@localhost";
+                    stored.AddTo("", MailFixture.Address);
+                    stored.Subject = "Recept";
+                    stored.Body = "Två ägg";
+                    File.WriteAllText(mail.Settings.InboxPath + "0.txt", stored.GetMime());
+                    File.WriteAllText(mail.Settings.EmailAsTextPath + "EMAIL0000.txt", "Gammalt");
+                    mail.Settings.EmailAsTextPath = mail.Settings.EmailAsTextPath.TrimEnd('/');
+                    mail.Open();
+                    mail.Click("btnInbox");
+                    mail.Press("lvInbox", 0, Keys.Return);
+                    string proposed = null;
+                    mail.OnDialog("frmSaveFile", dialog =>
+                    {
+                        proposed = dialog.Controls.Find("txtFilename", true).Single().Text;
+                        dialog.DialogResult = DialogResult.Cancel;
+                    });
+                    mail.Click("btnReadMailSaveText");
+                    Assert.Equal("EMAIL0001", proposed);
+                    Assert.Empty(mail.Unexpected);
+                }
+            });
+        }
+
+        [Fact]
         public void PrintsTheMailBeingWrittenOnAsManyPagesAsItNeedsAndTheMailBeingRead()
         {
             Ui.Run(() =>
