@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Resources;
 using System.Windows.Forms;
 using Fenvitra.Calendar;
+using Fenvitra.Tests.Dialogs;
 using Xunit;
 using TimeCalendar = Fenvitra.Time.Calendar;
 
@@ -10,17 +12,23 @@ namespace Fenvitra.Tests.Calendar
 {
     public class CreateCalendar2Tests
     {
+        static frmCreateCalendar2 Open(ResourceManager strings)
+        {
+            string folder = Ui.TempFolder() + Path.DirectorySeparatorChar;
+            var form = new frmCreateCalendar2(folder + "calendar.cld", strings, "sv-SE", Speech.Pipe,
+                folder, folder, folder, folder, folder, folder, folder, folder + "CalendarSettings.dat",
+                "", folder, "");
+            form.Show();
+            Ui.Pump(50);
+            return form;
+        }
+
         [Fact]
         public void TheSecondScreenAddsNotesAndClearsItsPrinters()
         {
             Ui.Run(() =>
             {
-                string folder = Ui.TempFolder() + Path.DirectorySeparatorChar;
-                var form = new frmCreateCalendar2(folder + "calendar.cld", new KeyStrings(), "sv-SE", Speech.Pipe,
-                    folder, folder, folder, folder, folder, folder, folder, folder + "CalendarSettings.dat",
-                    "", folder, "");
-                form.Show();
-                Ui.Pump(50);
+                frmCreateCalendar2 form = Open(new KeyStrings());
                 try
                 {
                     TimeCalendar calendar = Screens.Get<TimeCalendar>(form, "calendar");
@@ -51,6 +59,32 @@ namespace Fenvitra.Tests.Calendar
                     Screens.Click(form, "btnClearBraillePrinter");
                     Assert.Equal("", braille.Text);
                     Assert.Equal("", frmCreateCalendar2.pgmSettings.BraillePrinterName);
+                }
+                finally
+                {
+                    form.CalendarSaved = true;
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void CancellingSaveAsWhenClosingKeepsTheSecondScreenOpen()
+        {
+            Ui.Run(() =>
+            {
+                frmCreateCalendar2 form = Open(new Dialog.Strings());
+                try
+                {
+                    CreateCalendarTests.CancelledSaveAsOnCloseKeepsTheWindow(form, () =>
+                    {
+                        Screens.WhenShown<frmNewNote2>(d =>
+                        {
+                            Screens.Get<RichTextBox>(d, "RTBText").Text = "Dentist";
+                            Screens.MouseClick(d, "btnOK");
+                        });
+                        Screens.Click(form, "btnAdd");
+                    });
                 }
                 finally
                 {

@@ -2,9 +2,11 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Resources;
 using System.Windows.Forms;
 using Fenvitra.Calendar;
 using Fenvitra.Printing;
+using Fenvitra.Tests.Dialogs;
 using Xunit;
 using TimeCalendar = Fenvitra.Time.Calendar;
 
@@ -12,9 +14,9 @@ namespace Fenvitra.Tests.Calendar
 {
     public class CreateCalendarTests
     {
-        static frmCreateCalendar Open(string folder)
+        static frmCreateCalendar Open(string folder, ResourceManager strings = null)
         {
-            var form = new frmCreateCalendar(folder + "calendar.cld", new KeyStrings(), "sv-SE", Speech.Service,
+            var form = new frmCreateCalendar(folder + "calendar.cld", strings ?? new KeyStrings(), "sv-SE", Speech.Service,
                 folder, folder, folder, folder, folder, folder, folder, folder + "CalendarSettings.dat",
                 "", folder, "");
             form.Show();
@@ -37,6 +39,24 @@ namespace Fenvitra.Tests.Calendar
         static ArrayList Notes(Form form)
         {
             return Screens.Get<TimeCalendar>(form, "calendar").GetAllNotes();
+        }
+
+        /// <summary>A new calendar given a note and closed, Yes to saving and Cancel in Save As: the window stays open with the note.</summary>
+        internal static void CancelledSaveAsOnCloseKeepsTheWindow(Form form, Action addNote)
+        {
+            Screens.Click(form, "mnuNew");
+            addNote();
+            bool saveAsShown = false;
+            Dialog.Answer(box =>
+            {
+                // Save As opens once the question has gone.
+                box.FormClosed += delegate { Dialog.Answer(saveAs => { saveAsShown = true; saveAs.DialogResult = DialogResult.Cancel; }); };
+                box.DialogResult = DialogResult.Yes;
+            });
+            form.Close();
+            Assert.True(saveAsShown);
+            Assert.True(form.Visible);
+            Assert.Single(Screens.Get<TimeCalendar>(form, "calendar").GetAllNotes());
         }
 
         [Fact]
@@ -218,6 +238,24 @@ namespace Fenvitra.Tests.Calendar
                     Screens.WhenMessageShown(text => message = text);
                     Screens.Click(form, "tbCheck");
                     Assert.Contains("s_InfoCorrect2", message);
+                }
+                finally
+                {
+                    form.CalendarSaved = true;
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void CancellingSaveAsWhenClosingKeepsTheCalendarOpen()
+        {
+            Ui.Run(() =>
+            {
+                frmCreateCalendar form = Open(Folder(), new Dialog.Strings());
+                try
+                {
+                    CancelledSaveAsOnCloseKeepsTheWindow(form, () => Add(form, d => Screens.Get<RichTextBox>(d, "RTBText").Text = "Dentist"));
                 }
                 finally
                 {
