@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
 using Fenvitra.Calendar;
@@ -49,6 +50,28 @@ namespace Fenvitra.Tests.Calendar
                 Assert.DoesNotContain("maths", printed);
                 Assert.DoesNotContain("shift", printed);
                 Assert.DoesNotContain("walk", printed);
+                print.Dispose();
+            });
+        }
+
+        [Fact]
+        public void ANoteTallerThanAPageIsPrintedToTheEnd()
+        {
+            Ui.Run(() =>
+            {
+                var calendar = new TimeCalendar();
+                Note(calendar, "packing list" + new string('\n', 300) + "passport", TimeCalendar.NoteType.sparetime, TimeCalendar.RepeatStyle.none);
+                calendar.ShowDate(new DateTime(2024, 3, 4));
+
+                var print = new frmPrintCalendar(calendar, new KeyStrings(), Path.Combine(Ui.TempFolder(), "CalendarSettings.dat"));
+                Screens.Get<CalendarSettings>(print, "pgmSettings").PrinterName = "Envelope";
+                print.PrintDocument.PrintController = new PreviewPrintController();
+                // Pages that never end are cut off at the 20th.
+                int pages = 0;
+                print.PrintDocument.PrintPage += (sender, e) => e.Cancel = ++pages >= 20;
+                Screens.Click(print, "btnOK");
+                Assert.Equal(DialogResult.OK, print.DialogResult);
+                Assert.InRange(pages, 2, 19);
                 print.Dispose();
             });
         }
