@@ -8,12 +8,12 @@ namespace Fenvitra.Tests.Calendar
     public class NewNoteTests
     {
         /// <summary>Backspace typed three times from the end of "ab": one character each time, none at the start.</summary>
-        static void BackspaceDeletesOnce(Form dialog)
+        internal static void BackspaceDeletesOnce(Form dialog, string box = "RTBText")
         {
             dialog.Show();
             try
             {
-                RichTextBox text = Screens.Get<RichTextBox>(dialog, "RTBText");
+                TextBoxBase text = Screens.Get<TextBoxBase>(dialog, box);
                 text.Text = "ab";
                 text.SelectionStart = 2;
                 Screens.Type(text, Keys.Back, '\b');

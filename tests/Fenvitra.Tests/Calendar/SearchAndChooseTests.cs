@@ -54,6 +54,26 @@ namespace Fenvitra.Tests.Calendar
             });
         }
 
+        [Fact]
+        public void BackspaceInDutchDeletesOneCharacter()
+        {
+            Ui.Run(() =>
+            {
+                // Keys may break the speech, so the Backspace's character is not dropped while its sound plays.
+                Speech.Service.settings.allowBreakSpeech = Speech.Pipe.settings.allowBreakSpeech = true;
+                try
+                {
+                    var calendar = new TimeCalendar();
+                    NewNoteTests.BackspaceDeletesOnce(new frmSearchCalendar(calendar, new KeyStrings(), "nl-BE", Speech.Service, "", ""), "txtDate");
+                    NewNoteTests.BackspaceDeletesOnce(new frmSearchCalendar2(calendar, new KeyStrings(), "nl-BE", Speech.Pipe, "", ""), "txtDate");
+                }
+                finally
+                {
+                    Speech.Service.settings.allowBreakSpeech = Speech.Pipe.settings.allowBreakSpeech = false;
+                }
+            });
+        }
+
         static TimeCalendar.Note Note(string text)
         {
             return new TimeCalendar.Note(new DateTime(2024, 3, 4), "", text, TimeCalendar.NoteType.school, TimeCalendar.RepeatStyle.none);
