@@ -399,6 +399,7 @@ namespace Fenvitra {
 			try {
 				stream = new FileStream(filename,FileMode.Open, FileAccess.Read);
 				BinaryFormatter f = new BinaryFormatter();
+				f.Binder = new Utilities.ListBinder();
 				this.pages = (ArrayList)f.Deserialize(stream);
 				this.Name = filename;
 				if(pages.Count > 1) {

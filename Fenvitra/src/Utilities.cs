@@ -1485,6 +1485,13 @@ namespace Fenvitra
                             destinationFilename = destinationPath + sourceFileName;
 
                         FileInfo destinationFileInfo = new FileInfo(destinationFilename);
+                        // An entry whose name leads out of the destination folder (a drive path elsewhere, or "..")
+                        // is not written: its bytes are passed over.
+                        if (!destinationFileInfo.FullName.StartsWith(Path.GetFullPath(destinationPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+                        {
+                            fsSourceStream.Seek(byteCount, SeekOrigin.Current);
+                            continue;
+                        }
 
                         if (!Directory.Exists(destinationFileInfo.DirectoryName))
                             Directory.CreateDirectory(destinationFileInfo.DirectoryName);
@@ -3304,6 +3311,30 @@ namespace Fenvitra
         }
 
         /// <summary>
+        /// Reads back only what the library writes to its list and book files: plain values, arrays and
+        /// generic lists of them, the library's own types and System.Drawing's (colours, fonts, pictures).
+        /// Any other type in a file stops the load.
+        /// </summary>
+        internal sealed class ListBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type != null && IsAllowed(type)) return type;
+                throw new System.Runtime.Serialization.SerializationException("Unexpected type in list file: " + typeName);
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray) return IsAllowed(type.GetElementType());
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return IsAllowed(type.GetGenericArguments()[0]);
+                return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
+                    || type == typeof(DateTime) || type == typeof(TimeSpan) || type == typeof(object) || type == typeof(ArrayList)
+                    || type.Assembly == typeof(Utilities).Assembly || type.Assembly == typeof(Color).Assembly;
+            }
+        }
+
+        /// <summary>
         /// Reads the complete file to the list.
         /// </summary>
         public static bool LoadList(string filename, ref ArrayList list)
@@ -3325,6 +3356,7 @@ namespace Fenvitra
                 // arraylist.
 
                 BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new ListBinder();
 
                 list = (ArrayList)formatter.Deserialize(fileSteamSourceStream);
 

@@ -26,7 +26,7 @@ namespace Fenvitra.Conversation
 		{
 			using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
 			{
-				return (IConversationPageCollection)new BinaryFormatter().Deserialize(fs);
+				return (IConversationPageCollection)new BinaryFormatter { Binder = new Utilities.ListBinder() }.Deserialize(fs);
 			}
 		}
 	}

@@ -34,6 +34,10 @@ namespace Fenvitra.Tests.Library
             Assert.True(Utilities.LoadList(Path.Combine(folder, "list.dat"), ref read));
             Assert.Equal(list.ToArray(), read.ToArray());
             Assert.False(Utilities.LoadList(Path.Combine(folder, "none.dat"), ref read));
+            // A list holding a type that the library does not write is not read.
+            var other = new ArrayList { new Hashtable() };
+            Assert.True(Utilities.SaveList(Path.Combine(folder, "other.dat"), ref other));
+            Assert.False(Utilities.LoadList(Path.Combine(folder, "other.dat"), ref read));
 
             var settings = new CalendarSettings { SpeakYear = true, HoverColor = Color.Orange };
             Assert.True(Utilities.SaveSettings(settings, Path.Combine(folder, "CalendarSettings.dat")));
@@ -41,6 +45,19 @@ namespace Fenvitra.Tests.Library
             Assert.True(Utilities.LoadSettings(Path.Combine(folder, "CalendarSettings.dat"), ref loaded));
             Assert.True(loaded.SpeakYear);
             Assert.Equal(Color.Orange, loaded.HoverColor);
+        }
+
+        [Fact]
+        public void AnArchiveIsExtractedIntoItsFolderOnly()
+        {
+            string folder = Ui.TempFolder();
+            string entries = Path.Combine(folder, "entries.dat");
+            File.WriteAllText(entries, "\\Bilder\\katt.txt;##;2024-01-01;##;4\nkatt\n\\..\\ute.txt;##;2024-01-01;##;3\nute\n");
+            Utilities.Compress(entries, Path.Combine(folder, "bok.pbz"));
+            string destination = Path.Combine(folder, "ut", "bok");
+            Utilities.DecompressArchive(Path.Combine(folder, "bok.pbz"), folder, destination);
+            Assert.Equal("katt", File.ReadAllText(Path.Combine(destination, "Bilder", "katt.txt")));
+            Assert.False(File.Exists(Path.Combine(folder, "ut", "ute.txt")));
         }
 
         [Fact]
