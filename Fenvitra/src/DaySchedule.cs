@@ -346,12 +346,14 @@ namespace Fenvitra
                     // Without this, its end would sort before its start and no overlap would be
                     // found.
                     if (etask_t == 0) etask_t = 1440 + task.endTime.Minute; //midnight
+                    // The same holds for a span that ends at midnight.
+                    if (end_t == 0) end_t = 1440;
                     // Touching edges are allowed. A span may start exactly where a task ends, or
                     // end exactly where one starts.
                     if (start_t >= stask_t && start_t < etask_t) return false;
                     if (end_t > stask_t && end_t < etask_t) return false;
-                    // Catches a span that fully encloses an existing task.
-                    if (start_t < stask_t && end_t > etask_t) return false;
+                    // Catches a span that encloses an existing task, also one that ends where it ends.
+                    if (start_t < stask_t && end_t >= etask_t) return false;
                 }				
             }
             return true;

@@ -907,6 +907,14 @@ namespace Fenvitra.Time {
             // Rebuilds every label on each call, so it also runs on every resize, on navigation
             // across a month edge, and after loading or clearing notes.
             pnlMain.SuspendLayout();
+            // The labels of the last build and the fonts made for them are released first.
+            foreach (Control panel in new Control[] { pnlWeeks, pnlDays, pnlTopDays })
+                while (panel.Controls.Count > 0) {
+                    Control old = panel.Controls[0];
+                    Font font = old.Font;
+                    old.Dispose();
+                    font.Dispose();
+                }
             pnlWeeks.Controls.Clear();
             pnlDays.Controls.Clear();
             pnlTopDays.Controls.Clear();

@@ -53,6 +53,18 @@ namespace Fenvitra.Tests.Library
         }
 
         [Fact]
+        public void TheDaysOfAMonthLeftBehindAreReleased()
+        {
+            Ui.Run(() =>
+            {
+                var calendar = new TimeCalendar();
+                var day = calendar.Controls.Find("pnlDays", true)[0].Controls[0];
+                calendar.ShowNextMonth();
+                Assert.True(day.IsDisposed);
+            });
+        }
+
+        [Fact]
         public void TheMondayOfAWeekIsFoundWhenTheYearStartsOnASunday()
         {
             Ui.Run(() =>
