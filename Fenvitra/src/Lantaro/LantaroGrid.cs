@@ -186,7 +186,11 @@ namespace Fenvitra.Lantaro
             set
             {
                 navigationWindow.Dock = value;
-                NavigationWindowSize = navigationWindowSize;
+                // The size is applied anew, as a width or a height for the new dock: the size setter
+                // applies only a changed value.
+                int size = navigationWindowSize;
+                navigationWindowSize = -1;
+                NavigationWindowSize = size;
             }
         }
 
@@ -607,11 +611,11 @@ namespace Fenvitra.Lantaro
 
             int index = lantaroGridItems.IndexOf(item);
             // Only an item that falls on the visible page goes onto the panel. Others appear when
-            // paging reaches them. A page already filled with blank items is rebuilt, so the new
-            // item takes the place of the first blank one.
+            // paging reaches them. A page that holds blank items is rebuilt, so the new item takes
+            // the place of the first blank one.
             if (index >= currentStartIndex && index <= currentEndIndex)
             {
-                if (pnlGrid.Controls.Count < pnlGrid.ColumnCount * pnlGrid.RowCount)
+                if (pnlGrid.Controls.Count == index - currentStartIndex)
                     pnlGrid.Controls.Add(item);
                 else
                     UpdateItems();
@@ -633,14 +637,13 @@ namespace Fenvitra.Lantaro
             {
                 pnlGrid.Controls.Remove(item);
 
-                // Pull in the item just past the page so the page stays filled. If there is none,
-                // the end index is restored.
+                // Pull in the item just past the page so the page stays filled. The end index is
+                // restored either way, since the later items shift down when this one is removed.
                 currentEndIndex++;
 
                 if (currentEndIndex < lantaroGridItems.Count)
                     pnlGrid.Controls.Add(lantaroGridItems[currentEndIndex]);
-                else
-                    currentEndIndex--;
+                currentEndIndex--;
             }
 
             lantaroGridItems.Remove(item);

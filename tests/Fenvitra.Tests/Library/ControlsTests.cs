@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Resources;
 using System.Windows.Forms;
 using Fenvitra.Lantaro;
@@ -55,6 +56,39 @@ namespace Fenvitra.Tests.Library
                 var panel = (TableLayoutPanel)first.Parent;
                 Assert.Equal(0, panel.Controls.IndexOf(first));
                 Assert.Equal(4, panel.Controls.Count);
+
+                // Also once that item is deleted and the page holds only blank cells.
+                grid.DeleteItem(first);
+                var second = new LantaroGridItem("två", new Bitmap(20, 20), null);
+                grid.AddItem(second);
+                Assert.Equal(0, panel.Controls.IndexOf(second));
+                Assert.Equal(4, panel.Controls.Count);
+            });
+        }
+
+        [Fact]
+        public void DeletingItemsOnThePagePullsInTheNextOnesInOrder()
+        {
+            Ui.Run(() =>
+            {
+                var grid = new LantaroGrid { ColumnCount = 2, RowCount = 1 };
+                var items = new LantaroGridItem[4];
+                for (int i = 0; i < items.Length; i++)
+                    grid.AddItem(items[i] = new LantaroGridItem("sak " + i, new Bitmap(20, 20), null));
+                var panel = (TableLayoutPanel)items[0].Parent;
+                grid.DeleteItem(items[0]);
+                grid.DeleteItem(items[1]);
+                Assert.Equal(new Control[] { items[2], items[3] }, panel.Controls.Cast<Control>());
+            });
+        }
+
+        [Fact]
+        public void TheNavigationWindowTakesItsSizeAsAWidthWhenDockedAtTheSide()
+        {
+            Ui.Run(() =>
+            {
+                var grid = new LantaroGrid { NavigationWindowDock = DockStyle.Left };
+                Assert.Equal(grid.NavigationWindowSize, grid.Controls.Find("navigationWindow", true).Single().Width);
             });
         }
 
@@ -70,6 +104,19 @@ namespace Fenvitra.Tests.Library
                 Assert.Same(task, schedule.GetTaskFromTime(DateTime.Today.AddHours(23.5)));
                 Assert.Equal(DateTime.Today.AddDays(1), task.endTime);
                 Assert.Null(schedule.GetTaskFromTime(DateTime.Today.AddDays(1).AddHours(23)));
+            });
+        }
+
+        [Fact]
+        public void ASpanOverlappingATaskToItsEndOrUpToMidnightIsNotFree()
+        {
+            Ui.Run(() =>
+            {
+                var schedule = new DaySchedule();
+                schedule.AddTask(new TimeTableTask(DateTime.Today.AddHours(21), DateTime.Today.AddHours(22), "Kväll", ""));
+                Assert.False(schedule.IsValidTimespan(DateTime.Today.AddHours(20), DateTime.Today.AddHours(22), null));
+                Assert.False(schedule.IsValidTimespan(DateTime.Today.AddHours(20), DateTime.Today.AddDays(1), null));
+                Assert.True(schedule.IsValidTimespan(DateTime.Today.AddHours(22), DateTime.Today.AddDays(1), null));
             });
         }
 
