@@ -665,10 +665,10 @@ namespace Fenvitra.Mail
                 for (int i = 0; i < bundle.MessageCount; i++)
                 {
                     Email email = bundle.GetEmail(i);
-                    // Each mail is written to disk before it is deleted from the server, so a
-                    // failed save does not lose a mail that is no longer on the server.
-                    SaveMailCK(i, email, pgmSettings.InboxPath);
-                    mailman.DeleteEmail(email);
+                    // Each mail is written to disk before it is deleted from the server, and a mail
+                    // that could not be saved stays on the server.
+                    if (SaveMailCK(i, email, pgmSettings.InboxPath))
+                        mailman.DeleteEmail(email);
                 }
 
                 // Disconnect from the POP3 server.
@@ -676,7 +676,7 @@ namespace Fenvitra.Mail
             }
         }
 
-        private void SaveMailCK(int index, Email email, string path)
+        private bool SaveMailCK(int index, Email email, string path)
         {
             // The passed index is ignored. Numbering starts at 0 and counts up to the first free
             // name, so earlier mails are never overwritten. With 0.txt and 1.txt present, the mail
@@ -688,10 +688,13 @@ namespace Fenvitra.Mail
                 index++;
                 filename = path + index.ToString() + ".txt";
             }
-            SaveMailCK(filename, email);
+            return SaveMailCK(filename, email);
         }
 
-        private void SaveMailCK(string filename, Email email)
+        /// <summary>
+        /// Writes the mail to the file; false when it could not be written (the error is shown).
+        /// </summary>
+        private bool SaveMailCK(string filename, Email email)
         {
             TextWriter tw = null;
             FileStream fs = null;
@@ -706,6 +709,7 @@ namespace Fenvitra.Mail
             catch(Exception sve)
             {
                 MessageBox.Show(sve.Message, "Fel vid lagring av mail.");
+                return false;
             }
             finally
             {
@@ -714,6 +718,7 @@ namespace Fenvitra.Mail
                 if (fs != null)
                     fs.Close();
             }
+            return true;
         }
 
         private bool GetMailHeadersCK()

@@ -177,7 +177,7 @@ namespace Fenvitra.Mail
         }
 
         public frmMainEmailWindow(System.Resources.ResourceManager resources, string language, WinSpeechService2 wsService, string samiRecordedSoundsPath, string femaleSoundPath, string maleSoundPath, string wavFilePath, string mP3FilePath, string textFilePath, string systemPath, string attachedFilesPath, string formSettingsPath, string tempFilesPath, string settingsFilename, BrailleService braille, string UserName)
-            : this(resources, language, wsService, samiRecordedSoundsPath, femaleSoundPath, maleSoundPath, wavFilePath, mP3FilePath, textFilePath, systemPath, attachedFilesPath, formSettingsPath, tempFilesPath, settingsFilename, "", braille, "")
+            : this(resources, language, wsService, samiRecordedSoundsPath, femaleSoundPath, maleSoundPath, wavFilePath, mP3FilePath, textFilePath, systemPath, attachedFilesPath, formSettingsPath, tempFilesPath, settingsFilename, "", braille, UserName)
         {
         }
 

@@ -566,8 +566,8 @@ namespace Fenvitra.Mail
 
         /// <summary>
         /// Fetches one full mail over POP3, stores it under the given index in the inbox folder,
-        /// and then deletes it on the server. The server copy is removed only after SaveMailCK has
-        /// run, and only when the full mail came back.
+        /// and then deletes it on the server. The server copy is removed only when the full mail came
+        /// back and SaveMailCK has written it.
         /// </summary>
         private void GetMailCK(Email email, int index)
         {
@@ -591,11 +591,10 @@ namespace Fenvitra.Mail
             {
                 lblStatus.Text = resources.GetString("s_Status") + ": " + resources.GetString("s_MailReceived");
                 this.Refresh();
-                SaveMailCK(index, emailOld, pgmSettings.InboxPath);
-
                 // Deleting before saving would lose the mail if the save failed. Keep this after
                 // SaveMailCK.
-                mailMan.DeleteEmail(emailOld);
+                if (SaveMailCK(index, emailOld, pgmSettings.InboxPath))
+                    mailMan.DeleteEmail(emailOld);
                 //	Disconnect from the POP3 server.
                 mailMan.Pop3EndSession();
             }

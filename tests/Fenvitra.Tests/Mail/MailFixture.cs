@@ -71,8 +71,8 @@ namespace Fenvitra.Tests.Mail
             return path + "/";
         }
 
-        /// <summary>Saves the settings and opens the mail window (on the UI thread).</summary>
-        public frmMainEmailWindow Open()
+        /// <summary>Saves the settings and opens the mail window (on the UI thread), for a user if one is named.</summary>
+        public frmMainEmailWindow Open(string user = null)
         {
             Settings.SaveSettings(SettingsFile);
             culture = Thread.CurrentThread.CurrentCulture;
@@ -80,7 +80,7 @@ namespace Fenvitra.Tests.Mail
             string system = Sub("System");
             Form = new frmMainEmailWindow(new KeyResources(), "sv-SE", new WinSpeechService2(IntPtr.Zero, IntPtr.Zero),
                 system, system, system, system, system, system, system, Sub("Attached"), Sub("FormSettings"),
-                Temp, SettingsFile, new BrailleService());
+                Temp, SettingsFile, new BrailleService(), user ?? "");
             Form.Show();
             OnDialog("", null);
             return Form;

@@ -94,6 +94,35 @@ namespace Fenvitra.Tests.Mail
         }
 
         [Fact]
+        public void AMailThatCannotBeSavedStaysOnTheServer()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    MailFixture.Deliver(MailFromBerit("Hej", "Rad ett", null, null));
+                    mail.Open();
+                    Directory.Delete(mail.Settings.InboxPath);
+                    FetchAndRead(mail);
+                    Assert.Single(MailFixture.Mailbox());
+                }
+            });
+        }
+
+        [Fact]
+        public void AUsersTalkSettingsAreKeptInAFileOfTheirOwn()
+        {
+            Ui.Run(() =>
+            {
+                using (var mail = new MailFixture())
+                {
+                    mail.Open("anna");
+                    Assert.Equal("anna.tlk", frmMainEmailWindow.TalkSettingsFilename);
+                }
+            });
+        }
+
+        [Fact]
         public void WritesToAContactAttachesAFileSendsItAndFindsItInTheOutbox()
         {
             Ui.Run(() =>
