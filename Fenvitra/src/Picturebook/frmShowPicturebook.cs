@@ -1480,10 +1480,16 @@ namespace Fenvitra.Picturebook
                 if (dlgFileBrowser.ShowDialog() == DialogResult.OK)
                 {
                     if (!LoadPictureBook(dlgFileBrowser.Filename))
+                    {
                         Close();
+                        return;
+                    }
                 }
                 else
+                {
                     Close();
+                    return;
+                }
 			}
 			else
 				currentBook = book;

@@ -73,6 +73,35 @@ namespace Fenvitra.Tests.Quiz
         }
 
         [Fact]
+        public void CancellingTheChoiceOfABookWithoutAFileClosesTheBookAndShowsNoMore()
+        {
+            Ui.Run(() =>
+            {
+                string folder = Ui.TempFolder() + "/";
+                var book = new PictureBook();
+                var cat = new PictureBookPage { Image = QuizKit.Png(folder + "cat.png", Color.Orange) };
+                cat.AddDescription(new PictureBookDescription(new Point(50, 50), "A cat sleeps."));
+                book.AddPage(cat);
+                book.SavePictureBook(folder + "cat.pbo");
+                using (var program = new FakeSpeechProgram { Answer = 0, Text = "Winspeech" })
+                {
+                    program.Show();
+                    Ui.Pump(200);
+                    var form = new frmShowPicturebook(new Strings(), "sv", folder + "none.exe", "", folder, folder, folder,
+                        new PicturebookSettings(), folder, folder, folder + "cat.pbo", null, folder, folder, folder + "form.dat");
+                    form.Show();
+                    Ui.WaitFor(() => QuizKit.Field<RichTextBox>(form, "rtbMessage").Text == "A cat sleeps." && form.wsService.speechDone);
+                    int said = QuizKit.Said(program).Length;
+                    QuizKit.Answer<frmEasyBrowser>(browser => browser.DialogResult = DialogResult.Cancel);
+                    form.Show(new PictureBook());
+                    Ui.Pump(300);
+                    Assert.True(form.IsDisposed);
+                    Assert.DoesNotContain("A cat sleeps.", QuizKit.Said(program).Substring(said));
+                }
+            });
+        }
+
+        [Fact]
         public void ChoosesTheBookFromAListBySpeakingTheTitles()
         {
             Ui.Run(() =>
