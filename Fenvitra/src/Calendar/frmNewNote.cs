@@ -2099,7 +2099,7 @@ namespace Fenvitra.Calendar
                         if (e.KeyCode == Keys.NumPad7)
                             toSpeak = GetLineLeftOfIndex(rtb, rtb.SelectionStart);
                         else if (e.KeyCode == Keys.NumPad9)
-                            toSpeak = GetLineRightOfIndex(rtb, rtb.SelectionStart);
+                            toSpeak = Utilities.GetLineRightOfIndex(rtb, rtb.SelectionStart);
 
                         if (wsService.settings.ActiveSpeech && wsService.settings.inMoveRow == true)
                             wsService.Speak(toSpeak, wsMessages.mMessages.wsIn_MoveRow, BeepStyle.NoBeep, true);

@@ -1393,7 +1393,7 @@ namespace Fenvitra.Calendar
                         if (e.KeyCode == Keys.NumPad7)
                             line = GetLineLeftOfIndex(rtb, rtb.SelectionStart);
                         else if (e.KeyCode == Keys.NumPad9)
-                            line = GetLineRightOfIndex(rtb, rtb.SelectionStart);
+                            line = Utilities.GetLineRightOfIndex(rtb, rtb.SelectionStart);
                         if (wsService.settings.ActiveSpeech && wsService.settings.inMoveRow)
                             wsService.Speak(line, WinSpeechMessageTypeEnums.READROW,
                                 BeepStyle.NoBeep, true);
