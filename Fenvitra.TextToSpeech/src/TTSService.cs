@@ -42,7 +42,7 @@ namespace Fenvitra.TextToSpeech
 		bool playingBeep = false;
 		string nextBeepFileName = "";
 		BeepStyles beepStyle = BeepStyles.NoBeep;
-		private static SpVoice spVoice;
+		private SpVoice spVoice;
 		ITextToSpeechSettings settings = new TextToSpeechSettings();
 		bool updateCursorPosition = false;
 		string currentTextToSpeak = "";
@@ -226,8 +226,7 @@ namespace Fenvitra.TextToSpeech
 
 		~TTSService()
 		{
-			// Clears the static voice shared by all instances, so finalizing one instance also
-			// affects the others.
+			// Clears this instance's voice; every instance has its own, so the others keep theirs.
 			if (spVoice != null) spVoice = null;
 			CloseWaveOut();
 		}

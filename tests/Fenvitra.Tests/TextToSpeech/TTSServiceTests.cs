@@ -14,7 +14,7 @@ namespace Fenvitra.Tests.TextToSpeech
 {
     public class TTSServiceTests
     {
-        // One service for the whole run, as the program has: its voice is static and its finalizer clears it.
+        // One service for the whole run, as the program has.
         static readonly string folder = Ui.TempFolder();
         static readonly string[] beeps = { Beep(1), Beep(2), Beep(3), Beep(4), Beep(5) };
         static readonly FieldInfo fileToPlay = typeof(TTSService).GetField("fileToPlay", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -56,6 +56,19 @@ namespace Fenvitra.Tests.TextToSpeech
             speak();
             Ui.WaitFor(() => completed > before);
             return words.Count;
+        }
+
+        [Fact]
+        public void AnotherServiceCreatedAndFinalizedLeavesThisOneSpeaking()
+        {
+            Ui.Run(() =>
+            {
+                TTSService first = tts;
+                var other = new TTSService(beeps[0]);
+                typeof(TTSService).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(other, null);
+                System.GC.SuppressFinalize(other);
+                Assert.Equal(2, SpeakToEnd(() => first.Speak("Hello world.", BeepStyles.NoBeep)));
+            });
         }
 
         [Fact]
