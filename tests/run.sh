@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Runs all tests under Xvfb. Mono 6.8 now and then aborts on its finalizer thread (a double free as it frees
-# the wrapper of a delegate that System.Drawing handed to libgdiplus), and its crash reporter then hangs.
+# the wrapper of a delegate that its System.Drawing or WinForms handed to native code), and its crash reporter then hangs.
 # A run that dies by a signal or outlives 15 minutes is started again, up to three runs in all; a run whose
 # tests fail ends it at once with the runner's code.
 cd "$(dirname "$0")/.."
