@@ -726,10 +726,12 @@ namespace Fenvitra.Calendar
             if (!CalendarSaved)
             {
                 dr = MessageBox.Show(resources.GetString("s_Q_Save"), resources.GetString("s_ChangesFound"), MessageBoxButtons.YesNoCancel);
-                // If the user cancels the Save As dialog started from here, the open still goes
-                // ahead and the unsaved changes are lost.
+                // If the user cancels the Save As dialog started from here, nothing is opened.
                 if (dr == DialogResult.Yes)
+                {
                     mnuSave.PerformClick();
+                    saved = CalendarSaved;
+                }
                 else if (dr == DialogResult.Cancel)
                     saved = false;
             }
@@ -766,7 +768,10 @@ namespace Fenvitra.Calendar
             {
                 dr = MessageBox.Show(resources.GetString("s_Q_Save"), resources.GetString("s_ChangesFound"), MessageBoxButtons.YesNoCancel);
                 if (dr == DialogResult.Yes)
+                {
                     mnuSave.PerformClick();
+                    saved = CalendarSaved;
+                }
                 else if (dr == DialogResult.Cancel)
                     saved = false;
             }

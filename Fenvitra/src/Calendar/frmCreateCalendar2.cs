@@ -701,10 +701,13 @@ namespace Fenvitra.Calendar
                 DialogResult dr = MessageBox.Show(resources.GetString("s_Q_Save"),
                     resources.GetString("s_ChangesFound"), MessageBoxButtons.YesNoCancel);
 
-                // If Save turns into Save As and that dialog is cancelled, opening carries on and
-                // the unsaved changes are lost.
+                // If Save turns into Save As and that dialog is cancelled, nothing is opened.
                 if (dr == DialogResult.Yes)
+                {
                     mnuSave.PerformClick();
+                    if (!CalendarSaved)
+                        return;
+                }
                 else if(dr == DialogResult.Cancel)
                     return;
             }
@@ -729,7 +732,11 @@ namespace Fenvitra.Calendar
                     resources.GetString("s_ChangesFound"), MessageBoxButtons.YesNoCancel);
 
                 if (dr == DialogResult.Yes)
+                {
                     mnuSave.PerformClick();
+                    if (!CalendarSaved)
+                        return;
+                }
                 else if (dr == DialogResult.Cancel)
                     return;
             }

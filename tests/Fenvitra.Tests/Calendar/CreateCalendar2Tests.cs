@@ -69,14 +69,14 @@ namespace Fenvitra.Tests.Calendar
         }
 
         [Fact]
-        public void CancellingSaveAsWhenClosingKeepsTheSecondScreenOpen()
+        public void CancellingSaveAsKeepsTheNotesOfANewCalendarOnTheSecondScreen()
         {
             Ui.Run(() =>
             {
                 frmCreateCalendar2 form = Open(new Dialog.Strings());
                 try
                 {
-                    CreateCalendarTests.CancelledSaveAsOnCloseKeepsTheWindow(form, () =>
+                    CreateCalendarTests.CancelledSaveAsKeepsTheNote(form, () =>
                     {
                         Screens.WhenShown<frmNewNote2>(d =>
                         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Resources;
@@ -41,22 +42,32 @@ namespace Fenvitra.Tests.Calendar
             return Screens.Get<TimeCalendar>(form, "calendar").GetAllNotes();
         }
 
-        /// <summary>A new calendar given a note and closed, Yes to saving and Cancel in Save As: the window stays open with the note.</summary>
-        internal static void CancelledSaveAsOnCloseKeepsTheWindow(Form form, Action addNote)
+        /// <summary>
+        /// A new calendar given a note, then New, Open and closing, each answered Yes to saving and Cancel in
+        /// Save As: no other dialog follows, the note stays and the window stays open.
+        /// </summary>
+        internal static void CancelledSaveAsKeepsTheNote(Form form, Action addNote)
         {
             Screens.Click(form, "mnuNew");
             addNote();
-            bool saveAsShown = false;
-            Dialog.Answer(box =>
+            foreach (Action action in new Action[] { () => Screens.Click(form, "mnuNew"), () => Screens.Click(form, "mnuOpen"), form.Close })
             {
-                // Save As opens once the question has gone.
-                box.FormClosed += delegate { Dialog.Answer(saveAs => { saveAsShown = true; saveAs.DialogResult = DialogResult.Cancel; }); };
-                box.DialogResult = DialogResult.Yes;
-            });
-            form.Close();
-            Assert.True(saveAsShown);
-            Assert.True(form.Visible);
-            Assert.Single(Screens.Get<TimeCalendar>(form, "calendar").GetAllNotes());
+                var shown = new List<Form>();
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += delegate
+                {
+                    Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (top == form || !top.Visible || shown.Contains(top)) return;
+                    shown.Add(top);
+                    top.DialogResult = shown.Count == 1 ? DialogResult.Yes : DialogResult.Cancel;
+                };
+                timer.Start();
+                action();
+                timer.Dispose();
+                Assert.Equal(new[] { "s_ChangesFound", "Save As" }, shown.Select(f => f.Text));
+                Assert.True(form.Visible);
+                Assert.Single(Notes(form));
+            }
         }
 
         [Fact]
@@ -248,14 +259,14 @@ namespace Fenvitra.Tests.Calendar
         }
 
         [Fact]
-        public void CancellingSaveAsWhenClosingKeepsTheCalendarOpen()
+        public void CancellingSaveAsKeepsTheNotesOfANewCalendar()
         {
             Ui.Run(() =>
             {
                 frmCreateCalendar form = Open(Folder(), new Dialog.Strings());
                 try
                 {
-                    CancelledSaveAsOnCloseKeepsTheWindow(form, () => Add(form, d => Screens.Get<RichTextBox>(d, "RTBText").Text = "Dentist"));
+                    CancelledSaveAsKeepsTheNote(form, () => Add(form, d => Screens.Get<RichTextBox>(d, "RTBText").Text = "Dentist"));
                 }
                 finally
                 {
