@@ -584,10 +584,13 @@ namespace Fenvitra.Lantaro
         /// </summary>
         public void Clear()
         {
-            // Empties the item list and the panel. The page indices and selectedItem are kept as
-            // they are.
+            // Empties the item list and the panel, and goes back to the first page with nothing
+            // selected, so new items are shown from the first cell.
             lantaroGridItems.Clear();
             pnlGrid.Controls.Clear();
+            currentStartIndex = 0;
+            currentEndIndex = GetEndIndex(currentStartIndex);
+            selectedItem = null;
             pnlGrid.Refresh();
         }
 

@@ -83,6 +83,23 @@ namespace Fenvitra.Tests.Library
         }
 
         [Fact]
+        public void AGridClearedOnALaterPageShowsNewItemsFromItsFirstCellWithNothingSelected()
+        {
+            Ui.Run(() =>
+            {
+                var grid = new LantaroGrid { ColumnCount = 2, RowCount = 1 };
+                for (int i = 0; i < 4; i++)
+                    grid.AddItem(new LantaroGridItem("sak " + i, new Bitmap(20, 20), null));
+                grid.SelectedIndex = 3;
+                grid.Clear();
+                var item = new LantaroGridItem("ny", new Bitmap(20, 20), null);
+                grid.AddItem(item);
+                Assert.Equal(0, ((TableLayoutPanel)item.Parent).Controls.IndexOf(item));
+                Assert.Null(grid.SelectedItem);
+            });
+        }
+
+        [Fact]
         public void TheNavigationWindowTakesItsSizeAsAWidthWhenDockedAtTheSide()
         {
             Ui.Run(() =>
