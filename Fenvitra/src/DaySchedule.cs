@@ -369,10 +369,11 @@ namespace Fenvitra
             if (isSelecting && GetTaskFromTime(GetTimeFromY(e.Y))==null)
             {
                 
-                // The span is checked before rounding, so the rounded end may still reach into the
-                // next task's half hour.
+                // The span is checked before rounding and again after it, so the rounded end does
+                // not reach into the next task's half hour either.
                 if (!IsValidTimespan(newTask.startTime, GetTimeFromY(e.Y), null)) return;
                 
+                DateTime previousEnd = newTask.endTime;
                 newTask.endTime = GetTimeFromY(e.Y);
                 
                 // Stops the drag from extending to midnight, because a 00:00 end would wrap the
@@ -386,6 +387,11 @@ namespace Fenvitra
                 {
                     newTask.endTime = newTask.endTime.AddMinutes(-newTask.endTime.Minute);
                     newTask.endTime = newTask.endTime.AddHours(1.0);
+                }
+                if (!IsValidTimespan(newTask.startTime, newTask.endTime, null))
+                {
+                    newTask.endTime = previousEnd;
+                    return;
                 }
                 Refresh();
             }
@@ -560,9 +566,9 @@ namespace Fenvitra
                 tempsize += e.Graphics.MeasureString(caption, fontdecaptionCaption, proRect.Size, StringFormat.GenericTypographic);
                 tempsize += e.Graphics.MeasureString(spridatid, fontdecaptionTime, proRect.Size, StringFormat.GenericTypographic);
 
-                // An entry taller than a whole page never fits, so the loop would return true
-                // without removing it.
-                if (tempsize.Height > rectangle.Height)
+                // An entry taller than a whole page is taken alone onto its page, cut off at the
+                // bottom, so printing still comes to an end.
+                if (tempsize.Height > rectangle.Height && touse.Count > 0)
                 {
                     printPageNumber++;
                     foreach (TimeTableTask tTask in touse)
@@ -615,7 +621,7 @@ namespace Fenvitra
         }
         /// <summary>
         /// Draws the day overview for printing. Unlike the on-screen paint, hour steps divide the
-        /// page by 24 hours.
+        /// page by 24 hours; as there, rows and blocks start at startOfDayHour.
         /// </summary>
         private void DrawDay(Graphics g, float pageWidth, float pageHeight, string caption)
         {
@@ -690,7 +696,7 @@ namespace Fenvitra
                         length = 60 * (24 - newTask.startTime.Hour) + (newTask.endTime.Minute - newTask.startTime.Minute);
 
                     Rectangle rect = new Rectangle(myleft + 1,
-                  Convert.ToInt32(minuteStep * ((60 * newTask.startTime.Hour + newTask.startTime.Minute))) + 1  + top,
+                  Convert.ToInt32(minuteStep * ((60 * newTask.startTime.Hour + newTask.startTime.Minute - startOfDayHour * 60))) + 1  + top,
                   Convert.ToInt32(pageWidth) - myleft - 3, Convert.ToInt32(minuteStep * (length)));
                     rect.Height -= 1;
                     g.FillRectangle(new SolidBrush(System.Drawing.Color.DarkBlue), rect);
@@ -706,7 +712,7 @@ namespace Fenvitra
                     length = 60 * (24 - temp.startTime.Hour) + (temp.endTime.Minute - temp.startTime.Minute);
 
                 Rectangle rect = new Rectangle(myleft + 1,
-                  Convert.ToInt32(minuteStep * ((60 * temp.startTime.Hour + temp.startTime.Minute))) + top,
+                  Convert.ToInt32(minuteStep * ((60 * temp.startTime.Hour + temp.startTime.Minute - startOfDayHour * 60))) + top,
                   Convert.ToInt32(pageWidth) - myleft - 3, Convert.ToInt32(minuteStep * (length)));
                 rect.Height -= 1;
 

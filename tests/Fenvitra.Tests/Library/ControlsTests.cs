@@ -1,9 +1,12 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using Fenvitra.Lantaro;
+using Fenvitra.Tests.Calendar;
 using Fenvitra.UserControls;
 using Xunit;
 
@@ -134,6 +137,56 @@ namespace Fenvitra.Tests.Library
                 Assert.False(schedule.IsValidTimespan(DateTime.Today.AddHours(20), DateTime.Today.AddHours(22), null));
                 Assert.False(schedule.IsValidTimespan(DateTime.Today.AddHours(20), DateTime.Today.AddDays(1), null));
                 Assert.True(schedule.IsValidTimespan(DateTime.Today.AddHours(22), DateTime.Today.AddDays(1), null));
+            });
+        }
+
+        [Fact]
+        public void ADragEndingJustBeforeATaskSelectsNoPartOfIt()
+        {
+            Ui.Run(() =>
+            {
+                var schedule = new DaySchedule { Dock = DockStyle.Fill };
+                schedule.AddTask(new TimeTableTask(DateTime.Today.AddHours(10.25), DateTime.Today.AddHours(11), "Matte", ""));
+                string selected = null;
+                schedule.SelectionChanged += (sender, e) => selected = e.StartTime.ToString("HH:mm") + "-" + e.EndTime.ToString("HH:mm");
+                using (var form = new Form { Size = new Size(300, 600) })
+                {
+                    form.Controls.Add(schedule);
+                    form.Show();
+                    Ui.Pump(100);
+                    // The day runs from 8 to 17: y for 09:10, then for 10:05, in the timeline's pixels.
+                    float perMinute = Screens.Get<int>(schedule, "TimelineHeight") / (9 * 60f);
+                    PictureBox image = Screens.Get<PictureBox>(schedule, "pbImage");
+                    foreach (var step in new[] { Tuple.Create("OnMouseDown", 70), Tuple.Create("OnMouseMove", 125), Tuple.Create("OnMouseUp", 125) })
+                        typeof(Control).GetMethod(step.Item1, BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(image, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, (int)Math.Ceiling(step.Item2 * perMinute), 0) });
+                    form.Close();
+                }
+                Assert.Equal("09:00-09:30", selected);
+            });
+        }
+
+        [Fact]
+        public void ThePrintedDayShowsItsTasksUnderTheirHoursAndATaskLongerThanAPageEnds()
+        {
+            Ui.Run(() =>
+            {
+                var schedule = new DaySchedule();
+                schedule.AddTask(new TimeTableTask(DateTime.Today.AddHours(9), DateTime.Today.AddHours(10), "Matte", string.Join("\n", Enumerable.Repeat("Sal 1", 300))));
+
+                // The day runs from 8 to 17, and the page is divided into 24 hours: 09:00 to 10:00 is the first hour row.
+                using (var page = new Bitmap(200, 480))
+                using (Graphics g = Graphics.FromImage(page))
+                {
+                    typeof(DaySchedule).GetMethod("DrawDay", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(schedule, new object[] { g, 200f, 480f, "" });
+                    Assert.Equal(Color.LightGray.ToArgb(), page.GetPixel(100, 25).ToArgb());
+                }
+
+                DateTime before = DateTime.Now.AddSeconds(-1);
+                schedule.Print();
+                string output = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"), text = null;
+                Ui.WaitFor(() => Directory.Exists(output) && (text = Directory.GetFiles(output, "*.pdf").Where(p => File.GetLastWriteTime(p) > before).Select(Ui.PdfText).FirstOrDefault(t => t.Contains("Sal 1"))) != null, 60000);
+                Assert.Equal(2, text.Count(c => c == '\f'));
             });
         }
 
